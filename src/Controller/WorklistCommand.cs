@@ -1,0 +1,30 @@
+using PureMVC.Patterns;
+using Belrorel.Library.MVC.Model;
+using Belrorel.Library.DataModel;
+using PureMVC.Interfaces;
+
+namespace Belrorel.Library.MVC.Controller
+{
+    public class WorklistCommand : SimpleCommand
+    {
+
+        public override void Execute(INotification notification)
+        {
+            base.Execute(notification);
+
+            // Null when the body is not a query criteria; it is passed to the proxy as it is.
+            var criteria=  notification.Body as BELROREL_WORKLIST_QUERY_CRITERIA;
+
+            var proxy = MyFacade.getInstance().RetrieveProxy(WorklistProxy.NAME) as WorklistProxy;
+
+            // If WorklistProxy is not registered, nothing is sent and the screen keeps its old
+            // list.
+            if (proxy != null)
+            {
+                var works=proxy.GetRemoteWorks(criteria);
+
+                SendNotification("NT_RefreshWorklist", works);
+            }
+        }
+    }
+}
