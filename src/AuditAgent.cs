@@ -1,16 +1,12 @@
 using System;
 using Belrorel.Audit;
-using Belrorel.Library.Base;
 using Belrorel.Library.CommonLib;
 using Belrorel.Library.DataModel;
 using Belrorel.Library.DataModel.XmlEntity.HardWare;
 using Belrorel.Library.MVC.Model;
-using Belrorel.Library.MVC.WebRef;
 using Belrorel.Library.MiniControl;
-using ErrorProcessor;
 using ImageProc;
 using PureMVC.Interfaces;
-using Belrorel.Library.MVC.Image;
 
 namespace Belrorel.Library.MVC
 {

@@ -1,20 +1,11 @@
 using System;
-using Belrorel.Library.Base;
 using Belrorel.Library.DataModel;
 using Belrorel.Library.MiniControl;
 using Belrorel.Library.MVC.Model;
 using PureMVC.Interfaces;
 using Belrorel.Library.MVC;
-using Belrorel.Library.MVC.ViewComponent;
 using Belrorel.Library.CommonLib;
-using Belrorel.Library.MVC.Image;
-using ErrorProcessor;
-using HCClickImage;
-using Belrorel.Library.Tasks;
 using ImageProc;
-using ZipCtl;
-using Belrorel.Library.DataModel.Model;
-using Belrorel.Library.DataModel.XmlEntity.Dose;
 
 
 namespace Belrorel.Library.MVC

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Linq;
 using System.Linq;
-using DROC.Library.CommonLib;
 using Belrorel.Library.DataModel;
 
 namespace Belrorel.Library.MVC

@@ -1,11 +1,9 @@
 using System;
 using System.Text;
 using DROCService.Contract;
-using Belrorel.Library.Base;
 using Belrorel.Library.CommonLib;
 using Belrorel.Library.DataModel;
 using Belrorel.Library.DataModel.XmlEntity.HardWare;
-using Belrorel.Library.DataModel.XmlEntity.Dose;
 using Belrorel.Library.MVC.Model;
 using PureMVC.Interfaces;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using StageClassLib;
 using CLILib;
 using System.Windows.Forms;
 using Belrorel.Audit;

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Belrorel.Library.CommonLib;
 using Belrorel.Library.DataModel;
+using Belrorel.Library.DataModel.XmlEntity;
 using Belrorel.Library.DataModel.XmlEntity.NetWork;
 using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.Model;
@@ -351,7 +352,7 @@ namespace Belrorel.Library.MVC
                 //当前磁盘可用空间
                 double currentDiskFreeSpace = targetDisk.TotalFreeSpace / Math.Pow(1024, 3);
                 //提示保存磁盘空间阈值
-                double intentionDiskSpace = Convert.ToDouble(DataModel.ConfigManager.SystemConfig["DiskManagement_GivePrompt_FreeSpace"]);
+                double intentionDiskSpace = Convert.ToDouble(ConfigManager.SystemConfig["DiskManagement_GivePrompt_FreeSpace"]);
                 Loggers.LogForCommonMessage.info(string.Format("Prompt disk free space: {0}G", intentionDiskSpace), strLogSource);
                 //当前磁盘可用空间大于提示保存磁盘空间阈值
                 if (currentDiskFreeSpace > intentionDiskSpace)
@@ -369,12 +370,12 @@ namespace Belrorel.Library.MVC
                 OnDiskSpaceRunOut(currentDiskFreeSpace);
                 
                 //是否自动清理
-                bool autoClear = DataModel.ConfigManager.SystemConfig["DiskManagement_Auto"].Ex_IsYes();
+                bool autoClear = ConfigManager.SystemConfig["DiskManagement_Auto"].Ex_IsYes();
                 if (!autoClear)
                 {
                     //提示保存磁盘空间不足
                     Loggers.LogForCommonMessage.info("Prompt disk space run out", strLogSource);
-                    AppSettingClass cr = DataModel.ConfigManager.DROCUMResource;
+                    AppSettingClass cr = ConfigManager.DROCUMResource;
                     // Without auto-clean the user is shown a dialog each watch interval for as
                     // long as space stays low.
                     MsgBox.ShowOk(WorkFlow.MainForm, cr["CommonMessage_MsgBox_DiskManagement"], "", cr["MsgBox_Ok"]);
@@ -560,7 +561,7 @@ namespace Belrorel.Library.MVC
                 {
                     //规定日志保存天数
                     int logKeptDays = Convert.ToInt32(ConfigManager.SystemConfig["LogKeptDays"]);
-                    string[] files = Directory.GetFiles(Application.StartupPath + "\\log");
+                    string[] files = Directory.GetFiles(Path.Combine(Application.StartupPath, "log"));
                     // Files last written before the date logKeptDays ago are removed; e.g. with 30
                     // days, a log last written 31 days ago goes.
                     DateTime dateMark = DateTime.Now.AddDays(-logKeptDays);
@@ -607,7 +608,7 @@ namespace Belrorel.Library.MVC
         public string GetErrorLogContent()
         {
             // Logs are named by prefix and today's date, so only today's file is read.
-            string logFile = Application.StartupPath + "\\log\\Error" + DateTime.Now.ToString("yyyy-MM-dd") + ".log";
+            string logFile = Path.Combine(Application.StartupPath, "log", "Error" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
             return GetLogContent(logFile);
         }
 
@@ -617,7 +618,7 @@ namespace Belrorel.Library.MVC
         /// <returns></returns>
         public string GetWarningLogContent()
         {
-            string logFile = Application.StartupPath + "\\log\\Warning" + DateTime.Now.ToString("yyyy-MM-dd") + ".log";
+            string logFile = Path.Combine(Application.StartupPath, "log", "Warning" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
             return GetLogContent(logFile);
         }
 
@@ -627,7 +628,7 @@ namespace Belrorel.Library.MVC
         /// <returns></returns>
         public string GetOutputWarningLogContent()
         {
-            string logFile = Application.StartupPath + "\\log\\OutputWarning" + DateTime.Now.ToString("yyyy-MM-dd") + ".log";
+            string logFile = Path.Combine(Application.StartupPath, "log", "OutputWarning" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
             return GetLogContent(logFile);
         }
 
@@ -640,12 +641,12 @@ namespace Belrorel.Library.MVC
             }
 
             //复制日志文件到临时目录
-            string tempLogPath = WorkFlow.Instance.AppSysTempPath + "TempLog\\";
+            string tempLogPath = Path.Combine(WorkFlow.Instance.AppSysTempPath, "TempLog") + Path.DirectorySeparatorChar;
             if (!Directory.Exists(tempLogPath))
             {
                 Directory.CreateDirectory(tempLogPath);
             }
-            string tempLogFile = tempLogPath + logFile.Substring(logFile.LastIndexOf('\\') + 1);
+            string tempLogFile = tempLogPath + Path.GetFileName(logFile);
             // Reads a copy rather than the live file, which the logger may be holding open;
             // File.Copy throws if a previous temp copy was left behind.
             File.Copy(logFile, tempLogFile);

@@ -358,7 +358,7 @@ namespace Belrorel.Library.MVC
 
             // Keeps the folder including its trailing backslash. With no backslash, LastIndexOf
             // gives -1 and the prefix is empty, so only "<uid>.raw" is returned.
-            fullName = fileName.Substring(0, fileName.LastIndexOf(@"\", StringComparison.InvariantCulture) + 1) + sopUid + ".raw";
+            fullName = Path.Combine(Path.GetDirectoryName(fileName), sopUid + ".raw");
             return fullName;
         }
 
@@ -452,10 +452,10 @@ namespace Belrorel.Library.MVC
                         break;
                     case "1":
                         //result_path + Admdate + PID
-                        path = string.Format(@"{0}\{1}\{2}\", path, admdate, patientId);
+                        path = Path.Combine(path, admdate, patientId) + Path.DirectorySeparatorChar;
                         break;
                     case "2":
-                        path = string.Format(@"{0}\{1}\", path, EmergencySettingsAgent.LoadDefaultPrefix());
+                        path = Path.Combine(path, EmergencySettingsAgent.LoadDefaultPrefix()) + Path.DirectorySeparatorChar;
                         break;
                 }
 
@@ -467,7 +467,7 @@ namespace Belrorel.Library.MVC
                         Directory.CreateDirectory(path);
                     }
 
-                    var destFile = string.Format(@"{0}\{1}-{2}.dcm", path, patientName, belrorelView.SeriesNumber);
+                    var destFile = Path.Combine(path, string.Format("{0}-{1}.dcm", patientName, belrorelView.SeriesNumber));
 
                     Loggers.LogForWorkFlow.debug(string.Format("Destination image file: {0}", destFile), strLogSource);
 
@@ -870,11 +870,11 @@ namespace Belrorel.Library.MVC
             // 显示 View 图标
             if (ConfigManager.SystemConfig["ShowViewIcon"].Ex_IsYes())
             {
-                viewer.LoadImage(Application.StartupPath + @"\" + protocol.ViewInfo.ViewIconName);
+                viewer.LoadImage(Path.Combine(Application.StartupPath, protocol.ViewInfo.ViewIconName));
             }
             else if (ConfigManager.SystemConfig["ShowViewIcon_ChestPA"].Ex_IsYes() && protocol.ViewInfo.ViewID.TrimEqualNoCase("Chest PA"))
             {
-                viewer.LoadImage(Application.StartupPath + @"\" + protocol.ViewInfo.ViewIconName);
+                viewer.LoadImage(Path.Combine(Application.StartupPath, protocol.ViewInfo.ViewIconName));
             }
 
             return viewer;
@@ -1160,7 +1160,7 @@ namespace Belrorel.Library.MVC
         /// </summary>
         public static Image GetLogoImage()
         {
-            var png=WorkFlow.Instance.AppStylePath + @"\skin\common\logo.png";
+            var png=Path.Combine(WorkFlow.Instance.AppStylePath, "skin", "common", "logo.png");
             if (File.Exists(png))
             {
                 return Image.FromFile(png);

@@ -27,8 +27,8 @@ namespace Belrorel.Library.MVC
 
         #region Fields
         private const string StrLogSource = "ConfigManager";
-        public static string AppStartPath = Application.StartupPath + "\\";
-        private static string AppConfigPath = System.Windows.Forms.Application.StartupPath + "\\conf\\";
+        public static string AppStartPath = Application.StartupPath + Path.DirectorySeparatorChar;
+        private static string AppConfigPath = Path.Combine(System.Windows.Forms.Application.StartupPath, "conf") + Path.DirectorySeparatorChar;
         static string _currentUserProfileLocation = "";
         FileSystemWatcher m_FileWatcher;
         readonly ReferenceCache<Object> _buffers = new ReferenceCache<Object>();
@@ -37,7 +37,7 @@ namespace Belrorel.Library.MVC
 
 
         /// <summary>
-        /// This replaces the conf folder path as given, so the path must end with a backslash,
+        /// This replaces the conf folder path as given, so the path must end with a separator,
         /// because file names are appended to it directly. Entries already cached are not reloaded.
         /// </summary>
         public static void SetAPPPath(string path)
@@ -100,9 +100,9 @@ namespace Belrorel.Library.MVC
                 // produces is not handled again; writes made during the handling are not reported.
                 Instance.m_FileWatcher.EnableRaisingEvents = false;
                 // e.Name is relative to the watched root and may hold subfolders, so only the part
-                // after the last backslash is kept to match the cache keys, which are bare file
+                // after the last separator is kept to match the cache keys, which are bare file
                 // names.
-                string configFile = e.Name.Substring(e.Name.LastIndexOf('\\') + 1);
+                string configFile = Path.GetFileName(e.Name);
                 // The match on "profile" also covers "profiles", and it catches any file whose
                 // name contains it, including per-user Profile.xml files in any subfolder.
                 if (configFile.ToLowerInvariant().Contains("profiles") ||
@@ -430,7 +430,7 @@ namespace Belrorel.Library.MVC
                     return null;
 
 
-                _currentUserProfileLocation = AppConfigPath + profile.Location + "\\";
+                _currentUserProfileLocation = Path.Combine(AppConfigPath, profile.Location) + Path.DirectorySeparatorChar;
                 // Profile.xml is cached under its bare name, so after a user switch the cached
                 // copy of the previous user is returned until that entry is removed.
                 return GetUserProfileConf<UserProfile>("Profile.xml");
@@ -608,7 +608,7 @@ namespace Belrorel.Library.MVC
         /// </summary>
         public static DicomNode GetLocalDicomNode()
         {
-            string PPacsDicomLocalConfigPath = Path.Combine(WorkFlow.Instance.PPacsRootPath, @"Config\PPACS.Config.DICOM.Local.xml");
+            string PPacsDicomLocalConfigPath = Path.Combine(WorkFlow.Instance.PPacsRootPath, Path.Combine("Config", "PPACS.Config.DICOM.Local.xml"));
             if (!File.Exists(PPacsDicomLocalConfigPath))
             {
                 Loggers.LogForWorkFlow.error(string.Format("File not exist: {0}", PPacsDicomLocalConfigPath), StrLogSource);
@@ -636,7 +636,7 @@ namespace Belrorel.Library.MVC
         public static List<DicomNode> GetDicomNodes()
         {
             //PPACS Dicom Network 配置档路径(Query/Move 中的目的节点)
-            string PPacsDicomNetworkConfigPath = Path.Combine(WorkFlow.Instance.PPacsRootPath, @"Config\PPACS.Config.DICOM.Network.xml");
+            string PPacsDicomNetworkConfigPath = Path.Combine(WorkFlow.Instance.PPacsRootPath, Path.Combine("Config", "PPACS.Config.DICOM.Network.xml"));
             if (!File.Exists(PPacsDicomNetworkConfigPath))
             {
                 Loggers.LogForWorkFlow.error(string.Format("File not exist: {0}", PPacsDicomNetworkConfigPath), StrLogSource);

@@ -309,7 +309,7 @@ namespace Belrorel.Library.MVC
         /// beside it.
         /// </summary>
         private static readonly string StatusImgPath =
-            System.Windows.Forms.Application.StartupPath + "\\Theme\\Status\\";
+            System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "Theme", "Status") + System.IO.Path.DirectorySeparatorChar;
 
         /// <summary>
         /// the path of 计划中 Image
@@ -403,7 +403,7 @@ namespace Belrorel.Library.MVC
         /// "Showlder" must match the file on disk as spelled.
         /// </summary>
         private static readonly string VirtualManImgPath =
-            WorkFlow.Instance.AppStylePath + "\\skin\\patient\\";
+            System.IO.Path.Combine(WorkFlow.Instance.AppStylePath, "skin", "patient") + System.IO.Path.DirectorySeparatorChar;
 
         /// <summary>
         /// the path of 男头 Image
@@ -555,9 +555,9 @@ namespace Belrorel.Library.MVC
         /// These paths use the same style root as the virtual-man images but a different subfolder.
         /// </summary>
         public static readonly string MediumManImgPath =
-            WorkFlow.Instance.AppStylePath + "\\skin\\common\\VM_Man.png";
+            System.IO.Path.Combine(WorkFlow.Instance.AppStylePath, "skin", "common", "VM_Man.png");
         public static readonly string MediumWomanImgPath =
-            WorkFlow.Instance.AppStylePath + "\\skin\\common\\VM_Woman.png";
+            System.IO.Path.Combine(WorkFlow.Instance.AppStylePath, "skin", "common", "VM_Woman.png");
         #endregion
     }
 }

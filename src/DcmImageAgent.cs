@@ -71,6 +71,52 @@ namespace Belrorel.Library.MVC
         }
 
         /// <summary>
+        /// 保存: the processed image replaces the opened file; after a post-APR edit the view
+        /// record is rebuilt from the saved header.
+        /// </summary>
+        public override string Save()
+        {
+            Loggers.LogForWorkFlow.info("UpDateImageProcess -> Image...", strLogSource);
+            string filePath = m_ImgProcCtrl.UpDateImageProcess();
+            Loggers.LogForWorkFlow.info(String.Format("Saved Image: {0}", filePath), strLogSource);
+            if (File.Exists(filePath) && mEditPostAPR)
+            {
+                BELROREL_VIEW view = new BELROREL_VIEW();
+                DicomDataSet.ReadFile(filePath, null, null, view, null);
+                Loggers.LogForWorkFlow.info(String.Format("Edit POSTAPR. UpdateView -> DB: {0}", view.SeriesInstanceUID), strLogSource);
+                m_ViewProxy.UpdateView(view);
+            }
+            Loggers.LogForWorkFlow.debug("ClearProcessParm -> Image", strLogSource);
+            m_ImgProcCtrl.ClearProcessParm();
+            mEditPostAPR = false;
+            return filePath;
+        }
+
+        /// <summary>
+        /// 另存: the processed image is written as a new instance under a new SOP UID; the opened
+        /// file stays.
+        /// </summary>
+        public override string SaveAs()
+        {
+            string sopUid = "";
+            m_DicomProxy.DCM_CreateUId(ref sopUid);
+            Loggers.LogForWorkFlow.info(String.Format("SaveAsImageProcess -> Image: {0}", sopUid), strLogSource);
+            string filePath = m_ImgProcCtrl.SaveAsImageProcess(sopUid);
+            Loggers.LogForWorkFlow.debug("ClearProcessParm -> Image", strLogSource);
+            m_ImgProcCtrl.ClearProcessParm();
+            mEditPostAPR = false;
+            return filePath;
+        }
+
+        /// <summary>
+        /// 技术参数已编辑: the next Save takes the view record from the saved header.
+        /// </summary>
+        public override void UpdateTechnicalParam()
+        {
+            mEditPostAPR = true;
+        }
+
+        /// <summary>
         /// 取消
         /// </summary>
         public override void Cancel(params string[] reason)
@@ -112,8 +158,8 @@ namespace Belrorel.Library.MVC
                 {
                     throw new Exception(string.Format("{0} not exist!", fileName));
                 }
-                // Keeps the trailing backslash, e.g. C:\img\a.dcm gives C:\img\.
-                return fileName.Substring(0, fileName.LastIndexOf('\\') + 1);
+                // Keeps the trailing separator, e.g. /img/a.dcm gives /img/.
+                return fileName.Substring(0, fileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             }
             catch (Exception ex)
             {

@@ -1,10 +1,8 @@
 using System;
 using System.Threading;
 using Belrorel.Library.DataModel.XmlEntity;
-using S3.ImageProcLib;
 using Belrorel.Library.MVC.UI;
 using System.Diagnostics;
-using S3.ImageProcLib.IE;
 
 namespace Belrorel.Library.MVC
 {

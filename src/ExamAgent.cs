@@ -9,16 +9,10 @@ using System.Windows.Forms;
 using Belrorel.Library.DataModel.XmlEntity;
 using System.IO;
 using Belrorel.Library.CommonLib.UIControl;
-using Belrorel.Library.DataModel.XmlEntity.Configuration.HardwareConfig;
 using Belrorel.Library.CommonLib;
 using Belrorel.Library.MVC.UI;
 using Belrorel.Library.DataModel.XmlEntity.NetWork;
-using Belrorel.Library.LogHelper;
-using Belrorel.Library.DataModel.XmlEntity.Configuration.SystemConfig;
-using Belrorel.Library.DataModel.Constant;
-using Belrorel.Library.DataModel.XmlEntity.Configuration.GlobalizationConfig;
 using Belrorel.Library.DataModel.XmlEntity.Protocol;
-using Belrorel.Library.DataModel.XmlEntity.Configuration.HardwareConfig.Collimator;
 
 namespace Belrorel.Library.MVC
 {
@@ -326,7 +320,7 @@ namespace Belrorel.Library.MVC
                         BELROREL_LOCAL_IMAGE localImage = activeImageViewer.GetLocalImage();
                         // dirPath is only logged. The DICOM file is reopened by full name to
                         // rewrite its view ID and reprocess it.
-                        string dirPath = Path.GetDirectoryName(localImage.ImageFileName) + @"\";
+                        string dirPath = Path.GetDirectoryName(localImage.ImageFileName) + Path.DirectorySeparatorChar;
 
                         Loggers.LogForWorkFlow.info(string.Format(@"EditView-SetFilePath -> Image: {0}", dirPath), strLogSource);
 
@@ -620,7 +614,7 @@ namespace Belrorel.Library.MVC
 
         public void DemoExposure(BELROREL_VIEW view)
         {
-            string path = String.Format(@"{0}\DemoImage\demoimage.raw", WorkFlow.Instance.AppStartPath);
+            string path = Path.Combine(WorkFlow.Instance.AppStartPath, "DemoImage", "demoimage.raw");
             if (!File.Exists(path))
             {
                 Loggers.LogForWorkFlow.fatal(string.Format(@"DemoImage not exist: {0}", path), strLogSource);
@@ -629,8 +623,8 @@ namespace Belrorel.Library.MVC
             AppSettingClass demoImageMap = ConfigManager.DROCDemoImageMapping;
             if (demoImageMap != null && view != null)
             {
-                string tempDemoImagePath = String.Format(@"{0}\DemoImage\tempdemoimage.raw", WorkFlow.Instance.AppStartPath);
-                string demoImagePath = String.Format(@"{0}\DemoImage\{1}", WorkFlow.Instance.AppStartPath, demoImageMap[view.ViewID]);
+                string tempDemoImagePath = Path.Combine(WorkFlow.Instance.AppStartPath, "DemoImage", "tempdemoimage.raw");
+                string demoImagePath = Path.Combine(WorkFlow.Instance.AppStartPath, "DemoImage", demoImageMap[view.ViewID]);
                 if (File.Exists(demoImagePath))
                 {
                     // The mapped demo image is swapped into demoimage.raw for the acquisition and
@@ -660,7 +654,7 @@ namespace Belrorel.Library.MVC
         /// </summary>
         public void DemoExposureDEL(BELROREL_VIEW view)
         {
-            string path = String.Format(@"{0}\DemoImage\demoimage.raw", WorkFlow.Instance.AppStartPath);
+            string path = Path.Combine(WorkFlow.Instance.AppStartPath, "DemoImage", "demoimage.raw");
             if (!File.Exists(path))
             {
                 Loggers.LogForWorkFlow.fatal(string.Format(@"DemoImage not exist: {0}", path), strLogSource);
@@ -669,7 +663,7 @@ namespace Belrorel.Library.MVC
             AppSettingClass demoImageMap = ConfigManager.DROCDemoImageMapping;
             if (demoImageMap != null && view != null)
             {
-                string demoImagePath = String.Format(@"{0}\DemoImage\{1}", WorkFlow.Instance.AppStartPath, demoImageMap[view.ViewID]);
+                string demoImagePath = Path.Combine(WorkFlow.Instance.AppStartPath, "DemoImage", demoImageMap[view.ViewID]);
                 if (File.Exists(demoImagePath))
                 {
                     Loggers.LogForWorkFlow.info(@"BeginAcquireImage -> HW", strLogSource);

@@ -3,19 +3,9 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.Model;
-using Belrorel.Library.MVC.View;
 using Belrorel.Library.DataModel;
 using System.ComponentModel;
-using MiniControl.HardwareInterface;
-using HardwareMessage = HARDWAREMESSAGE.HardwareMessage;
-using HardwareMessageType = HARDWAREMESSAGE.HardwareMessageType;
-using Belrorel.Library.Utility;
 using DataModel = Belrorel.Library.DataModel;
-#if OS64
-using CSPPACS.GlobalData90X64;
-#else
-using CSPPACS.GlobalData90X86;
-#endif
 namespace Belrorel.Library.MVC
 {
     public partial class HardwareAgent : Mediator

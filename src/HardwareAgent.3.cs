@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Belrorel.Library.DataModel;
 using Belrorel.Library.MiniControl;
-using Belrorel.Library.MVC.ExtendWrapper;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI;
 using Belrorel.Library.CommonLib;
-using MedicalDeviceGateway;
-using XRViewer;
 using Belrorel.Audit;
 using System.Messaging;
 using System.Timers;
@@ -44,6 +41,7 @@ namespace Belrorel.Library.MVC
         [DefaultValue(HARDWAREMESSAGE.PANEL_WIFI_STATUS.WIFI_NORMAL)]
         public HARDWAREMESSAGE.PANEL_WIFI_STATUS CurrentDetectorWifiStatus { get; private set; }
 
+        private Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> gf;
         /// <summary> T探测器Wifi状态改变(Normal/Connection/Unsafe/Unstable/Network) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> DetectorWifiStatusChanged
         {
@@ -83,6 +81,7 @@ namespace Belrorel.Library.MVC
         [DefaultValue(HARDWAREMESSAGE.PANEL_WIFI_STATUS.WIFI_NORMAL)]
         public HARDWAREMESSAGE.PANEL_WIFI_STATUS CurrentDetectorWifiStatus_B { get; private set; }
 
+        private Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> gg;
         /// <summary> T探测器Wifi状态改变(Normal/Connection/Unsafe/Unstable/Network) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> DetectorWifiStatusChanged_B
         {
@@ -112,6 +111,7 @@ namespace Belrorel.Library.MVC
             }
         }
 
+        private Action<float> gh;
         /// <summary> T探测器温度改变(FPD_A) </summary>
         public event Action<float> PanelTemperatureChanged
         {
@@ -157,6 +157,7 @@ namespace Belrorel.Library.MVC
             }
         }
 
+        private Action<float> gi;
         /// <summary> T探测器温度改变(FPD_B) </summary>
         public event Action<float> PanelTemperatureChanged_B
         {
@@ -200,6 +201,7 @@ namespace Belrorel.Library.MVC
             }
         }
 
+        private Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> gj;
         /// <summary> T探测器温度状态改变(Normal/Caution/Warning) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> PanelTemperatureStatusChanged
         {
@@ -236,6 +238,7 @@ namespace Belrorel.Library.MVC
             }
         }
 
+        private Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> gk;
         /// <summary> T探测器温度状态改变(Normal/Caution/Warning) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> PanelTemperatureStatusChanged_B
         {
@@ -272,6 +275,7 @@ namespace Belrorel.Library.MVC
             }
         }
 
+        private Action<HARDWAREMESSAGE.PANEL_TEMPER_VALUE> gl;
         /// <summary> T探测器温度状态改变(Normal/Caution/Warning) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_TEMPER_VALUE> PanelTemperatureStatusChangedEx
         {
@@ -356,6 +360,7 @@ namespace Belrorel.Library.MVC
             }
         }
 
+        private Action<string> gm;
         /// <summary> UI控制指令(READY/PREPARE/EXPOSURE/READOUT) </summary>
         public event Action<string> UpdatePanelStatus
         {
@@ -426,6 +431,7 @@ namespace Belrorel.Library.MVC
             _secXWindowOn--;
         }
 
+        private Action<string, string> gn;
         /// <summary> 控制台指示灯倒计时 </summary>
         public event Action<string, string> UpdateXWindowOnInfo
         {
@@ -458,6 +464,7 @@ namespace Belrorel.Library.MVC
             }
         }
 
+        private Action<bool> go;
         /// <summary> 探测器是否允许手控曝光模式 </summary>
         public event Action<bool> PanelActualModeChanged
         {
@@ -491,6 +498,7 @@ namespace Belrorel.Library.MVC
             return m_HwProxy.HW_RecoverLastImage(value);
         }
 
+        private Action<string> gp;
         /// <summary> 恢复最近图像 </summary>
         public event Action<string> RecoverLastImage
         {
@@ -535,6 +543,7 @@ namespace Belrorel.Library.MVC
             }
         }
 
+        private Action<string, HARDWAREMESSAGE.BELROREL_MSG_ACTION> gq;
         /// <summary> 错误通知(Status_Error/Init_Fail/Internal_Link/File_Missing/File_Backup) </summary>
         public event Action<string, HARDWAREMESSAGE.BELROREL_MSG_ACTION> NotifyDetectorError
         {
@@ -571,6 +580,7 @@ namespace Belrorel.Library.MVC
             this.OnDeviceReset();
         }
 
+        private Action gr;
         /// <summary> 清空探测器错误信息 </summary>
         public event Action ClearPnlMessage
         {

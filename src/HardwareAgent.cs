@@ -441,7 +441,7 @@ namespace Belrorel.Library.MVC
             // Dual-energy mode and the mAs exposure style are set before the dual-energy command,
             // which still passes the configured exposure mode of the high view.
             SetDualEnergyMode(true);
-            Loggers.LogForWorkFlow.info("HW_SetExposureMode of HardwareProxy: 3", strLogSource);
+            Loggers.LogForWorkFlow.info("HW_SetExposureMode of HardwareProxy: " + (int)BELROREL_EXPOSURESTYLE.BELROREL_MAS, strLogSource);
             SetExposureMode((int)BELROREL_EXPOSURESTYLE.BELROREL_MAS);
 
 

@@ -5,7 +5,6 @@ using Belrorel.Library.MVC.UI;
 using Belrorel.Library.DataModel.XmlEntity.Protocol;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.DataModel;
-using Belrorel.Library.MVC.DicomDirAgent;
 
 namespace Belrorel.Library.MVC
 {

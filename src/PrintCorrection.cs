@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Belrorel.Library.DataModel.XmlEntity.System;
 using System.Diagnostics;
 using System.Threading;
 
@@ -81,7 +80,7 @@ namespace Belrorel.Library.MVC
         /// </summary>
         static PrintCorrection()
         {
-            destDir = WorkFlow.Instance.AppSysTempPath + "PrintCorrectionCache\\";
+            destDir = Path.Combine(WorkFlow.Instance.AppSysTempPath, "PrintCorrectionCache") + Path.DirectorySeparatorChar;
             if (!Directory.Exists(destDir))
             {
                 Directory.CreateDirectory(destDir);

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Belrorel.Library.DataModel;
-using Belrorel.Library.DataModel.XmlEntity.List;
 using Belrorel.Library.MVC.Model;
 
 namespace Belrorel.Library.MVC

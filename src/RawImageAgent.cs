@@ -212,6 +212,15 @@ namespace Belrorel.Library.MVC
         }
 
         /// <summary>
+        /// Marks a post-APR edit: Read keeps the edited technique and Save takes the view record
+        /// from the saved header.
+        /// </summary>
+        public override void UpdateTechnicalParam()
+        {
+            mEditPostAPR = true;
+        }
+
+        /// <summary>
         /// Raw acquisitions support only accept or reject, so SaveAs always throws.
         /// </summary>
         public override string SaveAs()

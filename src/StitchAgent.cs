@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Belrorel.Library.CommonLib;
 using Belrorel.Library.DataModel;
-using Belrorel.Library.MVC.Control;
 using Belrorel.Library.MVC.UI;
 
 namespace Belrorel.Library.MVC
@@ -61,7 +60,7 @@ namespace Belrorel.Library.MVC
                 // string ends the save silently.
                 if (strDicomUID.Ex_HasLength() == false) return;
                 var dicomProxy = MyFacade.getInstance().RetrieveProxy(Model.DicomProxy.NAME) as Model.DicomProxy;
-                var oldPath = Application.StartupPath + @"\Stitch\temp\Stitch\Temp_Stitch001.dcm";
+                var oldPath = Path.Combine(Application.StartupPath, "Stitch", "temp", "Stitch", "Temp_Stitch001.dcm");
                 var ppacsImagePath = dicomProxy.GetPPacsImagePath();
                 var newPath = Path.Combine(ppacsImagePath, strDicomUID + ".emi");
                 // The UID comes from another process and is used as a file name, so the resolved

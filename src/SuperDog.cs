@@ -4,8 +4,6 @@ using SuperDog;
 using System.Xml.Linq;
 using System.Linq;
 using System.Windows.Forms;
-using ImageProcX64;
-using DROC.Library.CommonLib;
 
 namespace Belrorel.Library.MVC
 {

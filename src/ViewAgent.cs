@@ -10,7 +10,6 @@ using System.Windows.Forms;
 
 using Belrorel.Library.DataModel;
 using Belrorel.Library.DataModel.XmlEntity;
-using Belrorel.Library.DataModel.XmlEntity.PrintFilm;
 using Belrorel.Library.DataModel.XmlEntity.NetWork;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI;

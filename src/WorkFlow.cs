@@ -83,8 +83,8 @@ namespace Belrorel.Library.MVC
         /// <summary>
         /// These paths end with a backslash, for example "C:\DROC\" and "C:\DROC\conf\".
         /// </summary>
-        public readonly string AppStartPath = Application.StartupPath + "\\";
-        public readonly string AppConfigPath = Application.StartupPath + "\\conf\\";
+        public readonly string AppStartPath = Application.StartupPath + Path.DirectorySeparatorChar;
+        public readonly string AppConfigPath = Path.Combine(Application.StartupPath, "conf") + Path.DirectorySeparatorChar;
         public readonly string AppStylePath = "";
         public readonly string AppSysTempPath = "";
         public readonly string AppUsrTempPath = "";
@@ -157,15 +157,15 @@ namespace Belrorel.Library.MVC
 
             if (ConfigManager.DROCTheme != null)
             {
-                AppStylePath = string.Format(@"{0}\Theme\{1}", AppStartPath, ConfigManager.DROCTheme["DefaultStyle"]);
+                AppStylePath = Path.Combine(AppStartPath, "Theme", ConfigManager.DROCTheme["DefaultStyle"]);
                 Loggers.LogForWorkFlow.debug(string.Format(@"StylePath: {0}", AppStylePath), strLogSource);
                 if (!Directory.Exists(AppStylePath))
                 {
                     Loggers.LogForWorkFlow.error(string.Format(@"StylePath: {0} not exist.", AppStylePath), strLogSource);
                 }
             }
-            AppSysTempPath = string.Format(@"{0}\temp\system\", Application.StartupPath);
-            AppUsrTempPath = string.Format(@"{0}\temp\user\", Application.StartupPath);
+            AppSysTempPath = Path.Combine(Application.StartupPath, "temp", "system") + Path.DirectorySeparatorChar;
+            AppUsrTempPath = Path.Combine(Application.StartupPath, "temp", "user") + Path.DirectorySeparatorChar;
 
             #region 如果配置了工作列表刷新模式和时间，则启用工作列表自动刷新功能
             String WorkListRefreshWorkstatusEnable = ConfigManager.WorklistConfigure.worklist.server.State;

@@ -82,7 +82,7 @@ namespace Belrorel.Library.MVC.Model
                         };
 
                         Loggers.LogForCard2Proxy.debug("PersonMsg: " + _person.cardId, LOG_TAG);
-                        MyFacade.getInstance().SendNotification(Constants.NT_CARD2_PERSONMSG, work);
+                        MyFacade.getInstance().SendNotification(HW_NotificationType.NT_CARD2_PERSONMSG, work);
                     }
                 };
 
@@ -131,7 +131,7 @@ namespace Belrorel.Library.MVC.Model
                     };
 
                     Loggers.LogForCard2Proxy.debug("PersonMsg: " + _person.cardId, LOG_TAG);
-                    MyFacade.getInstance().SendNotification(Constants.NT_CARD2_PERSONMSG, work);
+                    MyFacade.getInstance().SendNotification(HW_NotificationType.NT_CARD2_PERSONMSG, work);
                 }
 
                 CloseCardReader();

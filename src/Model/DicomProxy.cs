@@ -69,13 +69,13 @@ namespace Belrorel.Library.MVC.Model
         }
         public bool DCM_PrepareServer(bool bDetailDICOMLog)
         {
-            if (DICOMServerRef.SetLogFileName_Query(Path.Combine(WorkFlow.Instance.AppStartPath, "log\\QueryServices.log")) != EDCM_STATUS.SUCCESS)
+            if (DICOMServerRef.SetLogFileName_Query(Path.Combine(WorkFlow.Instance.AppStartPath, "log", "QueryServices.log")) != EDCM_STATUS.SUCCESS)
                 Loggers.LogForException.error("Setting the log file path of DICOM Qurey failed!", NAME);
 
-            if (DICOMServerRef.SetLogFileName_Queue(Path.Combine(WorkFlow.Instance.AppStartPath, "log\\QueueServices.log")) != EDCM_STATUS.SUCCESS)
+            if (DICOMServerRef.SetLogFileName_Queue(Path.Combine(WorkFlow.Instance.AppStartPath, "log", "QueueServices.log")) != EDCM_STATUS.SUCCESS)
                 Loggers.LogForException.error("Setting the log file path of DICOM Queue failed!", NAME);
 
-            if (DICOMServerRef.SetLogFileName_MPPS(Path.Combine(WorkFlow.Instance.AppStartPath, "log\\MPPSServices.log")) != EDCM_STATUS.SUCCESS)
+            if (DICOMServerRef.SetLogFileName_MPPS(Path.Combine(WorkFlow.Instance.AppStartPath, "log", "MPPSServices.log")) != EDCM_STATUS.SUCCESS)
                 Loggers.LogForException.error("Setting the log file path of DICOM MPPS failed!", NAME);
 
             // This is stopped before ePPACS is checked and started.
@@ -636,7 +636,7 @@ namespace Belrorel.Library.MVC.Model
                 //档案号图片 导入的时候   归档服务器动态接收+返回。
                 querySCU.DoQueryImage(new QueryItemRef {StudyInstanceUID = work.StudyInstanceUID}, queryItems);
                 var worklistproxy = MyFacade.getInstance().RetrieveProxy(WorklistProxy.NAME) as WorklistProxy;
-                worklistproxy.AddWork(work, workRef);
+                worklistproxy.AddWork(work, workRef, null);
                 var viewproxy = MyFacade.getInstance().RetrieveProxy(ViewProxy.NAME) as ViewProxy;
                 var viewResult = queryItems.Select(TypeConvert_ToView).Where(i => i != null).ToList();
                 viewResult.ForEach(v => viewproxy.AddView(v));

@@ -1,7 +1,4 @@
-using DROC.Lib.Service.Logger;
-using DROC.Lib.Service.Messaging;
 using DROCService.Contract;
-using Belrorel.HW;
 using HardwareInterfaceCLR;
 using System;
 using System.Collections.Generic;
@@ -10,14 +7,9 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using PureMVC.Patterns;
-using DROC.Lib.App.Core.Event;
-using DROC.Lib.App.Win.Util;
-using DROC.Lib.Diag.Win.Util;
-using DROC.Lib.DDP.Contract;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.DataModel;
 using Belrorel.Library.CommonLib;
-using Belrorel.Library.DTO;
 
 namespace Belrorel.Library.MVC.Model
 {

@@ -64,7 +64,7 @@ namespace Belrorel.Library.MVC.Model
                     string[] sourceFiles = System.IO.Directory.GetFiles(WorkFlow.Instance.AppConfigPath + "Default");
                     foreach (string s in sourceFiles)
                     {
-                        string dest = userConfigFolder + s.Substring(s.LastIndexOfAny("\\".ToCharArray()));
+                        string dest = System.IO.Path.Combine(userConfigFolder, System.IO.Path.GetFileName(s));
                         System.IO.File.Copy(s, dest);
                     }
                 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Belrorel.Library.DataAccessProvider;
 using Belrorel.Library.DataModel;
 using Belrorel.Library.MVC;
-using Belrorel.Library.CommonLib.ApplicationLog;
 
 namespace Belrorel.Library.MVC.Model
 {

@@ -1002,8 +1002,8 @@ namespace Belrorel.Library.MVC.Model
                 // The folder layout is image root\yyyyMMdd\patient ID. The patient folder is
                 // removed first so that the date folder can become empty. Each folder is deleted
                 // only if it is empty.
-                string studyDDPath = string.Format(@"{0}\{1}\", WorkFlow.Instance.PPacsImagePath, studyDate);
-                string studyPatPath = string.Format(@"{0}\{1}", studyDDPath, studyPID);
+                string studyDDPath = Path.Combine(WorkFlow.Instance.PPacsImagePath, studyDate) + Path.DirectorySeparatorChar;
+                string studyPatPath = Path.Combine(studyDDPath, studyPID);
 
                 if (System.IO.Directory.Exists(studyPatPath)
                     && System.IO.Directory.GetDirectories(studyPatPath).Length == 0

@@ -8,7 +8,6 @@ using Belrorel.Library.MiniControl;
 using Belrorel.Library.DataModel.XmlEntity;
 using Belrorel.Library.DataModel.XmlEntity.Protocol;
 using Belrorel.Library.DataModel.XmlEntity.Setting;
-using ImgProcCLR64;
 using SymImgProc;
 
 namespace Belrorel.Library.MVC.UI

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Belrorel.Library.MiniControl;
 using Belrorel.Library.DataModel.XmlEntity;
 using Belrorel.Library.MVC.UI;
-using Belrorel.Library.DataModel.ResourceStruct;
 
 namespace Belrorel.Library.MVC.UI
 {

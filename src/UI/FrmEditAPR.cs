@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Belrorel.Library.MiniControl;
 using System.Text.RegularExpressions;
+using Belrorel.Library.DataModel;
 using Belrorel.Library.DataModel.XmlEntity.Protocol;
 using System.Threading;
 
@@ -98,7 +99,7 @@ namespace Belrorel.Library.MVC.UI
                 if (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)8 && e.KeyChar != cDecimalSeparator)
                 {
                     e.Handled = true;
-                    MsgBox.ShowOk(this,ConfigManager.DROCUMResource["Process_EditAPR_NotAcceptInvalidFloatNumber"]);
+                    MsgBox.ShowOk(this,ConfigManager.DROCUMResource["Process_EditAPR_NotAcceptInvalidFloatNumber"], "");
                     txt.Focus();
                 }
             }
@@ -269,7 +270,7 @@ namespace Belrorel.Library.MVC.UI
                 if (!Regex.IsMatch(pTxtBox.Text, numPattern))
                 {
                     ret = false;
-                    MsgBox.ShowOk(this,ConfigManager.DROCUMResource["Process_EditAPR_NotAcceptInvalidFloatNumber"]);
+                    MsgBox.ShowOk(this,ConfigManager.DROCUMResource["Process_EditAPR_NotAcceptInvalidFloatNumber"], "");
                     pTxtBox.Focus();
                 }
                 else

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Belrorel.Library.MiniControl;
-using Belrorel.Library.MVC.Command;
 using Belrorel.Library.DataModel.XmlEntity;
 using Belrorel.Library.CommonLib;
 

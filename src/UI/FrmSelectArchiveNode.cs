@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Belrorel.Library.DataModel.UIModel.Frames;
 using Belrorel.Library.DataModel.XmlEntity.NetWork;
 
 

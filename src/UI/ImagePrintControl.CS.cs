@@ -365,7 +365,7 @@ namespace Belrorel.Library.MVC.UI
         /// </summary>
         private string CreateWpTempFolder()
         {
-            var path = string.Format(@"{0}\WindowsPrint\{1:yyyyMMddHHmmssfff}", WorkFlow.Instance.AppSysTempPath, DateTime.Now);
+            var path = Path.Combine(WorkFlow.Instance.AppSysTempPath, "WindowsPrint", DateTime.Now.ToString("yyyyMMddHHmmssfff"));
             if (!Directory.Exists(path))
             {
                 Directory.CreateDirectory(path);
@@ -399,8 +399,8 @@ namespace Belrorel.Library.MVC.UI
                 // listing in SaveDicom2Jpeg picks it up together with the film pages. This needs
                 // _validSheetNumber to be set beforehand.
                 _wpCoverFileName = ConfigManager.SystemConfig["WindowsPrint_CoverFirst"].Ex_IsYes()
-                                    ? string.Format(@"{0}\Test.0.jpg", wpTempFolder)
-                                    : string.Format(@"{0}\Test.{1}.jpg", wpTempFolder, _validSheetNumber + 1);
+                                    ? Path.Combine(wpTempFolder, "Test.0.jpg")
+                                    : Path.Combine(wpTempFolder, string.Format("Test.{0}.jpg", _validSheetNumber + 1));
                 Loggers.LogForWorkFlow.debug(string.Format("Windows Print Cover: {0}", _wpCoverFileName), strLogSource);
                 cover.Save(_wpCoverFileName);
                 frontCoverBitmap.Dispose();
@@ -429,7 +429,7 @@ namespace Belrorel.Library.MVC.UI
             // Reset before printing so that the WaitOne below blocks until OnDicomFileSaved has
             // seen _validSheetNumber distinct .dcm files.
             _dcmsOutputCompletedEvent.Reset();
-            var filename = wpTempFolder + "\\Test.dcm";
+            var filename = Path.Combine(wpTempFolder, "Test.dcm");
             Loggers.LogForWorkFlow.debug(string.Format("FilmNumber = {0}", _validSheetNumber), strLogSource);
             m_AxFilmComposeCtrl.PrintToDicomFile(filename);
             Loggers.LogForWorkFlow.debug("Creating Dcm File... " + filename, strLogSource);
@@ -474,7 +474,7 @@ namespace Belrorel.Library.MVC.UI
             foreach (var dcmFile in dcmFiles)
             {
                 var fInfo = new FileInfo(dcmFile);
-                var jpgFile = wpTempFolder + "\\" + fInfo.Name.Replace(".dcm", ".jpg");
+                var jpgFile = Path.Combine(wpTempFolder, fInfo.Name.Replace(".dcm", ".jpg"));
                 Loggers.LogForWorkFlow.debug(string.Format("Jpg:{0}", jpgFile), strLogSource);
 
                 try
@@ -603,7 +603,7 @@ namespace Belrorel.Library.MVC.UI
             m_AxFilmComposeCtrl.ClearScreen();
             // Removes all tab heads and adds one fresh head, to match the cleared composer.
             m_TcPages.Controls.Clear();
-            m_TcPages.SelectedTab = m_TcPages.AddFilmHead();
+            m_TcPages.SelectedTab = PrintAgent.Instance.AddFilmHead(m_TcPages);
         }
         #endregion
         #region Layout
@@ -757,7 +757,7 @@ namespace Belrorel.Library.MVC.UI
         {
             Loggers.LogForWorkFlow.debug("InsertSheet -> FilmComposer", strLogSource);
             m_AxFilmComposeCtrl.InsertSheet();
-            m_TcPages.SelectedTab = m_TcPages.AddFilmHead();
+            m_TcPages.SelectedTab = PrintAgent.Instance.AddFilmHead(m_TcPages);
 
             SynFilmHeadAndSheet();
         }
@@ -774,7 +774,7 @@ namespace Belrorel.Library.MVC.UI
             {
                 Loggers.LogForWorkFlow.debug("RemoveSheet of AxFilmComoseCtrl", strLogSource);
                 m_AxFilmComposeCtrl.RemoveSheet();
-                m_TcPages.RemoveFilmHead();
+                PrintAgent.Instance.RemoveFilmHead(m_TcPages);
             }
             else if (m_TcPages.TabCount == 1)
             {
@@ -1019,6 +1019,32 @@ namespace Belrorel.Library.MVC.UI
         {
             Loggers.LogForWorkFlow.debug("PostMessageToHotView -> FilmComposer: 5105 Invert", strLogSource);
             m_AxFilmComposeCtrl.PostMessageToHotView(273, 5105, 0);
+        }
+        // The film composer has no zoom steps, pixel-to-pixel, reset or window-level commands, so
+        // these do nothing on the print screen.
+        public void ZoomIn()
+        {
+        }
+        public void ZoomOut()
+        {
+        }
+        public void PixelToPixel()
+        {
+        }
+        public void Reset()
+        {
+        }
+        public void DecreaseWW(int v)
+        {
+        }
+        public void IncreaseWW(int v)
+        {
+        }
+        public void DecreaseWL(int v)
+        {
+        }
+        public void IncreaseWL(int v)
+        {
         }
         #endregion
     }

@@ -46,7 +46,7 @@ namespace Belrorel.Library.MVC.UI
 
             // StartupPath has no trailing separator, so the backslash is added on both sides of
             // the folder name.
-            string strLocalPath = Application.StartupPath + @"\Theme\AppIcon\";
+            string strLocalPath = System.IO.Path.Combine(Application.StartupPath, "Theme", "AppIcon") + System.IO.Path.DirectorySeparatorChar;
             Loggers.LogForWorkFlow.info(string.Format("SetLocalPath -> Image: {0}", strLocalPath), StrLogSource);
             m_ImgProcCtrl.SetLocalPath(strLocalPath);
 
@@ -238,6 +238,39 @@ namespace Belrorel.Library.MVC.UI
 
             CommonMethods.Instance.PhysicalExam_OutputFile(strCurrentDcmFile);
             return strCurrentDcmFile;
+        }
+
+        /// <summary>
+        /// Writes the processed image as a new instance with the given SOP UID beside the opened
+        /// file and returns its series, SOP UIDs and file name (strReserve5).
+        /// </summary>
+        public BELROREL_SERIES_IMAGE ImageSaveAs(string sopUid)
+        {
+            if (m_ImgProcCtrl.IS_MarkOutOfShutter() == 1)
+            {
+                Loggers.LogForWorkFlow.warn("Mark out of shutter -> Image", StrLogSource);
+                throw new MarkOutOfShutterException();
+            }
+
+            Loggers.LogForWorkFlow.info("SaveAsImageProcess -> Image...", StrLogSource);
+            string strNewDcmFile = m_ImgProcCtrl.SaveAsImageProcess(sopUid);
+            Loggers.LogForWorkFlow.info(string.Format("Image file: {0}", strNewDcmFile), StrLogSource);
+
+            var view = new BELROREL_VIEW();
+            var localImage = new BELROREL_LOCAL_IMAGE();
+            DicomDataSet.ReadFile(strNewDcmFile, null, null, view, localImage);
+
+            Loggers.LogForWorkFlow.debug("ClearProcessParm -> Image", StrLogSource);
+            m_ImgProcCtrl.ClearProcessParm();
+
+            CommonMethods.Instance.PhysicalExam_OutputFile(strNewDcmFile);
+            return new BELROREL_SERIES_IMAGE
+            {
+                strSeriesInstanceUID = view.SeriesInstanceUID,
+                strPrimarySopUID = sopUid,
+                strSecondarySopUID = localImage.SecondarySopUID,
+                strReserve5 = strNewDcmFile
+            };
         }
 
         public string RejectRawImage(string reason)
@@ -475,7 +508,7 @@ namespace Belrorel.Library.MVC.UI
             // The storage path is the file's directory with a trailing backslash, for example
             // D:\Images\a.dcm gives D:\Images\.
             System.IO.FileInfo fi = new System.IO.FileInfo(dcmfullfilename);
-            return fi.DirectoryName + @"\";
+            return fi.DirectoryName + System.IO.Path.DirectorySeparatorChar;
         }
         #endregion
 
@@ -503,6 +536,26 @@ namespace Belrorel.Library.MVC.UI
         #endregion
 
         #region IViewImage For SoftKey
+        public void Point()
+        {
+            Loggers.LogForWorkFlow.debug("SetMousePointMode -> Image", StrLogSource);
+            m_ImgProcCtrl.SetMousePointMode();
+        }
+
+        public void Magnify()
+        {
+            Loggers.LogForWorkFlow.debug("SetMouseMagn -> Image", StrLogSource);
+            m_ImgProcCtrl.SetMouseMagn();
+        }
+
+        public void SameMagnification()
+        {
+        }
+
+        public void TrueSize()
+        {
+        }
+
         public void Pan()
         {
             Loggers.LogForWorkFlow.debug("SetMousePanMode -> Image", StrLogSource);

@@ -2,8 +2,6 @@ using Belrorel.Library.DataModel;
 using PureMVC.Patterns;
 using System.Windows.Forms;
 using Belrorel.Library.CommonLib;
-using Belrorel.Library.CommonLib.UI;
-using Belrorel.Framework.Base;
 
 namespace Belrorel.Library.MVC.UI {
     public static class SymProcParamEx

@@ -1,6 +1,5 @@
 using Belrorel.Library.MVC;
 using System.Windows.Forms;
-using Belrorel.Library.Common;
 
 namespace Belrorel.Library.MVC.UI
 {

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.Runtime.InteropServices;
 using System.Linq;
-using Belrorel.Library.Common;
 
 namespace Belrorel.Library.MVC.UI
 {

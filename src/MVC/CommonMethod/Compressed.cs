@@ -2,12 +2,8 @@ using System;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Windows.Forms;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using Belrorel.Library.DataModel;
-using DROC.Library.CommonLib;
-using Belrorel.Library.DataAccessProvider.WorkHistory;
-using Belrorel.Library.DataAccessProvider.Work;
-using Belrorel.Library.DataAccessProvider.Work.WorkFlow;
 
 namespace Belrorel.Library.MVC.MVC.CommonMethod
 {

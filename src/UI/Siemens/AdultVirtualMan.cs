@@ -1,5 +1,4 @@
 using Belrorel.Library.MiniControl;
-using Belrorel.Library.Common;
 using Belrorel.Library.DataModel.XmlEntity.Protocol;
 using System.Collections.Generic;
 using System.Linq;

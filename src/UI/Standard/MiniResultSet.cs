@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using MiniService::Belrorel.Library.CommonLib.UIControl;
 using Belrorel.Library.DataModel.XmlEntity;
+using Protocol = Belrorel.Library.DataModel.XmlEntity.Protocol;
 using Belrorel.Library.MiniControl;
 
 namespace Belrorel.Library.MVC.UI.Standard

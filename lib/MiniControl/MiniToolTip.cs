@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Belrorel.Library.MiniControl
+{
+    /// <summary>
+    /// Tool tip of the console.
+    /// </summary>
+    public class MiniToolTip : ToolTip
+    {
+    }
+}

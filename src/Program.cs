@@ -1,0 +1,69 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Belrorel.Library.CommonLib.Framework.MessageExchange;
+using Belrorel.Library.CommonLib.Framework.PlugIn;
+using Belrorel.Library.MVC.Model;
+using Belrorel.Library.MVC.UI;
+
+namespace Belrorel.Library.MVC
+{
+    /// <summary>
+    /// The console's start: settings, licence check, facade, main window, user, servers, first
+    /// screen; on close the servers stop.
+    /// </summary>
+    public static class Program
+    {
+        private const string strLogSource = "Program";
+
+        [STAThread]
+        public static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            frmMain main = Start();
+            main.FormClosed += (s, e) => WorkFlow.Instance.StopServer();
+            Application.Run(main);
+        }
+
+        /// <summary>
+        /// Everything Main does before the message loop; returns the main window with the first
+        /// screen shown.
+        /// </summary>
+        public static frmMain Start()
+        {
+            Loggers.LogForWorkFlow.info("Start console", strLogSource);
+            string confPath = Path.Combine(Application.StartupPath, "conf");
+            PlugInScreenLayoutContext.Instance.Load(Path.Combine(confPath, "ScreenLayout.xml"));
+            string pluginId = ConfigManager.WorkFlowConfig["PluginId"];
+            PlugInContext.Instance.Register(pluginId, new WorkflowPlugin());
+            MessageExchangeContext.Instance.SetAOP(new AOPConfig { pluginid = pluginId });
+
+            int keyState = CustomDogCheck.Instance.VerifyKey();
+            Loggers.LogForDogCheck.info(string.Format("VerifyKey: {0}", keyState), strLogSource);
+
+            // The proxies must be registered before WorkFlow.Instance first looks them up.
+            MyFacade.getInstance();
+            frmMain main = new frmMain();
+            WorkFlow.MainForm = main;
+            DogMoniterTask.Instance.BtnClick += obj => main.Activate();
+            DogMoniterTask.Instance.Start();
+
+            SystemAgent systemAgent = new SystemAgent();
+            systemAgent.Init();
+            Splasher.ShowSplash(systemAgent);
+            // Listing the users creates the manager account on an empty database.
+            ((UserProxy)MyFacade.getInstance().RetrieveProxy(UserProxy.NAME)).GetAllUsers();
+            WorkFlow.Instance.LoadDefaultUser();
+            WorkFlow.Instance.HandleWnd = main.Handle;
+            WorkFlow.Instance.InitServer();
+            systemAgent.Dispose();
+            Splasher.CloseSplash();
+
+            Application.AddMessageFilter(new MessageFilter());
+            main.Show();
+            MessageExchange.NextStep("Start", WorkFlow.CurrentState);
+            return main;
+        }
+    }
+}
