@@ -33,8 +33,9 @@ namespace Belrorel.Library.MVC
         public static frmMain Start()
         {
             Loggers.LogForWorkFlow.info("Start console", strLogSource);
-            string confPath = Path.Combine(Application.StartupPath, "conf");
-            PlugInScreenLayoutContext.Instance.Load(Path.Combine(confPath, "ScreenLayout.xml"));
+            string confPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "conf") + Path.DirectorySeparatorChar;
+            ConfigManager.SetAPPPath(confPath);
+            PlugInScreenLayoutContext.Instance.Load(confPath + "ScreenLayout.xml");
             string pluginId = ConfigManager.WorkFlowConfig["PluginId"];
             PlugInContext.Instance.Register(pluginId, new WorkflowPlugin());
             MessageExchangeContext.Instance.SetAOP(new AOPConfig { pluginid = pluginId });

@@ -83,8 +83,8 @@ namespace Belrorel.Library.MVC
         /// <summary>
         /// These paths end with a backslash, for example "C:\DROC\" and "C:\DROC\conf\".
         /// </summary>
-        public readonly string AppStartPath = Application.StartupPath + Path.DirectorySeparatorChar;
-        public readonly string AppConfigPath = Path.Combine(Application.StartupPath, "conf") + Path.DirectorySeparatorChar;
+        public readonly string AppStartPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        public readonly string AppConfigPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "conf") + Path.DirectorySeparatorChar;
         public readonly string AppStylePath = "";
         public readonly string AppSysTempPath = "";
         public readonly string AppUsrTempPath = "";
