@@ -480,7 +480,7 @@ namespace Belrorel.Library.MVC
                 sysLog.LogNumber,
                 sysLog.APId,
                 sysLog.ThreadId,
-                sysLog.LogText);
+                System.Security.SecurityElement.Escape(sysLog.LogText));
 
             // The message goes to the local private queue with an empty label, using a string XML
             // formatter.

@@ -253,12 +253,11 @@ namespace Belrorel.Library.MVC
 
         /// <summary>
         /// Returns the companion file with extension ext next to a .dcm, .rej or .emi image, or an
-        /// empty string if the input has another extension or the file is missing. The name is
-        /// lower-cased first, so matching is case-insensitive and the returned path is lower case.
+        /// empty string if the input has another extension or the file is missing. The extension
+        /// is matched as written, in lower case, and the path keeps its case.
         /// </summary>
         private string GetExtFilename(string fileName, string ext)
         {
-            fileName = fileName.ToLowerInvariant();
             var seriesUid = "";
             // TrimEnd removes every trailing character found in the set, not the exact suffix.
             // Example: "c:\img\1.2.840.dcm" becomes "c:\img\1.2.840", because trimming stops at
@@ -290,7 +289,6 @@ namespace Belrorel.Library.MVC
         /// </summary>
         public string GetIcon(string fileName, bool bCreated)
         {
-            fileName = fileName.ToLowerInvariant();
             var iconFilename = "";
             // The ".emi.rej" test must come before ".rej", otherwise only ".rej" would be stripped
             // and the thumbnail would be named after the ".emi" stem.
@@ -320,7 +318,6 @@ namespace Belrorel.Library.MVC
         /// </summary>
         public string GetBak(string fileName)
         {
-            fileName = fileName.ToLowerInvariant();
             var seriesUid = "";
             if (fileName.EndsWith(".dcm")) seriesUid = fileName.TrimEnd(@".dcm".ToCharArray());
             else if (fileName.EndsWith(@".rej")) seriesUid = fileName.TrimEnd(@".rej".ToCharArray());
@@ -344,7 +341,6 @@ namespace Belrorel.Library.MVC
         /// </summary>
         public string GetRaw(string fileName)
         {
-            fileName = fileName.ToLowerInvariant();
             var seriesUid = "";
             if (fileName.EndsWith(".dcm")) seriesUid = fileName.TrimEnd(@".dcm".ToCharArray());
             else if (fileName.EndsWith(@".rej")) seriesUid = fileName.TrimEnd(@".rej".ToCharArray());
@@ -356,8 +352,7 @@ namespace Belrorel.Library.MVC
 
             var sopUid = GetReferenceSopInstanceUid(fileName);
 
-            // Keeps the folder including its trailing backslash. With no backslash, LastIndexOf
-            // gives -1 and the prefix is empty, so only "<uid>.raw" is returned.
+            // The raw file named after the referenced UID sits in the image's folder.
             fullName = Path.Combine(Path.GetDirectoryName(fileName), sopUid + ".raw");
             return fullName;
         }

@@ -25,11 +25,7 @@ namespace Belrorel.Library.MiniControl
             if (m_AutoConfig && m_Configured == false)
             {
                 m_Configured = true;
-                MiniControlStyle style = MiniStyleLookup.Find<MiniControlStyle>(this);
-                if (style != null)
-                {
-                    style.Apply(this);
-                }
+                MiniStyleLookup.Apply<MiniControlStyle>(this);
             }
         }
     }

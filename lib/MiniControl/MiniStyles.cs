@@ -141,5 +141,17 @@ namespace Belrorel.Library.MiniControl
             string styleId = (string.IsNullOrEmpty(formName) ? string.Empty : formName + "_") + name + "Style";
             return StyleManager.GetStyle<T>(styleId);
         }
+
+        /// <summary>
+        /// Applies the control's style, if one is found.
+        /// </summary>
+        public static void Apply<T>(Control control) where T : MiniControlStyle
+        {
+            T style = Find<T>(control);
+            if (style != null)
+            {
+                style.Apply(control);
+            }
+        }
     }
 }

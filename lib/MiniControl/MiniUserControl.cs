@@ -33,11 +33,7 @@ namespace Belrorel.Library.MiniControl
             if (m_AutoConfig && m_Configured == false)
             {
                 m_Configured = true;
-                MiniUserControlStyle style = MiniStyleLookup.Find<MiniUserControlStyle>(this);
-                if (style != null)
-                {
-                    style.Apply(this);
-                }
+                MiniStyleLookup.Apply<MiniUserControlStyle>(this);
             }
         }
     }

@@ -1601,7 +1601,7 @@ namespace Belrorel.Library.MVC.Model
             };
             string filename;
             ViewProxy viewproxy = MyFacade.getInstance().RetrieveProxy(ViewProxy.NAME) as ViewProxy;
-            viewproxy.GetFileNameBySOPInstanceUID(item.SOPInstanceUID, out filename);
+            viewproxy.GetFileNameBySOPInstanceUID(item.SOPInstanceUID, GlobalData.ImagePath, out filename);
             local.ImageFileName = filename;
             return local;
         }

@@ -21,9 +21,10 @@ namespace ECOMPDicomCLR
 
         /// <summary>
         /// Queues printing one film (a DICOM image of the composed sheet) on the printer node; the
-        /// film composer hands its sheets in here.
+        /// film composer hands its sheets in here with the print job id of its DDS (the UserID by
+        /// which the console finds the job's images), or none for a job of its own.
         /// </summary>
-        public int SubmitPrintJob(string strHostIP, string strHostPort, string strCallingAETitle, string strCalledAETitle, string strFilmFileName)
+        public int SubmitPrintJob(string strHostIP, string strHostPort, string strCallingAETitle, string strCalledAETitle, string strFilmFileName, string strUserID = null)
         {
             if (!m_QueueReachable)
                 return DicomStatus.Failed;
@@ -34,7 +35,7 @@ namespace ECOMPDicomCLR
             job.arReferencedImageSOPInstanceUID = new List<string> { job.ReferencedSOPInstanceUID };
             job.arReferencedStudyInstanceUID = new List<string> { job.StudyInstanceUID };
             job.QueueJobID = JobQueue<PrintSubmitQueueItemRef>.NewJobID();
-            job.UserID = job.QueueJobID;
+            job.UserID = string.IsNullOrEmpty(strUserID) ? job.QueueJobID : strUserID;
             s_Queue.Submit(this, job);
             return DicomStatus.Success;
         }

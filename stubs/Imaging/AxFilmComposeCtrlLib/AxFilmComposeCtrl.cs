@@ -537,7 +537,7 @@ namespace AxFilmComposeCtrlLib
             queue.SetDestination(host, port, string.Empty, called);
             foreach (string film in Directory.GetFiles(folder, "Film.*.dcm"))
             {
-                queue.SubmitPrintJob(host, port, string.Empty, called, film);
+                queue.SubmitPrintJob(host, port, string.Empty, called, film, job);
             }
         }
 
