@@ -47,7 +47,7 @@ namespace Belrorel.Library.MVC
             MyFacade.getInstance();
             frmMain main = new frmMain();
             WorkFlow.MainForm = main;
-            DogMoniterTask.Instance.BtnClick += obj => main.Activate();
+            DogMoniterTask.Instance.BtnClick += obj => main.BeginInvoke(new Action(main.Activate));
             DogMoniterTask.Instance.Start();
 
             SystemAgent systemAgent = new SystemAgent();
