@@ -199,9 +199,7 @@ namespace AxXRViewerCtrlLib
         {
             if (m_Hot != null)
             {
-                m_Hot.TrueSize = false;
-                m_Hot.Zoom = 1;
-                m_Hot.Offset = Point.Empty;
+                m_Hot.FitWindow();
                 Invalidate();
             }
         }

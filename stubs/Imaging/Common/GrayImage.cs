@@ -193,6 +193,16 @@ namespace Stubs.Imaging
         }
 
         /// <summary>
+        /// Shows the whole image fitted to the window, unpanned.
+        /// </summary>
+        public void FitWindow()
+        {
+            TrueSize = false;
+            Zoom = 1;
+            Offset = Point.Empty;
+        }
+
+        /// <summary>
         /// Drops the kept rendering after the window, orientation or pixels changed.
         /// </summary>
         public void Changed()

@@ -405,9 +405,7 @@ namespace ImageProc
             m_Source.FlipH = false;
             m_Source.FlipV = false;
             m_Source.Invert = false;
-            m_Source.Zoom = 1;
-            m_Source.TrueSize = false;
-            m_Source.Offset = Point.Empty;
+            m_Source.FitWindow();
             ApplyViewOrientation();
             Process();
         }
@@ -1006,9 +1004,7 @@ namespace ImageProc
         {
             if (m_Image != null)
             {
-                m_Image.TrueSize = false;
-                m_Image.Zoom = 1;
-                m_Image.Offset = Point.Empty;
+                m_Image.FitWindow();
                 Invalidate();
             }
         }
