@@ -45,6 +45,12 @@ namespace Belrorel.Library.MVC
 
             // The proxies must be registered before WorkFlow.Instance first looks them up.
             MyFacade.getInstance();
+            // The console's variant (Standard, Siemens, Simp, DEL) picks the add-protocol dialog;
+            // DEL also takes the DEL_ calls of the agents.
+            if (ConfigManager.SystemConfig["Console_Variant"] == "DEL")
+            {
+                WorkFlow.Instance.CurrentVersionT = VersionType.DEL;
+            }
             frmMain main = new frmMain();
             WorkFlow.MainForm = main;
             DogMoniterTask.Instance.BtnClick += obj => main.BeginInvoke(new Action(main.Activate));

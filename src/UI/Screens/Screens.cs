@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -30,16 +31,36 @@ namespace Belrorel.Library.MVC.UI.Screens
         {
             Body = body;
         }
-    }
 
-    public class NewPatientScreen : ScreenBase { public NewPatientScreen() : base("NewPatient") { } }
-    public class LocalScreen : ScreenBase { public LocalScreen() : base("Local") { } }
-    public class WorklistScreen : ScreenBase { public WorklistScreen() : base("Worklist") { } }
-    public class RemoteScreen : ScreenBase { public RemoteScreen() : base("Remote") { } }
-    public class ExamScreen : ScreenBase { public ExamScreen() : base("Exam") { } }
-    public class ProcessScreen : ScreenBase { public ProcessScreen() : base("Process") { } }
-    public class ReviewScreen : ScreenBase { public ReviewScreen() : base("Review") { } }
-    public class PrintScreen : ScreenBase { public PrintScreen() : base("Print") { } }
-    public class StitchScreen : ScreenBase { public StitchScreen() : base("Stitch") { } }
-    public class SystemScreen : ScreenBase { public SystemScreen() : base("System") { } }
+        /// <summary>
+        /// Shows a text of DROCUMResource, formatted with the arguments, in the console's message
+        /// box; false when it was not answered with OK.
+        /// </summary>
+        protected bool ShowMessage(string resourceKey, params object[] args)
+        {
+            string text = ConfigManager.DROCUMResource[resourceKey] ?? resourceKey;
+            return MsgBox.ShowOk(this, args.Length == 0 ? text : string.Format(text, args), Name);
+        }
+
+        /// <summary>
+        /// Runs one job of the screen. A workflow rule that the agents raise (BusinessException)
+        /// stops it and shows its text: DROCUMResource "MsgBox_{exception type}", else the
+        /// exception's own message. False when the job was stopped.
+        /// </summary>
+        protected bool RunJob(Action job)
+        {
+            try
+            {
+                job();
+                return true;
+            }
+            catch (BusinessException ex)
+            {
+                Loggers.LogForWorkFlow.info(string.Format("{0}: {1}", Name, ex.GetType().Name), "Screen");
+                string key = "MsgBox_" + ex.GetType().Name;
+                MsgBox.ShowOk(this, ConfigManager.DROCUMResource[key] ?? ex.Message, Name);
+                return false;
+            }
+        }
+    }
 }

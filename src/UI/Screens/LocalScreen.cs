@@ -1,0 +1,10 @@
+namespace Belrorel.Library.MVC.UI.Screens
+{
+    public class LocalScreen : ScreenBase
+    {
+        public LocalScreen()
+            : base("Local")
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Belrorel.Library.MVC.UI.Screens
+{
+    public class NewPatientScreen : ScreenBase
+    {
+        public NewPatientScreen()
+            : base("NewPatient")
+        {
+        }
+    }
+}

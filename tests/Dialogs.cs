@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Belrorel.Tests
+{
+    /// <summary>
+    /// Answers the modal dialogs that a job opens, as a user would, and keeps what they showed.
+    /// </summary>
+    public static class Dialogs
+    {
+        /// <summary>
+        /// Runs the action; each modal dialog that opens meanwhile is answered by clicking its
+        /// button of that name (else closed with Cancel). Returns the texts of the dialogs' labels.
+        /// </summary>
+        public static List<string> Answer(Action action, string buttonName = "m_BtnOk")
+        {
+            var texts = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    texts.AddRange(Labels(form).Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)));
+                    Button button = form.Controls.Find(buttonName, true).OfType<Button>().FirstOrDefault();
+                    if (button != null)
+                    {
+                        button.PerformClick();
+                    }
+                    else
+                    {
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+                Application.DoEvents();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return texts;
+        }
+
+        private static IEnumerable<Label> Labels(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is Label)
+                {
+                    yield return (Label)child;
+                }
+                foreach (Label label in Labels(child))
+                {
+                    yield return label;
+                }
+            }
+        }
+    }
+}
