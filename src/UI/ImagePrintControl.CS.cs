@@ -343,7 +343,7 @@ namespace Belrorel.Library.MVC.UI
         /// Counts the sheets that hold at least one image. The inner loop stops at the first filled
         /// box, so each sheet counts once. For example, 3 sheets with the middle one empty give 2.
         /// </summary>
-        private int GetValidFilmSheet()
+        internal int GetValidFilmSheet()
         {
             var validSheetCount = 0;
             for (var i = 0; i < m_AxFilmComposeCtrl.GetNbOfSheet(); ++i)

@@ -122,7 +122,7 @@ namespace Belrorel.Library.MVC.UI
         #endregion
         private System.Windows.Forms.TabPage tabPage1;
         private System.Windows.Forms.TabPage tabPage2;
-        private AxFilmComposeCtrlLib.AxFilmComposeCtrl m_AxFilmComposeCtrl;
+        internal AxFilmComposeCtrlLib.AxFilmComposeCtrl m_AxFilmComposeCtrl;
 
         private FlatTabControl m_TcPages;
         private MiniControl.MiniTableLayoutPanel miniTableLayoutPanel1;
