@@ -47,7 +47,13 @@ namespace Belrorel.Library.MVC.UI.Screens
             Controls.Add(m_PrintCtrl);
             Controls.Add(m_PnlTools);
             m_PrintCtrl.BringToFront();
-            m_CmbFilmSize.SelectedIndexChanged += (s, e) => m_PrintCtrl.FilmSize = (string)m_CmbFilmSize.SelectedItem;
+            m_CmbFilmSize.SelectedIndexChanged += (s, e) =>
+            {
+                if (m_CmbFilmSize.SelectedItem != null)
+                {
+                    m_PrintCtrl.FilmSize = (string)m_CmbFilmSize.SelectedItem;
+                }
+            };
             LoadPrintNodes();
 
             m_Mediator = new PrintMediator(this);

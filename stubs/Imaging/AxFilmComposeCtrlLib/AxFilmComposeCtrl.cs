@@ -505,7 +505,8 @@ namespace AxFilmComposeCtrlLib
 
         /// <summary>
         /// Writes each sheet that holds images as "&lt;name&gt;.&lt;n&gt;.dcm" (n = 1, 2, .. over
-        /// those sheets) beside the given file name.
+        /// those sheets) beside the given file name; the films printed, one empty sheet is left,
+        /// as the callers take it when they reset the film heads after a print.
         /// </summary>
         public void PrintToDicomFile(string strFileName)
         {
@@ -517,6 +518,7 @@ namespace AxFilmComposeCtrlLib
                 n++;
                 WriteSheet(sheet, Path.Combine(folder, string.Format("{0}.{1}.dcm", name, n)));
             }
+            ClearScreen();
         }
 
         /// <summary>
