@@ -16,6 +16,12 @@ namespace Belrorel.Library.MVC
     {
         private const string strLogSource = "Program";
 
+        /// <summary>
+        /// The licence monitor and the card reader run once a process, however often it starts
+        /// the console (the tests start it once a test).
+        /// </summary>
+        private static bool m_Started;
+
         [STAThread]
         public static void Main()
         {
@@ -53,8 +59,13 @@ namespace Belrorel.Library.MVC
             }
             frmMain main = new frmMain();
             WorkFlow.MainForm = main;
-            DogMoniterTask.Instance.BtnClick += obj => main.BeginInvoke(new Action(main.Activate));
-            DogMoniterTask.Instance.Start();
+            bool firstStart = !m_Started;
+            m_Started = true;
+            if (firstStart)
+            {
+                DogMoniterTask.Instance.BtnClick += obj => WorkFlow.MainForm.BeginInvoke(new Action(WorkFlow.MainForm.Activate));
+                DogMoniterTask.Instance.Start();
+            }
 
             SystemAgent systemAgent = new SystemAgent();
             systemAgent.Init();
@@ -64,6 +75,12 @@ namespace Belrorel.Library.MVC
             WorkFlow.Instance.LoadDefaultUser();
             WorkFlow.Instance.HandleWnd = main.Handle;
             WorkFlow.Instance.InitServer();
+            // The ID-card reader (where the settings enable it) sends the cards it reads to the
+            // New Patient screen.
+            if (firstStart)
+            {
+                ((Card2Proxy)MyFacade.getInstance().RetrieveProxy(Card2Proxy.NAME)).Init();
+            }
             systemAgent.Dispose();
             Splasher.CloseSplash();
 

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Belrorel.Library.MVC;
+using Belrorel.Library.MVC.UI;
 
 namespace Belrorel.Tests
 {
@@ -46,6 +49,34 @@ namespace Belrorel.Tests
                 timer.Dispose();
             }
             return texts;
+        }
+
+        /// <summary>
+        /// The licence alert comes once a process, some seconds after the first start, and holds
+        /// every other window until it is acknowledged: waits for it (unless it has been) and
+        /// clicks its OK once the countdown enables it, as the user does.
+        /// </summary>
+        public static void AcknowledgeLicenceAlert()
+        {
+            FieldInfo monitoring = typeof(DogMoniterTask).GetField("isContinue", BindingFlags.NonPublic | BindingFlags.Instance);
+            bool coming = (bool)monitoring.GetValue(DogMoniterTask.Instance);
+            DateTime until = DateTime.Now.AddSeconds(60);
+            while (DateTime.Now < until)
+            {
+                Form alert = Application.OpenForms.OfType<FrmTimerDialog>().FirstOrDefault(f => f.Visible && !f.IsDisposed);
+                if (alert == null && !coming)
+                {
+                    return;
+                }
+                Button ok = alert == null ? null : alert.Controls.Find("m_BtnOK", true).OfType<Button>().FirstOrDefault();
+                if (ok != null && ok.Enabled)
+                {
+                    alert.Invoke(new Action(ok.PerformClick));
+                    coming = false;
+                }
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
         }
 
         private static IEnumerable<Label> Labels(Control parent)

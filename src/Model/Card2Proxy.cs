@@ -44,7 +44,7 @@ namespace Belrorel.Library.MVC.Model
             if(ConfigManager.SystemConfig["NewPatient_Enabled_CardReader"].Ex_IsYes() == false)
                 return;
 
-            var cardConfigFile = Application.StartupPath + @"\CardReader\CardReader.exe";
+            var cardConfigFile = Path.Combine(Application.StartupPath, "CardReader", "CardReader.exe");
             if (File.Exists(cardConfigFile) == false)
                 return;
 
