@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Belrorel.Library.DataModel;
 using Belrorel.Library.DataModel.XmlEntity;
-using Belrorel.Library.DataModel.XmlEntity.Protocol;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
