@@ -15,6 +15,7 @@ namespace Belrorel.Library.MVC
     public static class Program
     {
         private const string strLogSource = "Program";
+        private static bool s_MonitorStarted;
 
         [STAThread]
         public static void Main()
@@ -53,8 +54,14 @@ namespace Belrorel.Library.MVC
             }
             frmMain main = new frmMain();
             WorkFlow.MainForm = main;
-            DogMoniterTask.Instance.BtnClick += obj => main.BeginInvoke(new Action(main.Activate));
-            DogMoniterTask.Instance.Start();
+            // The licence monitor's thread runs once per process: a second start in the same
+            // process (the tests start the program in each test class) keeps the running monitor.
+            if (!s_MonitorStarted)
+            {
+                s_MonitorStarted = true;
+                DogMoniterTask.Instance.BtnClick += obj => WorkFlow.MainForm.BeginInvoke(new Action(WorkFlow.MainForm.Activate));
+                DogMoniterTask.Instance.Start();
+            }
 
             SystemAgent systemAgent = new SystemAgent();
             systemAgent.Init();
