@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Belrorel.Library.MVC.UI;
 
 namespace Belrorel.Tests
 {
@@ -46,6 +47,37 @@ namespace Belrorel.Tests
                 timer.Dispose();
             }
             return texts;
+        }
+
+        private static bool s_LicenceAlertAcknowledged;
+
+        /// <summary>
+        /// The licence monitor raises its alert once a process, about ten seconds after the first
+        /// start, modal on its own thread; under Mono that disables every window until the alert
+        /// is acknowledged. Waits for it once and clicks its OK when the count-down enables it.
+        /// </summary>
+        public static void AcknowledgeLicenceAlert()
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!s_LicenceAlertAcknowledged && DateTime.Now < end)
+            {
+                Form alert = Application.OpenForms.OfType<FrmTimerDialog>().FirstOrDefault(f => f.Visible);
+                if (alert != null)
+                {
+                    Button ok = alert.Controls.Find("m_BtnOK", true).OfType<Button>().Single();
+                    s_LicenceAlertAcknowledged = (bool)alert.Invoke(new Func<bool>(() =>
+                    {
+                        if (!ok.Enabled)
+                        {
+                            return false;
+                        }
+                        ok.PerformClick();
+                        return true;
+                    }));
+                }
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+            }
         }
 
         private static IEnumerable<Label> Labels(Control parent)

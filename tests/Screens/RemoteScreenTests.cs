@@ -30,16 +30,19 @@ namespace Belrorel.Tests.Screens
         public RemoteScreenTests()
         {
             TestEnvironment.Reset();
+            m_Main = Program.Start();
+            Dialogs.AcknowledgeLicenceAlert();
             // Two studies of one patient on the archive node.
             WriteStudy(1, "20250601", "Chest PA");
             WriteStudy(2, "20250602", "Knee AP");
-            m_Main = Program.Start();
             MessageExchange.NextStep(WorkFlow.CurrentState, "Remote");
             m_Screen = Application.OpenForms.OfType<frmChild>().Single(f => f.Text == "Remote").Screen;
         }
 
         public void Dispose()
         {
+            // The next start opens the screen of the current state: back to the first one.
+            MessageExchange.NextStep(WorkFlow.CurrentState, "NewPatient");
             WorkFlow.Instance.StopServer();
             m_Main.Close();
             foreach (string file in m_Files.Concat(m_Files.Select(f => Path.Combine(GlobalData.ImagePath, Path.GetFileName(f)))))
@@ -136,7 +139,7 @@ namespace Belrorel.Tests.Screens
             string refused = ConfigManager.DROCUMResource["MsgBox_DongleException"];
             Assert.Contains(refused, Dialogs.Answer(() => Find<Button>("m_BtnReview").PerformClick()));
             Assert.Contains(refused, Dialogs.Answer(() => Find<Button>("m_BtnPrint").PerformClick()));
-            // Previews come only from the local archive, then behind the licence.
+            // Previews come only from the local archive.
             Assert.Contains(ConfigManager.DROCUMResource["MsgBox_NoPreviewException"],
                 Dialogs.Answer(() => Find<Button>("m_BtnPreview").PerformClick()));
             Assert.Equal("Remote", WorkFlow.CurrentState);

@@ -26,32 +26,35 @@ namespace Belrorel.Tests.Screens
         public WorklistScreenTests()
         {
             TestEnvironment.Reset();
+            m_Main = Program.Start();
+            Dialogs.AcknowledgeLicenceAlert();
             m_ShippedWorklist = File.ReadAllText(WorklistFile);
             string id = Guid.NewGuid().ToString("N").Substring(0, 8);
             File.WriteAllText(WorklistFile, "<Worklist>"
-                + Item("W1" + id, "DOE^JOHN", "CHEST_PA_LAT")
-                + Item("W2" + id, "ROE^MARY", "KNEE_AP")
-                + Item("W3" + id, "POE^ALEX", "HAND_PA")
+                + Item("W1" + id, "DOE^JOHN", "CHEST_PA_LAT", "20250601")
+                + Item("W2" + id, "ROE^MARY", "KNEE_AP", "20250601")
+                + Item("W3" + id, "POE^ALEX", "HAND_PA", "20250602")
                 + "</Worklist>");
-            m_Main = Program.Start();
             MessageExchange.NextStep(WorkFlow.CurrentState, "Worklist");
             m_Screen = Application.OpenForms.OfType<frmChild>().Single(f => f.Text == "Worklist").Screen;
         }
 
         public void Dispose()
         {
+            // The next start opens the screen of the current state: back to the first one.
+            MessageExchange.NextStep(WorkFlow.CurrentState, "NewPatient");
             WorkFlow.Instance.StopServer();
             m_Main.Close();
             File.WriteAllText(WorklistFile, m_ShippedWorklist);
         }
 
-        private static string Item(string patientId, string name, string code)
+        private static string Item(string patientId, string name, string code, string date)
         {
             return string.Format("<Item><PatientID>{0}</PatientID><PatientName>{1}</PatientName><PatientBirthDate>19800101</PatientBirthDate><Modality>DX</Modality>"
-                + "<AccessionNumber>A{0}</AccessionNumber><ScheduledProcedureStepStartDate>20250601</ScheduledProcedureStepStartDate>"
+                + "<AccessionNumber>A{0}</AccessionNumber><ScheduledProcedureStepStartDate>{3}</ScheduledProcedureStepStartDate>"
                 + "<ScheduledProcedureStepStartTime>090000</ScheduledProcedureStepStartTime><ScheduledProtocolCodeSequence>"
                 + "<Code CodeValue=\"{2}\" CodingSchemeDesignator=\"LOCAL\" CodeMeaning=\"{2}\" /></ScheduledProtocolCodeSequence></Item>",
-                patientId, name, code);
+                patientId, name, code, date);
         }
 
         private T Find<T>(string name) where T : Control
@@ -70,6 +73,12 @@ namespace Belrorel.Tests.Screens
         public void AQueryByNameListsTheMatchingItemsAndSavingOneWritesItsWorkAndViewsAndTakesItOutOfTheWorklist()
         {
             Assert.Equal(3, Query("").Count);
+            // A ticked date asks for the items scheduled on that day.
+            DateTimePicker date = Find<DateTimePicker>("m_DtpDate");
+            date.Value = new DateTime(2025, 6, 2);
+            date.Checked = true;
+            Assert.Equal("POE^ALEX", ((BELROREL_WORK)Assert.Single(Query("").Cast<ListViewItem>()).Tag).PatientName);
+            date.Checked = false;
             ListView.ListViewItemCollection items = Query("roe");
             BELROREL_WORK work = (BELROREL_WORK)Assert.Single(items.Cast<ListViewItem>()).Tag;
             Assert.Equal("ROE^MARY", work.PatientName);

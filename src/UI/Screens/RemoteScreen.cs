@@ -56,6 +56,9 @@ namespace Belrorel.Library.MVC.UI.Screens
             Controls.Add(m_PnlWorks);
             Controls.Add(m_PnlPreviews);
             Controls.Add(m_NodesSelector);
+            // Docked from the back: the title over the whole width, then the nodes, the
+            // previews and the works.
+            m_LblTitle.SendToBack();
             m_PnlWorks.BringToFront();
 
             m_Mediator = new RemoteMediator(this);

@@ -18,7 +18,7 @@ namespace Belrorel.Library.MVC.UI.Screens
 
         private readonly WorkAgent m_WorkAgent;
         private readonly List<BELROREL_WORK> m_Works = new List<BELROREL_WORK>();
-        private readonly FlowLayoutPanel m_PnlQuery = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 40, Padding = new Padding(6) };
+        private readonly FlowLayoutPanel m_PnlQuery = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, Padding = new Padding(6) };
         private readonly FlowLayoutPanel m_PnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 56, Padding = new Padding(6) };
         private readonly MiniTextBox m_TxtPatientID = new MiniTextBox { Name = "m_TxtPatientID", Width = 110 };
         private readonly MiniTextBox m_TxtPatientName = new MiniTextBox { Name = "m_TxtPatientName", Width = 150 };
