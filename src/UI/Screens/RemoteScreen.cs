@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -96,7 +97,7 @@ namespace Belrorel.Library.MVC.UI.Screens
         /// The remote jobs of the agent act on WorkAgent.RetrieveDestination, which every new
         /// WorkAgent clears: it is set to the node of the listed studies before each job.
         /// </summary>
-        private void RunRemoteJob(System.Action job)
+        private void RunRemoteJob(Action job)
         {
             WorkAgent.RetrieveDestination = m_QueriedNode;
             RunJob(job);
