@@ -302,7 +302,18 @@ namespace Belrorel.Library.MVC
                 if (File.Exists(fileName))
                 {
                     if (bCreated)
-                        DICOM2JPEG(fileName, iconFilename);
+                    {
+                        // The viewer's native library is Windows-only; where it is missing no
+                        // thumbnail is made.
+                        try
+                        {
+                            DICOM2JPEG(fileName, iconFilename);
+                        }
+                        catch (DllNotFoundException ex)
+                        {
+                            LogForException.error(ex.Message, strLogSource);
+                        }
+                    }
                 }
             }
             return iconFilename;

@@ -15,6 +15,7 @@ namespace Belrorel.Library.MVC
     public static class Program
     {
         private const string strLogSource = "Program";
+        private static bool m_MonitorStarted;
 
         [STAThread]
         public static void Main()
@@ -53,8 +54,14 @@ namespace Belrorel.Library.MVC
             }
             frmMain main = new frmMain();
             WorkFlow.MainForm = main;
-            DogMoniterTask.Instance.BtnClick += obj => main.BeginInvoke(new Action(main.Activate));
-            DogMoniterTask.Instance.Start();
+            // The licence monitor runs once in a process; a second start (as the tests make) keeps
+            // it, and its alert brings the main window of the time forward.
+            if (!m_MonitorStarted)
+            {
+                m_MonitorStarted = true;
+                DogMoniterTask.Instance.BtnClick += obj => WorkFlow.MainForm.BeginInvoke(new Action(WorkFlow.MainForm.Activate));
+                DogMoniterTask.Instance.Start();
+            }
 
             SystemAgent systemAgent = new SystemAgent();
             systemAgent.Init();

@@ -60,7 +60,7 @@ namespace Belrorel.Library.MVC
                 // string ends the save silently.
                 if (strDicomUID.Ex_HasLength() == false) return;
                 var dicomProxy = MyFacade.getInstance().RetrieveProxy(Model.DicomProxy.NAME) as Model.DicomProxy;
-                var oldPath = Path.Combine(Application.StartupPath, "Stitch", "temp", "Stitch", "Temp_Stitch001.dcm");
+                var oldPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Stitch", "temp", "Stitch", "Temp_Stitch001.dcm");
                 var ppacsImagePath = dicomProxy.GetPPacsImagePath();
                 var newPath = Path.Combine(ppacsImagePath, strDicomUID + ".emi");
                 // The UID comes from another process and is used as a file name, so the resolved
@@ -254,7 +254,7 @@ namespace Belrorel.Library.MVC
                 {
                     StartInfo =
                     {
-                        FileName = string.Format("{0}\\Stitch\\{1}.exe", Application.StartupPath, "DROC.Stitch"),
+                        FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Stitch", string.Format("{0}.exe", "DROC.Stitch")),
                         Arguments = string.Format("{0},{1},{2},{3},{4}", parent.Handle, parent.Bounds.X, parent.Bounds.Y, parent.Bounds.Width, parent.Bounds.Height)
                     }
                 };

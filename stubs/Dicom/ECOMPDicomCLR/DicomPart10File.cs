@@ -7,6 +7,10 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 
+// The stitch program's stand-in (stubs/Programs/DROC.Stitch) reads and writes its images with this
+// reader and writer.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("DROC.Stitch")]
+
 namespace ECOMPDicomCLR
 {
     /// <summary>
