@@ -381,11 +381,12 @@ namespace Belrorel.Library.MVC
 
 
         /// <summary>
-        /// Refreshes the current user's cached view and technical parameter entries. It returns
+        /// Refreshes the current user's cached profile, view and technical parameter entries. It returns
         /// false when no user or profile is found, or when the profile lists no workstations.
         /// </summary>
         public static bool InitProfile()
         {
+            Instance._buffers.Remove("Profile.xml");
             UserProfile profile = ConfigManager.CurrentUserProfile;
             if (profile == null)
                 return false;
@@ -432,7 +433,7 @@ namespace Belrorel.Library.MVC
 
                 _currentUserProfileLocation = Path.Combine(AppConfigPath, profile.Location) + Path.DirectorySeparatorChar;
                 // Profile.xml is cached under its bare name, so after a user switch the cached
-                // copy of the previous user is returned until that entry is removed.
+                // copy of the previous user is returned until InitProfile removes that entry.
                 return GetUserProfileConf<UserProfile>("Profile.xml");
 
             }

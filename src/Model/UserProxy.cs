@@ -53,7 +53,9 @@ namespace Belrorel.Library.MVC.Model
                     Location = mgr.Userid
                 };
                 Loggers.LogForWorkFlow.info(string.Format("Add user profiles: {0}", initProfile.Location), NAME);
-                ConfigManager.AddUserProfiles(initProfile);
+                // The shipped Profiles.xml may already hold the manager's entry; it is replaced,
+                // not added a second time.
+                ConfigManager.UpdateUserProfiles(initProfile);
 
                 // copy default configuration to user's config folder
                 string userConfigFolder = WorkFlow.Instance.AppConfigPath + initProfile.Location;  

@@ -1,0 +1,28 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- A statistic (a list of rows of values) as an Excel XML workbook: a column for each value of the first row. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns="urn:schemas-microsoft-com:office:spreadsheet" xmlns:ss="urn:schemas-microsoft-com:office:spreadsheet">
+  <xsl:output method="xml" encoding="utf-8" />
+  <xsl:template match="/*">
+    <xsl:processing-instruction name="mso-application">progid="Excel.Sheet"</xsl:processing-instruction>
+    <Workbook>
+      <Worksheet ss:Name="Statistic">
+        <Table>
+          <Row>
+            <xsl:for-each select="*[1]/*">
+              <Cell><Data ss:Type="String"><xsl:value-of select="local-name()" /></Data></Cell>
+            </xsl:for-each>
+          </Row>
+          <xsl:for-each select="*">
+            <xsl:variable name="row" select="." />
+            <Row>
+              <xsl:for-each select="/*/*[1]/*">
+                <xsl:variable name="name" select="local-name()" />
+                <Cell><Data ss:Type="String"><xsl:value-of select="$row/*[local-name() = $name]" /></Data></Cell>
+              </xsl:for-each>
+            </Row>
+          </xsl:for-each>
+        </Table>
+      </Worksheet>
+    </Workbook>
+  </xsl:template>
+</xsl:stylesheet>
