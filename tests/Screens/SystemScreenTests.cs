@@ -123,10 +123,6 @@ namespace Belrorel.Tests.Screens
             Assert.StartsWith(m_ConfigPath + "tech1", ConfigManager.GetTechnicalParameterFileByWorkstation("Stand"));
             Assert.Equal("Logged on: tech1", Find<Label>("m_LblLogonUser").Text);
 
-            // The logged-on user can't be deleted.
-            SelectUser("tech1");
-            Assert.Contains(ConfigManager.DROCUMResource["System_MsgBox_DeleteLogonUser"], Dialogs.Answer(() => Click("m_BtnDeleteUser")));
-
             Assert.Empty(UserJob("m_BtnLogon", "mgr", "mgr"));
             Assert.Equal("mgr", ConfigManager.LogonConf["UserID"]);
             SelectUser("tech1");

@@ -281,7 +281,7 @@ namespace Belrorel.Library.MVC.UI.Screens
         }
 
         /// <summary>
-        /// The selected user, its profile entry and its settings folder; not the logged-on user.
+        /// The selected user, its profile entry and its settings folder.
         /// </summary>
         private void BtnDeleteUser_Click(object sender, EventArgs e)
         {
@@ -289,11 +289,6 @@ namespace Belrorel.Library.MVC.UI.Screens
             if (user == null)
             {
                 ShowMessage("System_MsgBox_SelectUser");
-                return;
-            }
-            if (WorkFlow.Instance.CurrentUser != null && user.Userid == WorkFlow.Instance.CurrentUser.Userid)
-            {
-                ShowMessage("System_MsgBox_DeleteLogonUser");
                 return;
             }
             Profile profile = ConfigManager.Profiles[user.Userid];
