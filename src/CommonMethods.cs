@@ -302,18 +302,7 @@ namespace Belrorel.Library.MVC
                 if (File.Exists(fileName))
                 {
                     if (bCreated)
-                    {
-                        // The viewer's native library is Windows-only; where it is missing no
-                        // thumbnail is made.
-                        try
-                        {
-                            DICOM2JPEG(fileName, iconFilename);
-                        }
-                        catch (DllNotFoundException ex)
-                        {
-                            LogForException.error(ex.Message, strLogSource);
-                        }
-                    }
+                        DICOM2JPEG(fileName, iconFilename);
                 }
             }
             return iconFilename;
