@@ -384,7 +384,7 @@ namespace Belrorel.Library.MVC
         {
             try
             {
-                var procDir = Application.StartupPath + @"\Tools\";
+                var procDir = WorkFlow.Instance.AppStartPath + "Tools" + Path.DirectorySeparatorChar;
                 var ps = Process.GetProcessesByName("ExportRecord");
                 // Compares the full module path, so a process with the same name started from
                 // elsewhere does not block the export.
@@ -397,7 +397,7 @@ namespace Belrorel.Library.MVC
                 {
                     StartInfo =
                     {
-                        FileName = string.Format(@"{0}.exe", "ExportRecord"),
+                        FileName = string.Format(@"{0}{1}.exe", procDir, "ExportRecord"),
                         WorkingDirectory = procDir,
                         Arguments = string.Format(@"{0} {1}", "\"" + strOutFolder + "\"", "\"" + strOutFiles + "\"")
                     }

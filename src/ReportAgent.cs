@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Windows.Forms;
 using Belrorel.Library.CommonLib;
 using Belrorel.Library.DataModel.XmlEntity;
@@ -50,7 +51,7 @@ namespace Belrorel.Library.MVC
                                       {
                                           StartInfo =
                                               {
-                                                  FileName = string.Format("{0}\\Report\\{1}.exe", Application.StartupPath, StrLogSource),
+                                                  FileName = Path.Combine(WorkFlow.Instance.AppStartPath, "Report", StrLogSource + ".exe"),
                                                   Arguments = string.Format("{0},{1},{2},{3},{4},{5},{6}",
                                                   WorkFlow.MainForm==null?IntPtr.Zero:WorkFlow.MainForm.Handle,
                                                   ss[0],ss[1],ss[2],ss[3],style,string.IsNullOrEmpty(doctorName)?WorkFlow.Instance.CurrentUser.Username:doctorName)

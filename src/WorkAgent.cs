@@ -1804,16 +1804,17 @@ namespace Belrorel.Library.MVC
         }
 
         /// <summary>
-        /// Turns a work property into sub-item text. Null stays null and DateTime.MinValue becomes
-        /// an empty string. For DateTime values the result depends on flag_datetime: in a row with
-        /// a study date and then a study time, the first shows as "01/02/2020" and the second as
-        /// the full date and time.
+        /// Turns a work property into sub-item text. Null and DateTime.MinValue become an empty
+        /// string (the sub-item list drops null texts, which would shift the later columns). For
+        /// DateTime values the result depends on flag_datetime: in a row with a study date and
+        /// then a study time, the first shows as "01/02/2020" and the second as the full date and
+        /// time.
         /// </summary>
         private static string ConvertObjectToString(object info)
         {
             if (info == null)
             {
-                return null;
+                return string.Empty;
             }
             else if (info is DateTime)
             {

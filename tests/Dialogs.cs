@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Belrorel.Library.MVC.UI;
 
 namespace Belrorel.Tests
 {
@@ -20,7 +21,8 @@ namespace Belrorel.Tests
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                // The wait dialog (FrmWait) is left alone: it closes itself when its job ends.
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !(f is FrmWait)).ToList())
                 {
                     texts.AddRange(Labels(form).Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)));
                     Button button = form.Controls.Find(buttonName, true).OfType<Button>().FirstOrDefault();
