@@ -26,14 +26,14 @@ namespace Belrorel.Library.MVC.UI.Screens
         private readonly WorkAgent m_WorkAgent;
         private List<BELROREL_WORK> m_Works = new List<BELROREL_WORK>();
 
-        private readonly FlowLayoutPanel m_PnlQuery = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 40 };
+        private readonly FlowLayoutPanel m_PnlQuery = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
         private readonly TextBox m_TxtPatientID = new TextBox { Name = "m_TxtPatientID", Width = 100 };
         private readonly TextBox m_TxtPatientName = new TextBox { Name = "m_TxtPatientName", Width = 120 };
         private readonly TextBox m_TxtAccessionNum = new TextBox { Name = "m_TxtAccessionNum", Width = 120 };
         private readonly DateTimePicker m_DtpFrom = new DateTimePicker { Name = "m_DtpFrom", Width = 130, Format = DateTimePickerFormat.Short, ShowCheckBox = true, Checked = false };
         private readonly DateTimePicker m_DtpTo = new DateTimePicker { Name = "m_DtpTo", Width = 130, Format = DateTimePickerFormat.Short, ShowCheckBox = true, Checked = false };
         private readonly ComboBox m_CboStudyStatus = new ComboBox { Name = "m_CboStudyStatus", Width = 110, DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly FlowLayoutPanel m_PnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 56 };
+        private readonly FlowLayoutPanel m_PnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
         private readonly MiniListView m_LsvWorks = new MiniListView { Name = "m_LsvWorks", Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HideSelection = false, MultiSelect = true };
         private readonly ImageViewerFlowLayoutPanel m_PnlPreviews = new ImageViewerFlowLayoutPanel { Name = "m_PnlPreviews", Dock = DockStyle.Right, Width = 270, AutoScroll = true };
 
@@ -137,13 +137,10 @@ namespace Belrorel.Library.MVC.UI.Screens
                 {
                     continue;
                 }
-                if (m_WorkAgent.m_ColumnHeaderInfoListEx.Count > 0)
+                List<string> subItemsEx = m_WorkAgent.CreateListViewItemEx(work);
+                if (subItemsEx != null)
                 {
-                    List<string> subItemsEx = m_WorkAgent.CreateListViewItemEx(work);
-                    if (subItemsEx != null)
-                    {
-                        item.SubItems.AddRange(subItemsEx.ToArray());
-                    }
+                    item.SubItems.AddRange(subItemsEx.ToArray());
                 }
                 m_LsvWorks.Items.Add(item);
             }
@@ -258,7 +255,7 @@ namespace Belrorel.Library.MVC.UI.Screens
 
         private MiniButton NewButton(string name, string text, Action job, bool refresh = false)
         {
-            MiniButton button = new MiniButton { Name = name, Text = text, Width = 110, Height = 44, FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
+            MiniButton button = new MiniButton { Name = name, Text = text, Width = 96, Height = 40, FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
             button.Click += (s, e) =>
                 {
                     job();
