@@ -561,7 +561,7 @@ namespace Belrorel.Library.MVC
                 {
                     //规定日志保存天数
                     int logKeptDays = Convert.ToInt32(ConfigManager.SystemConfig["LogKeptDays"]);
-                    string[] files = Directory.GetFiles(Path.Combine(Application.StartupPath, "log"));
+                    string[] files = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log"));
                     // Files last written before the date logKeptDays ago are removed; e.g. with 30
                     // days, a log last written 31 days ago goes.
                     DateTime dateMark = DateTime.Now.AddDays(-logKeptDays);
@@ -608,7 +608,7 @@ namespace Belrorel.Library.MVC
         public string GetErrorLogContent()
         {
             // Logs are named by prefix and today's date, so only today's file is read.
-            string logFile = Path.Combine(Application.StartupPath, "log", "Error" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            string logFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "Error" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
             return GetLogContent(logFile);
         }
 
@@ -618,7 +618,7 @@ namespace Belrorel.Library.MVC
         /// <returns></returns>
         public string GetWarningLogContent()
         {
-            string logFile = Path.Combine(Application.StartupPath, "log", "Warning" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            string logFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "Warning" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
             return GetLogContent(logFile);
         }
 
@@ -628,7 +628,7 @@ namespace Belrorel.Library.MVC
         /// <returns></returns>
         public string GetOutputWarningLogContent()
         {
-            string logFile = Path.Combine(Application.StartupPath, "log", "OutputWarning" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            string logFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "OutputWarning" + DateTime.Now.ToString("yyyy-MM-dd") + ".log");
             return GetLogContent(logFile);
         }
 

@@ -87,6 +87,12 @@ namespace Belrorel.Library.MVC
                         handlers.Add(end, body => PANEL_STATUS_WAKEEND(end));
                     }
 
+                    // The values the device synchronises (SYN_*).
+                    foreach (Action<object> handler in new Action<object>[] { SYN_SID, SYN_GRID, SYN_FILTER, SYN_COLLIMATOR_PARAM, SYN_SHUTTER_PARAM, SYN_ROI_PARAM })
+                    {
+                        handlers.Add("NT_" + handler.Method.Name, handler);
+                    }
+
                     m_NotificationHandlers = handlers;
                 }
                 return m_NotificationHandlers;
@@ -380,6 +386,61 @@ namespace Belrorel.Library.MVC
             {
                 DeviceReset();
             }
+        }
+
+        #endregion
+
+        #region Device sync values
+
+        /// <summary>
+        /// The source-image distance the device has set; the view and series records take it from
+        /// the current technique.
+        /// </summary>
+        private void SYN_SID(object body)
+        {
+            CurrentSID = (int)body;
+            WorkFlow.Instance.CurrentTechnical.nSID = CurrentSID;
+            Loggers.LogForHardwareAgent.info(string.Format("SYN_SID: {0}", CurrentSID), strLogSource);
+        }
+
+        /// <summary>The grid in the beam, a HARDWAREMESSAGE.SYN_GRID value.</summary>
+        private void SYN_GRID(object body)
+        {
+            CurrentGridType = (int)body;
+            CurrentGridName = ((HARDWAREMESSAGE.SYN_GRID)CurrentGridType).ToString();
+            WorkFlow.Instance.CurrentTechnical.strGrid = CurrentGridName;
+            Loggers.LogForHardwareAgent.info(string.Format("SYN_GRID: {0}", CurrentGridName), strLogSource);
+        }
+
+        private void SYN_FILTER(object body)
+        {
+            CurrentFilter = (int)body;
+            Loggers.LogForHardwareAgent.info(string.Format("SYN_FILTER: {0}", CurrentFilter), strLogSource);
+        }
+
+        /// <summary>
+        /// The collimated field; the device gives millimetres, the image processing of the next
+        /// exposure takes centimetres as the view's collimator size gives them.
+        /// </summary>
+        private void SYN_COLLIMATOR_PARAM(object body)
+        {
+            BELROREL_COLLIMATOR collimator = (BELROREL_COLLIMATOR)body;
+            CurrentCollimatorParam = new BELROREL_COLLIMATOR { WIDTH = collimator.WIDTH / 10f, HEIGHT = collimator.HEIGHT / 10f };
+            Loggers.LogForHardwareAgent.info(string.Format("SYN_COLLIMATOR_PARAM: {0}cm x {1}cm", CurrentCollimatorParam.WIDTH, CurrentCollimatorParam.HEIGHT), strLogSource);
+        }
+
+        /// <summary>The shutter the device found on the image, in millimetres; it is only logged.</summary>
+        private void SYN_SHUTTER_PARAM(object body)
+        {
+            BELROREL_COLLIMATOR shutter = (BELROREL_COLLIMATOR)body;
+            Loggers.LogForHardwareAgent.info(string.Format("SYN_SHUTTER_PARAM: {0}mm x {1}mm", shutter.WIDTH, shutter.HEIGHT), strLogSource);
+        }
+
+        /// <summary>The region of interest of the image, handed to the image processing of the next exposure.</summary>
+        private void SYN_ROI_PARAM(object body)
+        {
+            CurrentROIParam = (BELROREL_ROI_PARAM)body;
+            Loggers.LogForHardwareAgent.info("SYN_ROI_PARAM", strLogSource);
         }
 
         #endregion

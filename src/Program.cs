@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Belrorel.Library.CommonLib.Framework.MessageExchange;
 using Belrorel.Library.CommonLib.Framework.PlugIn;
+using Belrorel.Library.CommonLib.Framework.Settings;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI;
 
@@ -28,7 +29,11 @@ namespace Belrorel.Library.MVC
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             frmMain main = Start();
-            main.FormClosed += (s, e) => WorkFlow.Instance.StopServer();
+            main.FormClosed += (s, e) =>
+            {
+                WorkFlow.Instance.StopServer();
+                BanShortcuts.HookClear();
+            };
             Application.Run(main);
         }
 
@@ -84,6 +89,19 @@ namespace Belrorel.Library.MVC
             systemAgent.Dispose();
             Splasher.CloseSplash();
 
+            // The Windows keyboard hook keeps Alt+Tab, the Windows keys and the like from leaving
+            // the console; where there is no user32 (Mono) it can't be set, which is logged.
+            try
+            {
+                BanShortcuts.HookStart();
+            }
+            catch (Exception ex)
+            {
+                Loggers.LogForException.error(ex.ToString(), strLogSource);
+            }
+            // The message filter writes the user's clicks, keys and inputs to the operation log
+            // when the settings ask for it.
+            SettingContext.Instance["LogOperation"] = ConfigManager.SystemConfig["LogOperation"];
             Application.AddMessageFilter(new MessageFilter());
             main.Show();
             MessageExchange.NextStep("Start", WorkFlow.CurrentState);

@@ -83,6 +83,11 @@ namespace Belrorel.Library.MVC.UI
                 TabStop = false
             };
             button.Click += click ?? BtnVk_Click;
+            // The letter keys are found by name ("m_BtnVkA") when their case follows Caps Lock.
+            if (text.Length == 1 && char.IsLetter(text[0]))
+            {
+                button.Name = "m_BtnVk" + text.ToUpperInvariant();
+            }
             return button;
         }
     }

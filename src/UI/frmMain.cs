@@ -19,7 +19,9 @@ namespace Belrorel.Library.MVC.UI
         private readonly Label m_LblNetwork = new Label { Dock = DockStyle.Right, Width = 160, TextAlign = ContentAlignment.MiddleCenter };
         private readonly Label m_LblDiskSpace = new Label { Dock = DockStyle.Right, Width = 240, TextAlign = ContentAlignment.MiddleCenter };
         private readonly Label m_LblState = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleLeft };
+        private readonly MiniButton m_BtnWarningError = new MiniButton { Name = "m_BtnWarningError", Dock = DockStyle.Left, Width = 120, FlatStyle = FlatStyle.Flat };
         private CommonMessageAgent m_CommonMessageAgent;
+        private FrmWarningError m_FrmWarningError;
 
         public frmMain()
         {
@@ -29,7 +31,9 @@ namespace Belrorel.Library.MVC.UI
             WindowState = FormWindowState.Maximized;
             MinimumSize = new Size(1024, 700);
             m_PnlStatus.Height = WorkFlow.Instance.CommonMessageFormHeight;
-            m_PnlStatus.Controls.AddRange(new Control[] { m_LblState, m_LblDiskSpace, m_LblNetwork, m_LblTime });
+            m_BtnWarningError.Text = dr["CommonMessage_Btn_WarningError"];
+            m_BtnWarningError.Click += (s, e) => ShowWarningError();
+            m_PnlStatus.Controls.AddRange(new Control[] { m_LblState, m_LblDiskSpace, m_LblNetwork, m_LblTime, m_BtnWarningError });
 
             AddNavigateButton(dr["Navigate_Btn_System"], "System");
             AddNavigateButton(dr["Navigate_Btn_Work"], "NewPatient", "Local", "Worklist", "Remote");
@@ -101,6 +105,22 @@ namespace Belrorel.Library.MVC.UI
             }
             m_PnlNavigate.Controls.Add(button);
             return button;
+        }
+
+        /// <summary>
+        /// The warning window (one at a time; it registers its mediator while it is open) with the
+        /// errors, warnings and output warnings logged today.
+        /// </summary>
+        private void ShowWarningError()
+        {
+            if (m_FrmWarningError == null || m_FrmWarningError.IsDisposed)
+            {
+                m_FrmWarningError = new FrmWarningError(ConfigManager.DROCUMResource["CommonMessage_Lbl_WarningError"]);
+                m_FrmWarningError.Show(this);
+            }
+            m_FrmWarningError.Activate();
+            MyFacade.getInstance().SendNotification("NT_WarningError", m_CommonMessageAgent.GetErrorLogContent()
+                + m_CommonMessageAgent.GetWarningLogContent() + m_CommonMessageAgent.GetOutputWarningLogContent());
         }
 
         private void SwitchTo(string screen)

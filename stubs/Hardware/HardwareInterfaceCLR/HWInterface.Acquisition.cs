@@ -173,6 +173,7 @@ namespace HardwareInterfaceCLR
             };
             m_LastImage = image;
             PostImage(image);
+            PostImageField();
             m_LastPostDose = new float[] { kv, ma, ms, mas, dap };
             PostPostDose();
             Post(HWMessageId.GEN_PARAM, HWSubCode.GenDAP, m_DAP);
