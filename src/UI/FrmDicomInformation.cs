@@ -1,4 +1,6 @@
 using System;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Belrorel.Library.MiniControl;
 using Belrorel.Library.DataModel.XmlEntity;
@@ -29,7 +31,15 @@ namespace Belrorel.Library.MVC.UI
 			// gets 794 by 474 at the designed 800 by 600.
 			m_TlpMain.Controls.Add(wb, 1, 2);
 
-			wb.DocumentText = ViewAgent.Instance.LoadDicomXml(Tag as string);
+			string html = ViewAgent.Instance.LoadDicomXml(Tag as string);
+			wb.DocumentText = html;
+			// Mono's WebBrowser has no HTML engine here and stays blank: the same HTML is shown as
+			// text in its place, a table row a line.
+			if (Type.GetType("Mono.Runtime") != null) {
+				m_TlpMain.Controls.Remove(wb);
+				string text = Regex.Replace(Regex.Replace(Regex.Replace(html, @"\s+", " "), @"\s*</t[dh]>\s*", "\t"), @"\s*</tr>\s*", Environment.NewLine);
+				m_TlpMain.Controls.Add(new TextBox { Name = "m_TxtDicomInformation", Multiline = true, ReadOnly = true, WordWrap = false, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill, Text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", "")).Trim() }, 1, 2);
+			}
 
 			wb.PreviewKeyDown += new PreviewKeyDownEventHandler(wb_PreviewKeyDown);
 		}
