@@ -74,5 +74,13 @@ namespace Belrorel.Library.DataModel
         {
             return CompareTo(obj as BELROREL_VIEW);
         }
+
+        /// <summary>
+        /// The text a view list shows for it (the target views of FrmUpdateView).
+        /// </summary>
+        public override string ToString()
+        {
+            return ViewDescription;
+        }
     }
 }

@@ -27,8 +27,8 @@ namespace Belrorel.Library.MVC.UI.Screens
 
         private readonly ImageViewControl m_ImageView = new ImageViewControl { Dock = DockStyle.Fill };
         private readonly ViewImageBasicToolbar m_Toolbar = new ViewImageBasicToolbar { Dock = DockStyle.Top };
-        private readonly WWWLAdjustCtrl m_WWWLAdjust = new WWWLAdjustCtrl { Size = new Size(140, 60) };
-        private readonly FlowLayoutPanel m_PnlJobs = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 150, FlowDirection = FlowDirection.TopDown };
+        private readonly WWWLAdjustCtrl m_WWWLAdjust = new WWWLAdjustCtrl { Size = new Size(140, 48) };
+        private readonly FlowLayoutPanel m_PnlJobs = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 170, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
         private readonly Label m_LblSendStatus = new Label { Name = "m_LblSendStatus", Dock = DockStyle.Bottom, Height = 28, TextAlign = ContentAlignment.MiddleLeft };
 
         #endregion
@@ -238,7 +238,7 @@ namespace Belrorel.Library.MVC.UI.Screens
 
         private void AddJobButton(string job, EventHandler click)
         {
-            MiniButton button = new MiniButton { Name = "m_Btn" + job, Text = ConfigManager.DROCUMResource["Review_Btn_" + job], Width = 140, Height = 44, FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
+            MiniButton button = new MiniButton { Name = "m_Btn" + job, Text = ConfigManager.DROCUMResource["Review_Btn_" + job], Width = 140, Height = 40, FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
             button.Click += click;
             m_PnlJobs.Controls.Add(button);
         }
