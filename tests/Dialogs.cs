@@ -28,13 +28,26 @@ namespace Belrorel.Tests
                 {
                     texts.AddRange(Labels(form).Select(l => l.Text).Where(t => !string.IsNullOrEmpty(t)));
                     Button button = form.Controls.Find(buttonName, true).OfType<Button>().FirstOrDefault();
-                    if (button != null)
+                    Form answered = form;
+                    Action answer = () =>
                     {
-                        button.PerformClick();
+                        if (button != null)
+                        {
+                            button.PerformClick();
+                        }
+                        else
+                        {
+                            answered.DialogResult = DialogResult.Cancel;
+                        }
+                    };
+                    // A dialog that a worker thread opened is answered on its own thread.
+                    if (form.InvokeRequired)
+                    {
+                        form.BeginInvoke(answer);
                     }
                     else
                     {
-                        form.DialogResult = DialogResult.Cancel;
+                        answer();
                     }
                 }
             };

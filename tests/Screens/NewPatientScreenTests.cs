@@ -9,6 +9,7 @@ using Belrorel.Library.DataModel;
 using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.UI;
 using Belrorel.Library.MVC.UI.Screens;
+using Belrorel.Tests.Start;
 using Xunit;
 
 namespace Belrorel.Tests.Screens
@@ -25,17 +26,14 @@ namespace Belrorel.Tests.Screens
 
         public NewPatientScreenTests()
         {
-            TestEnvironment.Reset();
-            m_Main = Program.Start();
-            Dialogs.AcknowledgeLicenceAlert();
+            m_Main = StartedProgram.Start();
             m_Screen = (NewPatientScreen)Application.OpenForms.OfType<frmChild>().First(f => f.Text == "NewPatient").Screen;
             m_Agent = new PatientAgent();
         }
 
         public void Dispose()
         {
-            WorkFlow.Instance.StopServer();
-            m_Main.Close();
+            StartedProgram.Stop(m_Main);
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI;
 using BELROREL.PPACS;
+using Belrorel.Tests.Start;
 using Xunit;
 
 namespace Belrorel.Tests.Screens
@@ -29,9 +30,7 @@ namespace Belrorel.Tests.Screens
 
         public RemoteScreenTests()
         {
-            TestEnvironment.Reset();
-            m_Main = Program.Start();
-            Dialogs.AcknowledgeLicenceAlert();
+            m_Main = StartedProgram.Start();
             // Two studies of one patient on the archive node.
             WriteStudy(1, "20250601", "Chest PA");
             WriteStudy(2, "20250602", "Knee AP");
@@ -41,10 +40,7 @@ namespace Belrorel.Tests.Screens
 
         public void Dispose()
         {
-            // The next start opens the screen of the current state: back to the first one.
-            MessageExchange.NextStep(WorkFlow.CurrentState, "NewPatient");
-            WorkFlow.Instance.StopServer();
-            m_Main.Close();
+            StartedProgram.Stop(m_Main);
             foreach (string file in m_Files.Concat(m_Files.Select(f => Path.Combine(GlobalData.ImagePath, Path.GetFileName(f)))))
             {
                 File.Delete(file);

@@ -15,65 +15,22 @@ using Belrorel.Library.MVC.UI;
 using Belrorel.Library.MVC.UI.Screens;
 using ECOMPDicomCLR;
 using ImageProc;
+using Belrorel.Tests.Start;
 using Xunit;
 
 namespace Belrorel.Tests.Screens
 {
     /// <summary>
-    /// The console started once for a test class and held past its licence alert: without a
-    /// dongle the licence monitor raises it a few seconds after the start, and it keeps the main
-    /// window disabled until its OK, enabled after a countdown, is pressed.
-    /// </summary>
-    public class StartedConsole : IDisposable
-    {
-        public StartedConsole()
-        {
-            TestEnvironment.Reset();
-            // The monitor's thread can be started once: this start of the console gets its own.
-            DogMoniterTask.Instance = null;
-            Main = Program.Start();
-            bool acknowledged = false;
-            DogMoniterTask.Instance.BtnClick += obj => acknowledged = true;
-            DateTime until = DateTime.Now.AddSeconds(60);
-            while (!acknowledged && DateTime.Now < until)
-            {
-                foreach (FrmTimerDialog alert in Application.OpenForms.OfType<FrmTimerDialog>().ToList())
-                {
-                    Button ok = (Button)alert.Controls.Find("m_BtnOK", true)[0];
-                    if (ok.Enabled)
-                    {
-                        alert.Invoke(new Action(ok.PerformClick));
-                    }
-                }
-                Application.DoEvents();
-                Thread.Sleep(100);
-            }
-            Application.DoEvents();
-        }
-
-        public frmMain Main { get; private set; }
-
-        public void Dispose()
-        {
-            // Back on the first screen, where the next start of the console begins.
-            MessageExchange.NextStep(WorkFlow.CurrentState, "NewPatient");
-            WorkFlow.Instance.StopServer();
-            Main.Close();
-            DogMoniterTask.Instance = null;
-        }
-    }
-
-    /// <summary>
     /// The Review screen in the started console, handed a study of accepted images as the local
     /// list opens a completed study (WorkAgent.OpenStudy).
     /// </summary>
-    public class ReviewScreenTests : IClassFixture<StartedConsole>, IDisposable
+    public class ReviewScreenTests : IClassFixture<StartedProgram>, IDisposable
     {
         private readonly frmMain m_Main;
         private readonly WorklistProxy m_Works;
         private readonly ViewProxy m_Views;
 
-        public ReviewScreenTests(StartedConsole console)
+        public ReviewScreenTests(StartedProgram console)
         {
             TestEnvironment.Reset();
             m_Main = console.Main;

@@ -13,6 +13,7 @@ using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI;
 using ImageProc;
+using Belrorel.Tests.Start;
 using Xunit;
 
 namespace Belrorel.Tests.Screens
@@ -26,9 +27,8 @@ namespace Belrorel.Tests.Screens
         [Fact]
         public void AStitchOfTwoImagesIsStackedIntoTheArchiveAndItsSaveStopsAtTheWindowsOnlyThumbnail()
         {
-            TestEnvironment.Reset();
             DateTime started = DateTime.Now.AddSeconds(-1);
-            frmMain main = Program.Start();
+            frmMain main = StartedProgram.Start();
             try
             {
                 WorklistProxy works = (WorklistProxy)MyFacade.getInstance().RetrieveProxy(WorklistProxy.NAME);
@@ -74,10 +74,7 @@ namespace Belrorel.Tests.Screens
             }
             finally
             {
-                WorkFlow.Instance.StopServer();
-                main.Close();
-                // A later start in this process opens on the first screen again.
-                WorkFlow.CurrentState = "NewPatient";
+                StartedProgram.Stop(main);
             }
         }
 

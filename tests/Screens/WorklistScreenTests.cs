@@ -7,6 +7,7 @@ using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI;
 using Belrorel.Library.MVC.UI.Screens;
+using Belrorel.Tests.Start;
 using Xunit;
 
 namespace Belrorel.Tests.Screens
@@ -25,9 +26,7 @@ namespace Belrorel.Tests.Screens
 
         public WorklistScreenTests()
         {
-            TestEnvironment.Reset();
-            m_Main = Program.Start();
-            Dialogs.AcknowledgeLicenceAlert();
+            m_Main = StartedProgram.Start();
             m_ShippedWorklist = File.ReadAllText(WorklistFile);
             string id = Guid.NewGuid().ToString("N").Substring(0, 8);
             File.WriteAllText(WorklistFile, "<Worklist>"
@@ -41,10 +40,7 @@ namespace Belrorel.Tests.Screens
 
         public void Dispose()
         {
-            // The next start opens the screen of the current state: back to the first one.
-            MessageExchange.NextStep(WorkFlow.CurrentState, "NewPatient");
-            WorkFlow.Instance.StopServer();
-            m_Main.Close();
+            StartedProgram.Stop(m_Main);
             File.WriteAllText(WorklistFile, m_ShippedWorklist);
         }
 

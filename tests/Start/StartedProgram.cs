@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.UI;
@@ -9,39 +9,44 @@ using Xunit;
 namespace Belrorel.Tests.Start
 {
     /// <summary>
-    /// The whole program (Program.Start), started once for the tests of the "Program" collection:
-    /// a process can start it only once (its licence monitor and queue listeners start once).
-    /// With no dongle the licence monitor raises its alert some seconds after the start, which
-    /// holds every screen until it is acknowledged, as a user does once its countdown has run.
+    /// The whole program (Program.Start) on a fresh database, for a test class (as a class fixture)
+    /// or a test (Start/Stop). With no dongle the licence monitor raises its alert some seconds
+    /// after the first start, which holds every screen until it is acknowledged, as a user does
+    /// once its countdown has run.
     /// </summary>
     public class StartedProgram : IDisposable
     {
         public StartedProgram()
         {
-            TestEnvironment.Reset();
-            Main = Program.Start();
-            bool acknowledged = false;
-            DogMoniterTask.Instance.BtnClick += obj => acknowledged = true;
-            WaitFor(() =>
-            {
-                foreach (FrmTimerDialog alert in Application.OpenForms.OfType<FrmTimerDialog>().ToList())
-                {
-                    Button ok = (Button)alert.Controls.Find("m_BtnOK", true).Single();
-                    if (ok.Enabled)
-                    {
-                        alert.Invoke(new Action(ok.PerformClick));
-                    }
-                }
-                return acknowledged;
-            });
+            Main = Start();
         }
 
         public frmMain Main { get; private set; }
 
         public void Dispose()
         {
+            Stop(Main);
+        }
+
+        public static frmMain Start()
+        {
+            TestEnvironment.Reset();
+            // A stopped queue status listener keeps no handler: each start in this process takes
+            // a new one, as a new process does.
+            typeof(WorkFlow).Assembly.GetType("Belrorel.Library.MVC.QueueStatusListener").GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            frmMain main = Program.Start();
+            Dialogs.AcknowledgeLicenceAlert();
+            return main;
+        }
+
+        /// <summary>
+        /// Stops the servers and closes the main window; the next start opens the first screen.
+        /// </summary>
+        public static void Stop(frmMain main)
+        {
             WorkFlow.Instance.StopServer();
-            Main.Close();
+            main.Close();
+            WorkFlow.CurrentState = "NewPatient";
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using Belrorel.Library.DataModel;
 using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI;
+using Belrorel.Tests.Start;
 using Xunit;
 
 namespace Belrorel.Tests.Workflow
@@ -20,17 +21,13 @@ namespace Belrorel.Tests.Workflow
 
         public DeviceSyncTests()
         {
-            TestEnvironment.Reset();
-            m_Main = Program.Start();
-            Dialogs.AcknowledgeLicenceAlert();
+            m_Main = StartedProgram.Start();
         }
 
         public void Dispose()
         {
             ExamAgent.Instance.CurrentWork = null;
-            WorkFlow.Instance.StopServer();
-            m_Main.Close();
-            WorkFlow.CurrentState = "NewPatient";
+            StartedProgram.Stop(m_Main);
         }
 
         [Fact]

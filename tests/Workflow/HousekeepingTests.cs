@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.UI;
+using Belrorel.Tests.Start;
 using Xunit;
 
 namespace Belrorel.Tests.Workflow
@@ -20,18 +21,14 @@ namespace Belrorel.Tests.Workflow
 
         private void Start()
         {
-            TestEnvironment.Reset();
-            m_Main = Program.Start();
-            Dialogs.AcknowledgeLicenceAlert();
+            m_Main = StartedProgram.Start();
         }
 
         public void Dispose()
         {
             if (m_Main != null)
             {
-                WorkFlow.Instance.StopServer();
-                m_Main.Close();
-                WorkFlow.CurrentState = "NewPatient";
+                StartedProgram.Stop(m_Main);
             }
         }
 
