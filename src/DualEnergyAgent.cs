@@ -43,7 +43,7 @@ namespace Belrorel.Library.MVC
                     {
                         StartInfo =
                         {
-                            FileName = string.Format("{0}\\{1}.exe", Application.StartupPath, "DROC.DualEnergy"),
+                            FileName = System.IO.Path.Combine(WorkFlow.Instance.AppStartPath, "DROC.DualEnergy.exe"),
                             //直接执行可执行程序添加要传递的参数 FileName 执行进程字符串,Arguments进程执行参数
                             Arguments = parent.Handle + "," + parent.Bounds.X + "," + parent.Bounds.Y + "," + Screen.PrimaryScreen.Bounds.Width + "," + Screen.PrimaryScreen.Bounds.Height,
                         }

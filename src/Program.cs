@@ -15,6 +15,7 @@ namespace Belrorel.Library.MVC
     public static class Program
     {
         private const string strLogSource = "Program";
+        private static bool s_LicenceMonitorStarted;
 
         [STAThread]
         public static void Main()
@@ -53,8 +54,14 @@ namespace Belrorel.Library.MVC
             }
             frmMain main = new frmMain();
             WorkFlow.MainForm = main;
-            DogMoniterTask.Instance.BtnClick += obj => main.BeginInvoke(new Action(main.Activate));
-            DogMoniterTask.Instance.Start();
+            // The licence monitor runs once for the process (its thread can't start twice), also
+            // when the program is started again in one process, as the tests do.
+            if (!s_LicenceMonitorStarted)
+            {
+                s_LicenceMonitorStarted = true;
+                DogMoniterTask.Instance.BtnClick += obj => WorkFlow.MainForm.BeginInvoke(new Action(WorkFlow.MainForm.Activate));
+                DogMoniterTask.Instance.Start();
+            }
 
             SystemAgent systemAgent = new SystemAgent();
             systemAgent.Init();

@@ -56,24 +56,14 @@ namespace Belrorel.Library.MVC
         {
             //create listener instance
             sendFileQueueListener = new MSMQListener(".\\Private$\\PPACS.SENDFILE");
-            //add handler
-            sendFileQueueListener.OnMessageReceiveCompleted 
-                += sendFileQueueListener_OnMessageReceiveCompleted;
 
             //printfilm
             printFilmQueueListener = new MSMQListener(".\\Private$\\PPACS.PRINTFILM");
-            // Each queue gets its own handler, so a message body is only ever cast to the item
-            // type for that queue.
-            printFilmQueueListener.OnMessageReceiveCompleted 
-                += printFilmQueueListener_OnMessageReceiveCompleted;
 
 
 
             //MainQueueListener
             m_MainListener = new MSMQListener(".\\Private$\\DROC.MAIN");
-            // The main queue handler dispatches on the message label, not the body.
-            m_MainListener.OnMessageReceiveCompleted 
-                += MainListener_OnMessageReceiveCompleted;
         }
 
         /// <summary>
@@ -91,8 +81,7 @@ namespace Belrorel.Library.MVC
                     //init
                     if (_instance == null)
                     {
-                        // The constructor subscribes handlers, so a second instance would deliver
-                        // every message twice.
+                        // A second instance would put a second listener on each queue.
                         _instance = new QueueStatusListener();
                     }
                 }
@@ -125,18 +114,30 @@ namespace Belrorel.Library.MVC
             {
                 // The fields are set in the constructor, so these null checks only guard against
                 // the constructor having changed.
+                // The handlers are added here, as StopQueueListener takes them off, so that a
+                // listener started again has them.
                 if (sendFileQueueListener != null)
                 {
+                    //add handler
+                    sendFileQueueListener.OnMessageReceiveCompleted 
+                        += sendFileQueueListener_OnMessageReceiveCompleted;
                     sendFileQueueListener.Start();
                 }
 
                 if (printFilmQueueListener != null)
                 {
+                    // Each queue gets its own handler, so a message body is only ever cast to the item
+                    // type for that queue.
+                    printFilmQueueListener.OnMessageReceiveCompleted 
+                        += printFilmQueueListener_OnMessageReceiveCompleted;
                     printFilmQueueListener.Start();
                 }
 
                 if (m_MainListener != null)
                 {
+                    // The main queue handler dispatches on the message label, not the body.
+                    m_MainListener.OnMessageReceiveCompleted 
+                        += MainListener_OnMessageReceiveCompleted;
                     m_MainListener.Start();
                 }
             }
@@ -160,8 +161,6 @@ namespace Belrorel.Library.MVC
                     sendFileQueueListener.OnMessageReceiveCompleted 
                         -= sendFileQueueListener_OnMessageReceiveCompleted;
 
-                    // The handler was removed just above; calling StartQueueListener again after
-                    // this would start the listener with no subscriber.
                     sendFileQueueListener.Stop();
                 }
                 if (printFilmQueueListener != null)
@@ -426,6 +425,11 @@ namespace Belrorel.Library.MVC
                 BELROREL_SENDFILE_PARAMETER parm = body as BELROREL_SENDFILE_PARAMETER;
                 if (parm != null)
                 {
+                    // The queue's XML hands a list that was sent as none back as an empty one.
+                    if (parm.PacsEntityList != null && parm.PacsEntityList.Count == 0)
+                    {
+                        parm.PacsEntityList = null;
+                    }
                     // With both lists present, every series path is logged once for each archive
                     // entry. For example, 2 archives and 3 series give 6 path lines.
                     if (parm.PacsEntityList != null && parm.SeriesImageList != null)

@@ -43,8 +43,11 @@ namespace BELROREL.PPACS
         {
             lock (s_Lock)
             {
+                // Only the archive's SOPInstanceUID.dcm: the console keeps its rejected copy
+                // (.rej) of the image in the same folder.
                 foreach (var entry in NodeFolder.ReadHeaders(GlobalData.ImagePath)
-                    .Where(h => h.Value.GetString(DcmTag.SOPInstanceUID) == sopInstanceUID))
+                    .Where(h => h.Value.GetString(DcmTag.SOPInstanceUID) == sopInstanceUID
+                        && string.Equals(Path.GetExtension(h.Key), ".dcm", StringComparison.OrdinalIgnoreCase)))
                 {
                     CheckNotLocked(entry.Value.GetString(DcmTag.StudyInstanceUID));
                     File.Delete(entry.Key);

@@ -7,6 +7,9 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 
+// The dual-energy stand-in program reads and writes its images with this reader and writer.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("DROC.DualEnergy")]
+
 namespace ECOMPDicomCLR
 {
     /// <summary>

@@ -83,9 +83,9 @@ namespace HardwareInterfaceCLR
                 {
                     float[] first = { m_DualEnergy[0], m_DualEnergy[1], m_DualEnergy[2] };
                     float[] second = { m_DualEnergy[3], m_DualEnergy[4], m_DualEnergy[5] };
-                    Post(HWMessageId.DUAL_ENERGY, HWSubCode.DualFirst, DualEnergyParameter(Expose(first, demo)));
+                    Expose(first, demo, HWSubCode.DualFirst);
                     Post(HWMessageId.DUAL_ENERGY, HWSubCode.DualSecondBegin, null);
-                    Post(HWMessageId.DUAL_ENERGY, HWSubCode.DualSecond, DualEnergyParameter(Expose(second, demo)));
+                    Expose(second, demo, HWSubCode.DualSecond);
                 }
                 else
                 {
@@ -118,9 +118,10 @@ namespace HardwareInterfaceCLR
 
         /// <summary>
         /// Queues one exposure with kV, mA and ms from technique; returns its post values
-        /// kV, mA, ms, mAs, DAP.
+        /// kV, mA, ms, mAs, DAP. A shot of a dual-energy pair reports its parameters
+        /// (dualEnergySubCode) before its image, which the console records with them.
         /// </summary>
-        private float[] Expose(float[] technique, ushort[] demo)
+        private float[] Expose(float[] technique, ushort[] demo, int dualEnergySubCode = -1)
         {
             float kv = technique[0];
             float ma = technique[1];
@@ -172,8 +173,12 @@ namespace HardwareInterfaceCLR
                 pwData = KeepImage(demo ?? GradientImage(exi))
             };
             m_LastImage = image;
-            PostImage(image);
             m_LastPostDose = new float[] { kv, ma, ms, mas, dap };
+            if (dualEnergySubCode >= 0)
+            {
+                Post(HWMessageId.DUAL_ENERGY, dualEnergySubCode, DualEnergyParameter(m_LastPostDose));
+            }
+            PostImage(image);
             PostPostDose();
             Post(HWMessageId.GEN_PARAM, HWSubCode.GenDAP, m_DAP);
             return m_LastPostDose;
