@@ -81,7 +81,6 @@ namespace Belrorel.Tests.Screens
             Assert.NotNull(m_Views.GetLocalImage(parameter.LocalImage.PrimarySopUID));
         }
 
-
         [Fact]
         public void AnAcceptedImageIsRejectedAndRecovered()
         {
@@ -123,6 +122,7 @@ namespace Belrorel.Tests.Screens
             while (watch.ElapsedMilliseconds < 1500)
             {
                 Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
             }
             Assert.Equal("Exam", WorkFlow.CurrentState);
             Assert.Same(first, Screen("Process").Body);

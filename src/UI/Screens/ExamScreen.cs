@@ -43,8 +43,8 @@ namespace Belrorel.Library.MVC.UI.Screens
         private readonly List<BELROREL_WORK> m_WorkList = new List<BELROREL_WORK>();
 
         /// <summary>
-        /// Images that came while the one before was in Process (the second image of a dual-energy
-        /// exposure); each goes to the next unexposed view on the way back.
+        /// The second image of a dual-energy exposure, which came while the first was in Process;
+        /// it goes to the next view to expose on the way back.
         /// </summary>
         private readonly Queue<BELROREL_IMAGE_INFO> m_PendingImages = new Queue<BELROREL_IMAGE_INFO>();
 
@@ -322,14 +322,21 @@ namespace Belrorel.Library.MVC.UI.Screens
         }
 
         /// <summary>
-        /// The device's image for the selected view. An image waits while Process has the one
-        /// before it or while the selected view is exposed (the second image of a dual-energy
-        /// exposure, whose view is selected on the way back).
+        /// The device's image for the selected view still to expose. The second image of a
+        /// dual-energy exposure comes while its first is in Process (or the view is exposed): it
+        /// waits and goes to the next view on the way back.
         /// </summary>
         private void TakeImage(BELROREL_IMAGE_INFO image)
         {
-            m_PendingImages.Enqueue(image);
-            TakePendingImage();
+            ImageViewerExam viewer = ActiveViewer;
+            if (WorkFlow.CurrentState == "Exam" && viewer != null && !IsExposed(viewer))
+            {
+                SendToProcess(viewer, image);
+            }
+            else if (ExamAgent.Instance.IsDualEnergyStudy(ExamAgent.Instance.CurrentWork))
+            {
+                m_PendingImages.Enqueue(image);
+            }
         }
 
         private void TakePendingImage()
