@@ -426,6 +426,11 @@ namespace Belrorel.Library.MVC
                 BELROREL_SENDFILE_PARAMETER parm = body as BELROREL_SENDFILE_PARAMETER;
                 if (parm != null)
                 {
+                    // The queue's XML hands a list that was sent as none back as an empty one.
+                    if (parm.PacsEntityList != null && parm.PacsEntityList.Count == 0)
+                    {
+                        parm.PacsEntityList = null;
+                    }
                     // With both lists present, every series path is logged once for each archive
                     // entry. For example, 2 archives and 3 series give 6 path lines.
                     if (parm.PacsEntityList != null && parm.SeriesImageList != null)

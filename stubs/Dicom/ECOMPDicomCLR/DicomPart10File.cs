@@ -7,9 +7,10 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 
-// The stitch program's stand-in (stubs/Programs/DROC.Stitch) reads and writes its images with this
-// reader and writer.
+// The stitch and dual-energy programs' stand-ins (stubs/Programs) read and write their images with
+// this reader and writer.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("DROC.Stitch")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("DROC.DualEnergy")]
 
 namespace ECOMPDicomCLR
 {
