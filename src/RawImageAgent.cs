@@ -183,11 +183,11 @@ namespace Belrorel.Library.MVC
                 // The accepted file is sent to the archive but is also kept locally.
                 m_DicomProxy.PPACS_Send(filePath);
                 CommonMethods.Instance.PhysicalExam_OutputFile(filePath);
-                // In post-APR edit mode the view record is rebuilt from the saved DICOM header, so
-                // the database matches the edited technique.
+                // In post-APR edit mode the stored view takes the values of the saved DICOM header,
+                // so the database matches the edited technique.
                 if (mEditPostAPR)
                 {
-                    BELROREL_VIEW view = new BELROREL_VIEW();
+                    BELROREL_VIEW view = m_ViewProxy.GetView(m_ProcessParameter.LocalImage.SeriesInstanceUID);
                     DicomDataSet.ReadFile(filePath, null, null, view, null);
                     Loggers.LogForWorkFlow.info(String.Format("Edit POSTAPR. UpdateView -> DB: {0}", view.SeriesInstanceUID), strLogSource);
                     m_ViewProxy.UpdateView(view);

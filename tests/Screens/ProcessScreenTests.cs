@@ -198,6 +198,47 @@ namespace Belrorel.Tests.Screens
         }
 
         [Fact]
+        public void EditedExposureValuesReachTheStoredViewOnAcceptAndKeepItExposed()
+        {
+            BELROREL_PROCESS_PARAMETER body = ExposedImage();
+            ProcessScreen screen = EnterProcess(body);
+
+            InDialog<FrmEditAPR>(screen, "m_BtnEditAPR", dialog =>
+            {
+                dialog.Controls.Find("m_TxtKV", true).Single().Text = "90";
+                Click(dialog, "m_BtnOK");
+            });
+            Click(screen, "m_BtnAccept");
+
+            m_Files.Add(body.LocalImage.PrimarySopUID);
+            BELROREL_VIEW view = m_Views.GetView(body.LocalImage.SeriesInstanceUID);
+            Assert.Equal(90f, view.KVP);
+            Assert.Equal("EXPOSED", view.ExposeStatus);
+            Assert.Equal("Chest PA", view.ViewID);
+        }
+
+        [Fact]
+        public void TheDelVariantAcceptsThroughItsProcessAgent()
+        {
+            WorkFlow.Instance.CurrentVersionT = VersionType.DEL;
+            try
+            {
+                BELROREL_PROCESS_PARAMETER body = ExposedImage();
+                Click(EnterProcess(body), "m_BtnAccept");
+
+                m_Files.Add(body.LocalImage.PrimarySopUID);
+                BELROREL_LOCAL_IMAGE stored = m_Views.GetLocalImage(body.LocalImage.PrimarySopUID);
+                Assert.Equal("ACCEPT", stored.ImageStatus);
+                Assert.True(File.Exists(stored.ImageFileName));
+                Assert.Equal("Exam", WorkFlow.CurrentState);
+            }
+            finally
+            {
+                WorkFlow.Instance.CurrentVersionT = VersionType.Standard;
+            }
+        }
+
+        [Fact]
         public void SavingTheProcessingParametersRewritesTheWorkstationFile()
         {
             string file = ConfigManager.GetImgProcParameterFileByWorkstation("Stand");

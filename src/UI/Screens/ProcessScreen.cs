@@ -18,10 +18,10 @@ namespace Belrorel.Library.MVC.UI.Screens
 
         private readonly ImageProcessControl m_ImageProcessControl = new ImageProcessControl { Dock = DockStyle.Fill };
         private readonly PatientInfoCtrl m_PatientInfo = new PatientInfoCtrl { Dock = DockStyle.Top };
-        private readonly FlowLayoutPanel m_PnlButtons = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 150, FlowDirection = FlowDirection.TopDown };
-        private readonly FlowLayoutPanel m_PnlTools = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 80 };
-        private readonly ViewImageBasicToolbar m_Toolbar = new ViewImageBasicToolbar { Width = 900, Height = 70 };
-        private readonly WWWLAdjustCtrl m_WWWLAdjust = new WWWLAdjustCtrl();
+        private readonly FlowLayoutPanel m_PnlButtons = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 150, FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoScroll = true };
+        private readonly Panel m_PnlTools = new Panel { Dock = DockStyle.Bottom, Height = 160 };
+        private readonly ViewImageBasicToolbar m_Toolbar = new ViewImageBasicToolbar { Dock = DockStyle.Top, Height = 80 };
+        private readonly WWWLAdjustCtrl m_WWWLAdjust = new WWWLAdjustCtrl { Dock = DockStyle.Left };
         private readonly MiniButton m_BtnSaveAsNew;
         private readonly MiniButton m_BtnEditAPR;
         private readonly MiniButton m_BtnAdjustParameter;
@@ -39,9 +39,9 @@ namespace Belrorel.Library.MVC.UI.Screens
                 ? new ProcessDELAgent(m_ImageProcessControl)
                 : new ProcessBaseAgent(m_ImageProcessControl);
             m_Toolbar.SetViewer(m_ImageProcessControl);
-            m_Toolbar.SetToolVisible(true, true, true, true, true, true, false, true, true, false, true, true, true, true, true, true, false);
+            m_Toolbar.SetToolVisible(true, true, false, true, true, true, false, true, false, false, true, true, true, true, true, true, false);
             m_WWWLAdjust.Initialize(m_ImageProcessControl);
-            m_PnlTools.Controls.AddRange(new Control[] { m_Toolbar, m_WWWLAdjust });
+            m_PnlTools.Controls.AddRange(new Control[] { m_WWWLAdjust, m_Toolbar });
 
             AddButton("m_BtnAccept", "Process_Btn_Accept", Accept);
             AddButton("m_BtnReject", "Process_Btn_Reject", Reject);
@@ -101,12 +101,12 @@ namespace Belrorel.Library.MVC.UI.Screens
                         m_ProcessAgent.SetReprocessSaveAsNewMode();
                     }
                     m_ProcessAgent.ReadImage();
-                    m_PatientInfo.SetInfo(parameter.Work);
+                    ShowPatient();
                     return;
                 }
                 ImageProcControl imgProcCtrl = (ImageProcControl)m_ImageProcessControl.Controls["m_ImgProcCtrl"];
                 m_ImageAgent = raw ? (BaseImageAgent)new RawImageAgent(imgProcCtrl, parameter) : new DcmImageAgent(imgProcCtrl, parameter);
-                m_ImageAgent.UpdatePatientName = () => m_PatientInfo.SetInfo(parameter.Work);
+                m_ImageAgent.UpdatePatientName = ShowPatient;
                 m_ImageAgent.Read();
             });
         }
@@ -169,9 +169,9 @@ namespace Belrorel.Library.MVC.UI.Screens
         /// </summary>
         private void EditAPR()
         {
+            // The dialog edits the body's technique in place.
             FrmEditAPR.Instance.ShowWindow(this, ConfigManager.DROCUMResource["Process_Btn_EditAPR"], m_Parameter.CurrentTechnical, technical => RunJob(() =>
             {
-                m_Parameter.CurrentTechnical = technical;
                 if (m_ImageAgent == null)
                 {
                     m_ProcessAgent.ReadImage();
@@ -190,9 +190,23 @@ namespace Belrorel.Library.MVC.UI.Screens
 
         #endregion
 
+        /// <summary>
+        /// The patient of the exam's work, else of the opened image file.
+        /// </summary>
+        private void ShowPatient()
+        {
+            BELROREL_WORK work = m_Parameter.Work;
+            if (work == null)
+            {
+                work = new BELROREL_WORK();
+                DicomDataSet.ReadFile(m_Parameter.ImageFileList[0], work);
+            }
+            m_PatientInfo.SetInfo(work);
+        }
+
         private MiniButton AddButton(string name, string resourceKey, Action job)
         {
-            var button = new MiniButton { Name = name, Text = ConfigManager.DROCUMResource[resourceKey], Width = 140, Height = 48, FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
+            var button = new MiniButton { Name = name, Text = ConfigManager.DROCUMResource[resourceKey], Width = 130, Height = 40, FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
             button.Click += (s, e) => RunJob(job);
             m_PnlButtons.Controls.Add(button);
             return button;
