@@ -27,15 +27,12 @@ namespace Belrorel.Tests.Screens
         private readonly ViewProxy m_Views;
         private readonly IntPtr m_Pixels;
         private readonly List<string> m_Files = new List<string>();
+        private readonly string m_FirstScreen = WorkFlow.CurrentState;
 
         public ProcessScreenTests()
         {
             TestEnvironment.Reset();
-            // A fresh licence monitor for this start, as a new process has (its thread starts
-            // once); processing is part of an exam, during which the monitor holds its alert back.
-            ConfigManager.SetAPPPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "conf") + Path.DirectorySeparatorChar);
-            DogMoniterTask.Instance = null;
-            DogMoniterTask.Instance.IsInExam = true;
+            TestEnvironment.NewLicenceMonitor();
             m_Main = Program.Start();
             m_Views = (ViewProxy)MyFacade.getInstance().RetrieveProxy(ViewProxy.NAME);
             // A 14-bit gradient as the detector delivers it.
@@ -52,6 +49,8 @@ namespace Belrorel.Tests.Screens
             m_Main.Close();
             DogMoniterTask.Instance.Stop();
             DogMoniterTask.Instance = null;
+            // The next start opens on the first screen again.
+            WorkFlow.CurrentState = m_FirstScreen;
             Marshal.FreeHGlobal(m_Pixels);
             // The control writes the image and its raw counterpart into the local archive.
             foreach (string sop in m_Files)
@@ -96,13 +95,27 @@ namespace Belrorel.Tests.Screens
         }
 
         /// <summary>
-        /// Runs the action in the dialog of type T once it is open (the screen's queue runs inside
-        /// the dialog's loop); whatever dialog is still open afterwards is cancelled.
+        /// Opens the dialog of type T with the screen's button and runs the action in it (queued,
+        /// so it runs inside the dialog's loop); what is still open afterwards is cancelled.
+        /// Returns the texts of the message boxes the action brought up.
         /// </summary>
         private static List<string> InDialog<T>(Control screen, string button, Action<T> action) where T : Form
         {
-            screen.BeginInvoke(new Action(() => action(Application.OpenForms.OfType<T>().Single())));
-            return Dialogs.Answer(() => Click(screen, button), "m_BtnCancel");
+            var texts = new List<string>();
+            screen.BeginInvoke(new Action(() =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    texts.AddRange(Dialogs.Answer(() => action(dialog), "m_BtnCancel"));
+                    if (!dialog.IsDisposed && dialog.Visible)
+                    {
+                        dialog.Close();
+                    }
+                }
+            }));
+            Click(screen, button);
+            return texts;
         }
 
         [Fact]

@@ -12,6 +12,7 @@ namespace Belrorel.Tests.Start
         public void StartsBehindTheRefusedLicenceAndSwitchesScreens()
         {
             TestEnvironment.Reset();
+            TestEnvironment.NewLicenceMonitor();
             frmMain main = Program.Start();
             try
             {
