@@ -70,6 +70,7 @@ namespace Belrorel.Tests.Screens
             BELROREL_VIEW view = m_Views.GetViews(work.StudyID).Single();
             view.ViewsObject = ConfigManager.View[view.ViewID];
             ExamAgent.Instance.CurrentWork = work;
+            // The workstation as the device reports it once the stand is selected.
             WorkFlow.Instance.CurrentTechnical.strWorkStation = "Stand";
             // The detector as it reports itself before the image (43 cm across).
             HardwareAgent.Instance.CurrentPanelInfo = new BELROREL_PANEL_INFO { nColumn = Size, nRow = Size, nBits = 14, fDetectorElementSpacing = 430f / Size };
@@ -97,7 +98,7 @@ namespace Belrorel.Tests.Screens
         /// <summary>
         /// Opens the dialog of type T with the screen's button and runs the action in it (queued,
         /// so it runs inside the dialog's loop); what is still open afterwards is cancelled.
-        /// Returns the texts of the message boxes the action brought up.
+        /// Returns the texts the dialogs showed meanwhile.
         /// </summary>
         private static List<string> InDialog<T>(Control screen, string button, Action<T> action) where T : Form
         {
