@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -323,11 +321,6 @@ namespace Belrorel.Tests.Screens
         {
             BELROREL_WORK work = AddWork("P1", "Doe^Jane", DateTime.Now);
             string accepted = AddImage(work, "ACCEPT");
-            // The thumbnail the viewer writes beside the image.
-            using (Bitmap icon = new Bitmap(8, 8))
-            {
-                icon.Save(Path.ChangeExtension(accepted, ".jpg"), ImageFormat.Jpeg);
-            }
             Control previews = m_Screen.Controls.Find("m_PnlPreviews", true).Single();
             Query();
 

@@ -25,9 +25,8 @@ namespace Belrorel.Tests.Screens
     public class StitchScreenTests
     {
         [Fact]
-        public void AStitchOfTwoImagesIsStackedIntoTheArchiveAndItsSaveStopsAtTheWindowsOnlyThumbnail()
+        public void AStitchOfTwoImagesAddsOneStitchedImageToTheStudyAndReturnsToTheExam()
         {
-            DateTime started = DateTime.Now.AddSeconds(-1);
             frmMain main = StartedProgram.Start();
             try
             {
@@ -51,26 +50,29 @@ namespace Belrorel.Tests.Screens
                 MessageExchange.NextStep("Exam", "Stitch", parameter);
                 Assert.Equal("Stitch", WorkFlow.CurrentState);
 
-                // The stitch program stacks the images and the save moves the result into the
-                // archive; its thumbnail needs the viewer's native DICOM2JPEG (Windows-only), so
-                // under Mono the save stops there with the code's own message.
-                string savingFailed = ConfigManager.DROCUMResource["MsgBox_UnhandledError_SavingStitch"];
-                List<string> shown = new List<string>();
                 Stopwatch watch = Stopwatch.StartNew();
-                while (!shown.Contains(savingFailed) && watch.Elapsed < TimeSpan.FromSeconds(60))
+                while (WorkFlow.CurrentState != "Exam" && watch.Elapsed < TimeSpan.FromSeconds(60))
                 {
-                    shown.AddRange(Dialogs.Answer(() => Thread.Sleep(200)));
+                    Application.DoEvents();
+                    Thread.Sleep(50);
                 }
-                Assert.Contains(savingFailed, shown);
-                Assert.Equal("Stitch", WorkFlow.CurrentState);
-                string stitched = Assert.Single(Directory.GetFiles(BELROREL.PPACS.GlobalData.ImagePath, "*.emi"),
-                    f => File.GetLastWriteTime(f) >= started && exposed.All(v => v.LocalImageList[0].ImageFileName != f));
+
+                Assert.Equal("Exam", WorkFlow.CurrentState);
+                List<BELROREL_VIEW> stored = views.GetViews(work.StudyID);
+                Assert.Equal(3, stored.Count);
+                BELROREL_VIEW stitchView = stored.Single(v => exposed.All(e => e.SeriesInstanceUID != v.SeriesInstanceUID));
+                // Merged into the study after its two source images.
+                Assert.Equal(3, stitchView.SeriesNumber);
+                BELROREL_LOCAL_IMAGE stitched = Assert.Single(views.GetImages(stitchView.SeriesInstanceUID));
+                Assert.Equal("ACCEPT", stitched.ImageStatus);
+                Assert.Equal("STITCH", stitched.Reserve4);
+                Assert.Equal(Path.Combine(BELROREL.PPACS.GlobalData.ImagePath, stitched.PrimarySopUID + ".emi"), stitched.ImageFileName);
                 // The two images one under the other, as the viewer reads the file.
                 AxXRViewerCtrl viewer = new AxXRViewerCtrl();
-                viewer.OpenDicomFile(stitched);
+                viewer.OpenDicomFile(stitched.ImageFileName);
                 XElement rowsTag = XDocument.Parse(viewer.GetDicomFileInfoXML()).Descendants("DICOMIOD").Single(e => (string)e.Element("Description") == "Rows");
                 Assert.Equal("70", (string)rowsTag.Element("Value"));
-                File.Delete(stitched);
+                File.Delete(stitched.ImageFileName);
             }
             finally
             {

@@ -173,6 +173,7 @@ namespace Belrorel.Tests.Screens
                 Assert.Equal("Mode: GAIN", Find<Label>("m_LblCalMode").Text);
 
                 // Not on the workstation that calibration refuses.
+                HardwareAgent.SelectWS(0);
                 WaitFor(() => HardwareAgent.Instance.CurrentWorkstation == 0);
                 WorkFlow.Instance.CurrentTechnical.nWorkStation = 2;
                 Assert.Contains(ConfigManager.DROCUMResource["MsgBox_WrongWorkstationException"], Dialogs.Answer(() => Click("m_BtnBeginCal")));

@@ -40,13 +40,16 @@ namespace Belrorel.Tests.Start
         }
 
         /// <summary>
-        /// Stops the servers and closes the main window; the next start opens the first screen.
+        /// Stops the servers and closes the main window; the next start finds the workflow as a
+        /// new process has it: on the first screen, no study in the exam, the standard variant.
         /// </summary>
         public static void Stop(frmMain main)
         {
             WorkFlow.Instance.StopServer();
             main.Close();
             WorkFlow.CurrentState = "NewPatient";
+            ExamAgent.Instance.CurrentWork = null;
+            WorkFlow.Instance.CurrentVersionT = VersionType.Standard;
         }
 
         /// <summary>

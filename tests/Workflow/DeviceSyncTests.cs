@@ -26,7 +26,6 @@ namespace Belrorel.Tests.Workflow
 
         public void Dispose()
         {
-            ExamAgent.Instance.CurrentWork = null;
             StartedProgram.Stop(m_Main);
         }
 

@@ -82,7 +82,9 @@ namespace Belrorel.Library.MVC.UI.Screens
             Controls.Add(m_PnlQuery);
             m_LblTitle.SendToBack();
 
-            MyFacade.getInstance().RegisterCustomMediator(new LocalScreenMediator(GetType().Namespace + "." + Name, this));
+            string mediatorName = GetType().Namespace + "." + Name;
+            MyFacade.getInstance().RegisterCustomMediator(new LocalScreenMediator(mediatorName, this));
+            Disposed += (s, e) => MyFacade.getInstance().RemoveCustomMediator(mediatorName);
         }
 
         #region Properties
