@@ -41,7 +41,8 @@ namespace Belrorel.Tests.Start
 
         /// <summary>
         /// Stops the servers and closes the main window; the next start finds the workflow as a
-        /// new process has it: on the first screen, no study in the exam, the standard variant.
+        /// new process has it: on the first screen, no study in the exam, the standard variant,
+        /// no settings watcher (each start adds its handler to the one it finds).
         /// </summary>
         public static void Stop(frmMain main)
         {
@@ -50,6 +51,9 @@ namespace Belrorel.Tests.Start
             WorkFlow.CurrentState = "NewPatient";
             ExamAgent.Instance.CurrentWork = null;
             WorkFlow.Instance.CurrentVersionT = VersionType.Standard;
+            ConfigManager.StopFileWatcher();
+            FieldInfo instance = typeof(ConfigManager).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static);
+            typeof(ConfigManager).GetField("m_FileWatcher", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(instance.GetValue(null), null);
         }
 
         /// <summary>
