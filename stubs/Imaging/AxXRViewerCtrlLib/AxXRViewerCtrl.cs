@@ -310,7 +310,7 @@ namespace AxXRViewerCtrlLib
             using (Graphics g = Graphics.FromImage(bmp))
             using (var pen = new Pen(Color.White, Math.Max(1, bmp.Width / 500)))
             {
-                g.DrawLine(pen, ToScreen(image, bounds, a), ToScreen(image, bounds, b));
+                g.DrawLine(pen, image.ToScreen(bounds, a), image.ToScreen(bounds, b));
             }
         }
 
@@ -330,26 +330,6 @@ namespace AxXRViewerCtrlLib
             {
                 return false;
             }
-        }
-
-        /// <summary>The screen point of a pixel of the stored frame shown in bounds.</summary>
-        private static Point ToScreen(GrayImage i, Rectangle bounds, Point p)
-        {
-            Rectangle r = i.Placement(bounds);
-            int sx = i.FlipH ? i.Width - 1 - p.X : p.X;
-            int sy = i.FlipV ? i.Height - 1 - p.Y : p.Y;
-            int x, y;
-            switch (i.Rotation)
-            {
-                case 1: x = i.Height - 1 - sy; y = sx; break;
-                case 2: x = i.Width - 1 - sx; y = i.Height - 1 - sy; break;
-                case 3: x = sy; y = i.Width - 1 - sx; break;
-                default: x = sx; y = sy; break;
-            }
-            bool swap = i.Rotation % 2 == 1;
-            double w = swap ? i.Height : i.Width;
-            double h = swap ? i.Width : i.Height;
-            return new Point(r.X + (int)(x * r.Width / w), r.Y + (int)(y * r.Height / h));
         }
 
         #endregion
@@ -501,7 +481,7 @@ namespace AxXRViewerCtrlLib
                 }
                 if (m_nLeftButton == 6 && i == m_Hot && m_LineStart != m_LineEnd)
                 {
-                    e.Graphics.DrawLine(Pens.Yellow, ToScreen(i, cell, m_LineStart), ToScreen(i, cell, m_LineEnd));
+                    e.Graphics.DrawLine(Pens.Yellow, i.ToScreen(cell, m_LineStart), i.ToScreen(cell, m_LineEnd));
                 }
                 e.Graphics.ResetClip();
                 Color frame = i == m_Hot ? Color.Yellow : m_Selected.Contains(i) ? Color.DeepSkyBlue : Color.DimGray;

@@ -264,6 +264,28 @@ namespace Stubs.Imaging
         }
 
         /// <summary>
+        /// The screen point of a pixel of the stored frame shown in bounds (the inverse of ToImage).
+        /// </summary>
+        public Point ToScreen(Rectangle bounds, Point p)
+        {
+            Rectangle r = Placement(bounds);
+            int sx = FlipH ? Width - 1 - p.X : p.X;
+            int sy = FlipV ? Height - 1 - p.Y : p.Y;
+            int x, y;
+            switch (Rotation)
+            {
+                case 1: x = Height - 1 - sy; y = sx; break;
+                case 2: x = Width - 1 - sx; y = Height - 1 - sy; break;
+                case 3: x = sy; y = Width - 1 - sx; break;
+                default: x = sx; y = sy; break;
+            }
+            bool swap = Rotation % 2 == 1;
+            double w = swap ? Height : Width;
+            double h = swap ? Width : Height;
+            return new Point(r.X + (int)(x * r.Width / w), r.Y + (int)(y * r.Height / h));
+        }
+
+        /// <summary>
         /// The pixel of the stored (untransformed) frame under a screen point, or false when outside.
         /// </summary>
         public bool ToImage(Rectangle bounds, Point p, out Point pixel)

@@ -1075,37 +1075,17 @@ namespace ImageProc
             {
                 if (m_Shutter != Rectangle.Empty)
                 {
-                    e.Graphics.DrawPolygon(pen, new[] { ToScreen(r, m_Shutter.Location), ToScreen(r, new Point(m_Shutter.Right, m_Shutter.Top)), ToScreen(r, new Point(m_Shutter.Right, m_Shutter.Bottom)), ToScreen(r, new Point(m_Shutter.Left, m_Shutter.Bottom)) });
+                    e.Graphics.DrawPolygon(pen, new[] { m_Image.ToScreen(ClientRectangle, m_Shutter.Location), m_Image.ToScreen(ClientRectangle, new Point(m_Shutter.Right, m_Shutter.Top)), m_Image.ToScreen(ClientRectangle, new Point(m_Shutter.Right, m_Shutter.Bottom)), m_Image.ToScreen(ClientRectangle, new Point(m_Shutter.Left, m_Shutter.Bottom)) });
                 }
                 if (m_Mask.Count >= 2)
                 {
-                    e.Graphics.DrawPolygon(pen, m_Mask.ConvertAll(p => ToScreen(r, p)).ToArray());
+                    e.Graphics.DrawPolygon(pen, m_Mask.ConvertAll(p => m_Image.ToScreen(ClientRectangle, p)).ToArray());
                 }
             }
             foreach (Mark mark in m_Marks)
             {
-                e.Graphics.DrawString(mark.Text, Font, Brushes.White, ToScreen(r, mark.Position));
+                e.Graphics.DrawString(mark.Text, Font, Brushes.White, m_Image.ToScreen(ClientRectangle, mark.Position));
             }
-        }
-
-        /// <summary>The screen point of a pixel of the stored frame.</summary>
-        private Point ToScreen(Rectangle r, Point p)
-        {
-            GrayImage i = m_Image;
-            int sx = i.FlipH ? i.Width - 1 - p.X : p.X;
-            int sy = i.FlipV ? i.Height - 1 - p.Y : p.Y;
-            int x, y;
-            switch (i.Rotation)
-            {
-                case 1: x = i.Height - 1 - sy; y = sx; break;
-                case 2: x = i.Width - 1 - sx; y = i.Height - 1 - sy; break;
-                case 3: x = sy; y = i.Width - 1 - sx; break;
-                default: x = sx; y = sy; break;
-            }
-            bool swap = i.Rotation % 2 == 1;
-            double w = swap ? i.Height : i.Width;
-            double h = swap ? i.Width : i.Height;
-            return new Point(r.X + (int)(x * r.Width / w), r.Y + (int)(y * r.Height / h));
         }
 
         #endregion
