@@ -199,12 +199,16 @@ namespace Belrorel.Library.MVC
                 throw new Exception(string.Format(@"Could not retrieve technical paramters of ViewId({0}) from configuration.", view.ViewID), e);
             }
 
-            // In dual-energy studies APR is not pushed here, because the technique comes from
-            // DualEnergy_ParameterList, as AssembleProcessParameter shows.
+            // In dual-energy studies the technique of both shots goes out as the dual-energy
+            // command; the device reports it back in DualEnergy_ParameterList.
             if (!IsDualEnergyStudy(CurrentWork))
             {
                 HardwareAgent.SetAPR(workstation_value, par);
                 HardwareAgent.Instance.ResetTooLowStatus(workstation_value);//not too low before exposing
+            }
+            else
+            {
+                HardwareAgent.Instance.SetDualEnergyInfoFromWork(workstation_value, CurrentWork);
             }
 
             HardwareAgent.SETGRID(null);
@@ -306,6 +310,7 @@ namespace Belrorel.Library.MVC
                     BELROREL_VIEW editView = activeImageViewer.GetView();
                     editView.ViewDescription = item.ViewInfoList[0].ViewDescription;
                     editView.ViewID = item.ViewInfoList[0].ViewID;
+                    editView.ViewsObject = ConfigManager.View.GetViewsByViewID(editView.ViewID);
                     activeImageViewer.TitleTop = item.ViewInfoList[0].ViewID;
                     activeImageViewer.Invalidate();
                     activeImageViewer.Update();

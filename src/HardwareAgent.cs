@@ -394,7 +394,7 @@ namespace Belrorel.Library.MVC
         /// <summary>
         /// operator workstation with dual energy
         /// </summary>
-        private void SetDualEnergyInfoFromWork(int pWorkStation, BELROREL_WORK pWork)
+        internal void SetDualEnergyInfoFromWork(int pWorkStation, BELROREL_WORK pWork)
         {
             Loggers.LogForWorkFlow.info(string.Format("--------------- Dual Energy -------------"), strLogSource);
 

@@ -2,7 +2,8 @@ namespace Belrorel.Library.DataAccessProvider
 {
     /// <summary>
     /// The console database's schema, run on the first use of a database file. Columns are named
-    /// after the entity properties they store; dates are text (yyyy-MM-dd HH:mm:ss.fff).
+    /// after the entity properties they store; dates are text (yyyy-MM-dd HH:mm:ss.fff). A work's
+    /// Reserve2 (the visit's DAP) is stored as empty text where it has no value.
     /// </summary>
     internal static class DrocSchema
     {
@@ -21,7 +22,8 @@ CREATE TABLE IF NOT EXISTS ""BELROREL_WORK"" (
     ""PatientAge"" TEXT, ""PatientSize"" TEXT, ""OtherPatientID"" TEXT, ""OtherPatientName"" TEXT,
     ""ScheduledProtocolCodeValue"" TEXT, ""PerformedProtocolCodeValue"" TEXT, ""PerformedProtocolCodeMeaning"" TEXT,
     ""ScheduledProcedureStepID"" TEXT, ""RequestedProcedureID"" TEXT, ""MppsInstanceUID"" TEXT, ""MppsStatus"" TEXT,
-    ""SendStatus"" TEXT, ""PrintStatus"" TEXT, ""ReportStatus"" TEXT, ""Reserve1"" TEXT, ""Reserve2"" TEXT);
+    ""SendStatus"" TEXT, ""PrintStatus"" TEXT, ""ReportStatus"" TEXT, ""Reserve1"" TEXT,
+    ""Reserve2"" TEXT NOT NULL ON CONFLICT REPLACE DEFAULT '');
 CREATE INDEX IF NOT EXISTS ""IX_WORK_StudyInstanceUID"" ON ""BELROREL_WORK"" (""StudyInstanceUID"");
 CREATE INDEX IF NOT EXISTS ""IX_WORK_AdmittingTime"" ON ""BELROREL_WORK"" (""AdmittingTime"");
 

@@ -79,6 +79,18 @@ namespace Belrorel.Tests.Screens
         }
 
         [Fact]
+        public void ALargePatientsExposureReachesProcessWithTheLargeTechnique()
+        {
+            Enter(AddStudy("CHEST_PA", "LARGE"));
+
+            Press("m_BtnExpose");
+            BELROREL_PROCESS_PARAMETER parameter = WaitForProcess();
+            Assert.Equal(125f, parameter.CurrentTechnical.nKVP);
+            Assert.Equal(2.4f, parameter.CurrentTechnical.fFMA);
+            Assert.Equal("LARGE", HardwareAgent.Instance.CurrentPatientSize);
+        }
+
+        [Fact]
         public void AnAcceptedImageIsRejectedAndRecovered()
         {
             BELROREL_WORK work = AddStudy("CHEST_PA");
@@ -209,8 +221,7 @@ namespace Belrorel.Tests.Screens
             Enter(work);
             try
             {
-                // A workstation choice sends the dual-energy technique of the study.
-                Press(HardwareAgent.Instance.CurrentWorkstation == (int)BELROREL_WORKSTATION.Stand ? "m_BtnTable" : "m_BtnStand");
+                // The first exposure, right after the study opened.
                 Press("m_BtnExpose");
                 Assert.Equal("Chest DE High", AcceptInProcess().ProcedureView.strViewID);
                 // The low-energy image waited and goes on to Process on the way back.
@@ -237,7 +248,7 @@ namespace Belrorel.Tests.Screens
         /// <summary>
         /// A registered study of the procedure with its views, as the new-patient screen stores it.
         /// </summary>
-        private BELROREL_WORK AddStudy(string procedureCode)
+        private BELROREL_WORK AddStudy(string procedureCode, string patientSize = "MEDIUM")
         {
             Procedure procedure = ConfigManager.Procedure[procedureCode];
             BELROREL_WORK work = new BELROREL_WORK
@@ -246,7 +257,7 @@ namespace Belrorel.Tests.Screens
                 PatientName = "Exam^Test",
                 PatientSex = "M",
                 PatientDOB = new DateTime(1970, 1, 1),
-                PatientSize = "MEDIUM",
+                PatientSize = patientSize,
                 RegSource = "L",
                 StudyStatus = "SCHEDULED",
                 AdmittingTime = DateTime.Now,

@@ -34,6 +34,7 @@ namespace Belrorel.Library.MVC.UI.Screens
         private readonly FlowLayoutPanel m_PnlJobs = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 44 };
         private readonly Label m_LblTechnique = new Label { AutoSize = true, Margin = new Padding(12, 12, 3, 3), Name = "m_LblTechnique" };
         private readonly Label m_LblSequence = new Label { AutoSize = true, Margin = new Padding(12, 12, 3, 3), Name = "m_LblSequence" };
+        private readonly Label m_LblDap = new Label { AutoSize = true, Margin = new Padding(12, 12, 3, 3), Name = "m_LblDap" };
         private readonly ComboBox m_CmbPatientSize = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 120, Margin = new Padding(3, 9, 3, 3), Name = "m_CmbPatientSize" };
         private readonly NumericUpDown m_NudSID = new NumericUpDown { Minimum = 50, Maximum = 300, Value = 100, Width = 60, Margin = new Padding(12, 9, 3, 3) };
         private readonly NumericUpDown m_NudFilter = new NumericUpDown { Minimum = 0, Maximum = 9, Width = 40, Margin = new Padding(12, 9, 3, 3) };
@@ -77,6 +78,7 @@ namespace Belrorel.Library.MVC.UI.Screens
             AddButton(m_PnlJobs, "Navigate_Btn_Stitch", () => ExamAgent.Instance.GotoStitch(Viewers.ToArray(), ActiveViewer));
             AddButton(m_PnlJobs, "Exam_Btn_Complete", Complete);
             m_PnlJobs.Controls.Add(m_LblSequence);
+            m_PnlJobs.Controls.Add(m_LblDap);
 
             Controls.Add(m_PnlViewers);
             Controls.Add(m_PnlJobs);
@@ -86,6 +88,7 @@ namespace Belrorel.Library.MVC.UI.Screens
 
             HardwareAgent.Instance.CurrentWorkstationChanged += Agent_CurrentWorkstationChanged;
             HardwareAgent.Instance.CurrentPatientSizeChanged += Agent_CurrentPatientSizeChanged;
+            ExamAgent.Instance.CurrentWorkChanged += Agent_CurrentWorkChanged;
             m_Mediator = new ExamScreenMediator(this);
             MyFacade.getInstance().RegisterCustomMediator(m_Mediator);
         }
@@ -173,6 +176,8 @@ namespace Belrorel.Library.MVC.UI.Screens
             m_PnlViewers.ClearAll();
             List<ImageViewerExam> viewers = ExamAgent.Instance.GetImageViewers(m_WorkList, GetNormalImageViewer, GetFreezeImageViewer);
             m_PnlViewers.AddImageRange(viewers.ToArray());
+            // The visit's accumulated DAP, which is stored with the study for the local list.
+            m_LblDap.Text = m_DR["EditAPR_Lbl_DAP"] + " " + BusinessLogic.GetAccumulateDapOfVisit(ExamAgent.Instance.CurrentWork);
         }
 
         private ImageViewerExam GetNormalImageViewer(BELROREL_WORK work, BELROREL_VIEW view, BELROREL_LOCAL_IMAGE localImage)
@@ -217,13 +222,17 @@ namespace Belrorel.Library.MVC.UI.Screens
             get { return m_PnlViewers.ActiveImageViewer as ImageViewerExam; }
         }
 
+        /// <summary>
+        /// An exposed view, or one that holds its image (as the stitched view does).
+        /// </summary>
         private static bool IsExposed(ImageViewerExam viewer)
         {
-            return viewer.GetView().ExposeStatus == "EXPOSED";
+            return viewer.GetView().ExposeStatus == "EXPOSED" || viewer.IsFreeze;
         }
 
         /// <summary>
-        /// The first view still to expose, else the first view.
+        /// The first view still to expose, else the first view; with no view there is no current
+        /// view and exposure is disabled.
         /// </summary>
         private void SelectNextViewer()
         {
@@ -231,6 +240,11 @@ namespace Belrorel.Library.MVC.UI.Screens
             if (viewer != null)
             {
                 SelectViewer(viewer);
+            }
+            else
+            {
+                ExamAgent.Instance.CurrentView = null;
+                HardwareAgent.Instance.DisableExpose();
             }
         }
 
@@ -277,6 +291,26 @@ namespace Belrorel.Library.MVC.UI.Screens
         private void Agent_CurrentPatientSizeChanged(string patientSize)
         {
             m_CmbPatientSize.SelectedItem = patientSize;
+        }
+
+        /// <summary>
+        /// The device takes the patient of the work that became current, before its technique.
+        /// </summary>
+        private void Agent_CurrentWorkChanged(BELROREL_WORK work)
+        {
+            HardwareProxy hardwareProxy = (HardwareProxy)MyFacade.getInstance().RetrieveProxy(HardwareProxy.NAME);
+            hardwareProxy.HW_SetPatientInfo(work == null ? null : new BELROREL_PATIENT
+            {
+                strPatientName = work.PatientName,
+                strPatientID = work.PatientID,
+                strAge = work.PatientAge,
+                strSex = work.PatientSex,
+                strAccessionNumber = work.AccessionNum,
+                strPatientSize = work.PatientSize,
+                strStudyID = work.StudyID,
+                dtDob = work.PatientDOB,
+                strStudyDescription = work.StudyDescription
+            });
         }
 
         /// <summary>
@@ -543,6 +577,7 @@ namespace Belrorel.Library.MVC.UI.Screens
             {
                 HardwareAgent.Instance.CurrentWorkstationChanged -= Agent_CurrentWorkstationChanged;
                 HardwareAgent.Instance.CurrentPatientSizeChanged -= Agent_CurrentPatientSizeChanged;
+                ExamAgent.Instance.CurrentWorkChanged -= Agent_CurrentWorkChanged;
                 MyFacade.getInstance().RemoveCustomMediator(ExamScreenMediator.NAME);
             }
             base.Dispose(disposing);

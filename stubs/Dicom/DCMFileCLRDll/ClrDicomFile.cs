@@ -54,6 +54,9 @@ namespace DCMFileCLRDll
                 Text(ds, DcmTag.SeriesInstanceUID, v => view.SeriesInstanceUID = v);
                 Text(ds, DcmTag.StudyDescription, v => view.StudyDescription = v);
                 Text(ds, DcmTag.SeriesDescription, v => view.ViewDescription = v);
+                // The view and the workstation that the image-processing stand-in writes.
+                Text(ds, Stubs.Imaging.DicomImageIO.ProtocolName, v => view.ViewID = v);
+                Text(ds, Stubs.Imaging.DicomImageIO.AcquisitionDeviceProcessingDescription, v => view.Reserve1 = v);
                 Text(ds, DcmTag.BodyPartExamined, v => view.BodyPart = v);
                 if (ds.Contains(DcmTag.SeriesNumber))
                     view.SeriesNumber = (int)ds.GetNumber(DcmTag.SeriesNumber, view.SeriesNumber);
