@@ -42,6 +42,8 @@ namespace Belrorel.Tests.Screens
         public void AnExamOfTwoViewsGivesTwoViewersAndSelectingTheSecondSendsItsTechnique()
         {
             BELROREL_WORK work = AddStudy("CHEST_PA_LAT");
+            // No accumulated DAP yet: stored as empty text.
+            Assert.Equal("", m_Works.GetWork(work.StudyID).Reserve2);
             // The local list's way in stops at the refused licence.
             Assert.Throws<DongleException>(() => new WorkAgent(m_Main).OpenStudy(work));
 
@@ -187,6 +189,8 @@ namespace Belrorel.Tests.Screens
             Dialogs.Answer(() => Press("m_BtnComplete"));
             Assert.Equal("Local", WorkFlow.CurrentState);
             Assert.Equal("COMPLETED", m_Works.GetWork(work.StudyID).StudyStatus);
+            // The visit's DAP of the exposure, stored for the local list.
+            Assert.True(float.Parse(m_Works.GetWork(work.StudyID).Reserve2, System.Globalization.CultureInfo.InvariantCulture) > 0);
             Assert.True(string.IsNullOrEmpty(m_Views.GetImages(m_Views.GetViews(work.StudyID)[0].SeriesInstanceUID)[0].SendStatus));
             Assert.False(HardwareAgent.Instance.CurrentWorkMode);
         }

@@ -458,8 +458,12 @@ namespace Belrorel.Library.MVC.UI.Screens
             {
                 return;
             }
-            Action<object> edit = selected => ExamAgent.Instance.EditViewInfo(
-                new List<BELROREL_PROTOCOL_INFO> { new BELROREL_PROTOCOL_INFO { ViewInfo = selected as Views } }, viewer);
+            // The edited view is selected again, so that its new technique goes to the device.
+            Action<object> edit = selected =>
+            {
+                ExamAgent.Instance.EditViewInfo(new List<BELROREL_PROTOCOL_INFO> { new BELROREL_PROTOCOL_INFO { ViewInfo = selected as Views } }, viewer);
+                SelectViewer(viewer);
+            };
             if (WorkFlow.Instance.CurrentVersionT == VersionType.DEL)
             {
                 using (DEL.FrmChangeView form = new DEL.FrmChangeView(viewer.GetWork()))

@@ -178,10 +178,11 @@ namespace HardwareInterfaceCLR
             {
                 Post(HWMessageId.DUAL_ENERGY, dualEnergySubCode, DualEnergyParameter(m_LastPostDose));
             }
+            // The dose meter's reading is there at X-ray off, before the image is read out.
+            Post(HWMessageId.GEN_PARAM, HWSubCode.GenDAP, m_DAP);
             PostImage(image);
             PostImageField();
             PostPostDose();
-            Post(HWMessageId.GEN_PARAM, HWSubCode.GenDAP, m_DAP);
             return m_LastPostDose;
         }
 
