@@ -841,12 +841,12 @@ namespace Belrorel.Library.MVC
                     DoDeleteLocalWorklist, MyPage,
                     ConfigManager.DROCUMResource["Work_MsgBox_DeletingStudies"],
                     null);
-            }
 
-            works.ToList().ForEach(w =>
-                AuditAgent.Instance.DeleteStudySuccessful(
-                    w.StudyInstanceUID, string.Format("PID: {0}", w.PatientID)));
-            AuditAgent.Instance.Commit();
+                works.ToList().ForEach(w =>
+                    AuditAgent.Instance.DeleteStudySuccessful(
+                        w.StudyInstanceUID, string.Format("PID: {0}", w.PatientID)));
+                AuditAgent.Instance.Commit();
+            }
         }
 
         private IList<BELROREL_WORK> temp_worksForDelete;

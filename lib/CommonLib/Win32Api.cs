@@ -7,8 +7,8 @@ namespace Belrorel.Library.CommonLib
 {
     /// <summary>
     /// user32/advapi32 calls used by the console: key strokes, window messages, shut-down
-    /// (Windows calls). Where there is no user32 (Mono on Linux), key strokes and the visibility
-    /// of a window are served within this program.
+    /// (Windows calls). Where there is no user32 (Mono on Linux), key strokes, the visibility
+    /// of a window and the release of the mouse capture are served within this program.
     /// </summary>
     public static class Win32Api
     {
@@ -31,6 +31,9 @@ namespace Belrorel.Library.CommonLib
 
         [DllImport("user32.dll", EntryPoint = "IsWindowVisible")]
         private static extern bool User32IsWindowVisible(int hWnd);
+
+        [DllImport("user32.dll", EntryPoint = "ReleaseCapture")]
+        private static extern bool User32ReleaseCapture();
 
         /// <summary>
         /// Presses (dwFlags 0) or releases (KEYEVENTF_KEYUP) a key as if it was typed: it goes to the
@@ -63,7 +66,7 @@ namespace Belrorel.Library.CommonLib
             Control target = null;
             foreach (Form form in Application.OpenForms)
             {
-                target = FocusedControl(form);
+                target = FindControl(form, c => c.Focused);
                 if (target != null)
                 {
                     break;
@@ -95,18 +98,38 @@ namespace Belrorel.Library.CommonLib
             return control != null && control.Visible;
         }
 
-        private static Control FocusedControl(Control parent)
+        /// <summary>
+        /// Releases the mouse capture; without user32, that of this program's control that holds it.
+        /// </summary>
+        public static bool ReleaseCapture()
         {
-            if (parent.Focused)
+            if (m_HasUser32)
+            {
+                return User32ReleaseCapture();
+            }
+            foreach (Form form in Application.OpenForms)
+            {
+                Control captured = FindControl(form, c => c.Capture);
+                if (captured != null)
+                {
+                    captured.Capture = false;
+                }
+            }
+            return true;
+        }
+
+        private static Control FindControl(Control parent, Predicate<Control> match)
+        {
+            if (match(parent))
             {
                 return parent;
             }
             foreach (Control child in parent.Controls)
             {
-                Control focused = FocusedControl(child);
-                if (focused != null)
+                Control found = FindControl(child, match);
+                if (found != null)
                 {
-                    return focused;
+                    return found;
                 }
             }
             return null;
@@ -149,9 +172,6 @@ namespace Belrorel.Library.CommonLib
                     return '\0';
             }
         }
-
-        [DllImport("user32.dll")]
-        public static extern bool ReleaseCapture();
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);

@@ -1,13 +1,15 @@
 <?xml version="1.0" encoding="utf-8"?>
-<!-- A statistic (a list of rows of values) as an HTML table: a column for each value of the first row. -->
+<!-- A statistic (a list of rows of values) as an HTML table: a column for each field of its rows. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
   <xsl:output method="html" encoding="utf-8" />
+  <xsl:key name="field" match="/*/*/*" use="local-name()" />
   <xsl:template match="/*">
+    <xsl:variable name="fields" select="*/*[generate-id() = generate-id(key('field', local-name())[1])]" />
     <html>
       <body>
         <table border="1">
           <tr>
-            <xsl:for-each select="*[1]/*">
+            <xsl:for-each select="$fields">
               <th><xsl:value-of select="local-name()" /></th>
             </xsl:for-each>
           </tr>
@@ -15,7 +17,7 @@
           <xsl:for-each select="*">
             <xsl:variable name="row" select="." />
             <tr>
-              <xsl:for-each select="/*/*[1]/*">
+              <xsl:for-each select="$fields">
                 <xsl:variable name="name" select="local-name()" />
                 <td><xsl:value-of select="$row/*[local-name() = $name]" /></td>
               </xsl:for-each>

@@ -23,7 +23,7 @@ namespace Belrorel.Tests.CommonLib
         /// test project has no compile reference to Mono.Data.Sqlite, so its connection type is
         /// loaded from the copy in the output folder and used as a DbConnection.
         /// </summary>
-        private static List<string> ReadRows(string objectId)
+        internal static List<string> ReadRows(string objectId)
         {
             List<string> rows = new List<string>();
             Type type = Type.GetType("Mono.Data.Sqlite.SqliteConnection, Mono.Data.Sqlite", true);

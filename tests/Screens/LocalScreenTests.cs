@@ -10,6 +10,7 @@ using Belrorel.Library.MVC;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI;
 using Belrorel.Library.MVC.UI.Screens;
+using Belrorel.Tests.CommonLib;
 using Belrorel.Tests.Start;
 using DROCService.Contract;
 using ECOMPDicomCLR;
@@ -165,6 +166,21 @@ namespace Belrorel.Tests.Screens
             Assert.Null(m_Works.GetWork(work.StudyID));
             Assert.Empty(m_Views.GetViews(work.StudyID));
             Assert.False(File.Exists(image));
+        }
+
+        [Fact]
+        public void ACancelledDeleteWritesNoAuditRow()
+        {
+            BELROREL_WORK work = AddWork("P2", "Roe^Richard", DateTime.Now);
+            Query();
+            Select(work);
+            Dialogs.Answer(() => Find<Button>("m_BtnDelete").PerformClick(), "m_BtnCancel");
+            Assert.Empty(AuditTrailTests.ReadRows(work.StudyInstanceUID));
+
+            Select(work);
+            Dialogs.Answer(() => Find<Button>("m_BtnDelete").PerformClick());
+            Assert.EndsWith("/Delete/Study/Successful/PID: P2", Assert.Single(AuditTrailTests.ReadRows(work.StudyInstanceUID)));
+            StartedProgram.WaitFor(() => List.Items.Count == 0);
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Belrorel.Library.CommonLib;
 using Belrorel.Library.DataModel;
@@ -259,6 +260,26 @@ namespace Belrorel.Tests.Screens
             string workbook = File.ReadAllText(excel);
             Assert.Contains("<Workbook", workbook);
             Assert.Contains("<Data ss:Type=\"String\">2024-05-01T00:00:00</Data></Cell><Cell><Data ss:Type=\"String\">2</Data>", workbook);
+        }
+
+        [Fact]
+        public void TheXRayBookKeepsAColumnThatItsFirstRowLeavesEmpty()
+        {
+            var works = (WorklistProxy)MyFacade.getInstance().RetrieveProxy(WorklistProxy.NAME);
+            foreach (string description in new[] { null, "Chest PA" })
+            {
+                string id = "XB" + (description == null ? 1 : 2);
+                Assert.True(works.AddWork(new BELROREL_WORK { StudyID = id, StudyInstanceUID = "1.3." + id, PatientID = id, StudyDescription = description, AdmittingTime = new DateTime(2023, 2, 1, description == null ? 8 : 9, 0, 0) }, new List<BELROREL_VIEW> { new BELROREL_VIEW { SeriesInstanceUID = id + ".0" } }));
+            }
+            Find<DateTimePicker>("m_DtpStatisticFrom").Value = Find<DateTimePicker>("m_DtpStatisticTo").Value = new DateTime(2023, 2, 1);
+            Find<ComboBox>("m_CmbStatistic").SelectedIndex = 3;
+
+            Click("m_BtnShowStatistic");
+            // The header and each row as their cells; the second row's value sits under its name.
+            List<string[]> rows = Find<TextBox>("m_TxtStatistic").Text.Split('\n').Take(3)
+                .Select(r => Regex.Matches(r, "<t[hd](?: />|>([^<]*))").Cast<Match>().Select(m => m.Groups[1].Value).ToArray()).ToList();
+            int column = Array.IndexOf(rows[0], "StudyDescription");
+            Assert.Equal(new[] { "", "Chest PA" }, new[] { rows[1][column], rows[2][column] });
         }
     }
 }
