@@ -52,7 +52,7 @@ namespace Belrorel.Tests.Screens
         private BELROREL_WORK StoreStudy(int imageCount)
         {
             BELROREL_WORK work = new BELROREL_WORK { PatientID = "P15", PatientName = "Doe^John", AdmittingTime = DateTime.Now };
-            Assert.True(m_Works.AddWork(work, Enumerable.Range(0, imageCount).Select(i => new BELROREL_VIEW { ViewID = "Chest PA" }).ToList()));
+            Assert.True(m_Works.AddWork(work, Enumerable.Range(0, imageCount).Select(i => new BELROREL_VIEW { ViewID = "Chest PA", ViewDescription = "Chest PA" }).ToList()));
             ushort[] frame = Enumerable.Range(0, 64 * 64).Select(i => (ushort)(i % 4096)).ToArray();
             GCHandle pixels = GCHandle.Alloc(frame, GCHandleType.Pinned);
             try
@@ -130,6 +130,44 @@ namespace Belrorel.Tests.Screens
             OpenForReview(StoreStudy(1));
             Assert.Equal(1, viewer.GetNbOfImage());
             Assert.Equal(1, Layout(viewer, "m_nColumns"));
+        }
+
+        [Fact]
+        public void AChangeOfViewMovesTheImageAndItsFileAndAnImageSavedAsNewIsShownOnReturn()
+        {
+            BELROREL_WORK work = StoreStudy(1);
+            Assert.True(m_Views.AddViewsByWork(work, new List<BELROREL_VIEW> { new BELROREL_VIEW { ViewID = "Chest LAT", ViewDescription = "Chest LAT" } }));
+            BELROREL_VIEW target = m_Views.GetViews(work.StudyID).Single(v => v.ViewID == "Chest LAT");
+            ReviewScreen screen = OpenForReview(work);
+            string file = Viewer(screen).GetHotImageFileName();
+
+            // FrmUpdateView offers the study's views; the target is picked and saved.
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.OfType<FrmUpdateView>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    ComboBox views = (ComboBox)dialog.Controls.Find("m_CboTarView", true)[0];
+                    views.SelectedItem = views.Items.Cast<BELROREL_VIEW>().Single(v => v.ViewID == "Chest LAT");
+                    ((Button)dialog.Controls.Find("m_BtnSave", true)[0]).PerformClick();
+                }
+            };
+            timer.Start();
+            Click(screen, "m_BtnUpdateView");
+            timer.Dispose();
+
+            var inFile = new BELROREL_VIEW();
+            DicomDataSet.ReadFile(file, null, null, inFile, null);
+            Assert.Equal(file, m_Views.GetImages(target.SeriesInstanceUID).Single().ImageFileName);
+            Assert.Equal(new[] { target.SeriesInstanceUID, "Chest LAT" }, new[] { inFile.SeriesInstanceUID, inFile.ViewDescription });
+
+            // Process again and save as new: back on Review both images are shown.
+            Click(screen, "m_BtnProcess");
+            ((Button)frmMain.CurrentChildForm.Controls[0].Controls.Find("m_BtnSaveAsNew", true)[0]).PerformClick();
+            Assert.Equal("Review", WorkFlow.CurrentState);
+            Assert.Equal(2, Viewer(screen).GetNbOfImage());
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using Belrorel.Library.DataModel.XmlEntity.Protocol;
 using Belrorel.Library.MiniControl;
 using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI.DEL;
+using ImageProc;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
@@ -68,8 +69,9 @@ namespace Belrorel.Library.MVC.UI.Screens
         }
 
         /// <summary>
-        /// A study handed in replaces the images shown; back from Stitch the studies shown are
-        /// read again with the stitched image. Without a body the images stay.
+        /// A study handed in replaces the images shown; back from Stitch, or from Process without
+        /// a body (accepted or saved as new) while studies are shown, the studies shown are read
+        /// again with the new image. Otherwise without a body the images stay.
         /// </summary>
         public override void OnEnter(string fromScreen, object body)
         {
@@ -79,7 +81,8 @@ namespace Belrorel.Library.MVC.UI.Screens
                 m_ImageView.ClearScreen();
                 ViewAgent.Instance.RefreshReview(body, Viewer);
             }
-            else if (fromScreen == "Stitch" && body is BELROREL_WORK)
+            else if ((fromScreen == "Stitch" && body is BELROREL_WORK)
+                || (fromScreen == "Process" && body == null && OutputConstant.OutputParameter.WorkList != null))
             {
                 m_ImageView.ClearScreen();
                 ViewAgent.Instance.ReloadImage(Viewer);
@@ -163,7 +166,9 @@ namespace Belrorel.Library.MVC.UI.Screens
 
         /// <summary>
         /// The image row goes to the target view (a view picked from the protocols is added to the
-        /// study first) and the file takes the target study's patient and study values.
+        /// study first); the file takes the target view and series, rewritten in the processing
+        /// control as ExamAgent.EditViewInfo rewrites a view, and the target study's patient and
+        /// study values, with which it is archived.
         /// </summary>
         private void MoveImage(BELROREL_WORK work, BELROREL_VIEW view, BELROREL_LOCAL_IMAGE image)
         {
@@ -176,6 +181,16 @@ namespace Belrorel.Library.MVC.UI.Screens
             view.ExposeStatus = "EXPOSED";
             Loggers.LogForWorkFlow.info(string.Format("UpdateView -> DB: {0}", view.SeriesInstanceUID), strLogSource);
             viewProxy.UpdateView(view);
+            // A processing control of its own: the Process screen's (WorkFlow.ImgProcCtrl) is
+            // there only once Process has been opened.
+            using (ImageProcControl processing = new ImageProcControl())
+            {
+                Loggers.LogForWorkFlow.info(string.Format("UpdateView -> DICOM: {0}", image.ImageFileName), strLogSource);
+                processing.OpenDicomFile(image.ImageFileName);
+                processing.SetSeriesImage(new BELROREL_SERIES_IMAGE { strSeriesInstanceUID = view.SeriesInstanceUID });
+                processing.ReSetViewID(view.ViewID, view.ViewDescription);
+                processing.UpDateImageProcess();
+            }
             dicomProxy.PACS_UpdateDICOMImageInfo(work, work.WorkRef, new List<string> { image.ImageFileName });
             image.SeriesInstanceUID = view.SeriesInstanceUID;
             Loggers.LogForWorkFlow.info(string.Format("UpdateLocalImage -> DB: {0}", image.PrimarySopUID), strLogSource);

@@ -200,12 +200,16 @@ namespace ImageProc
             SetImage(m_Source.Copy());
         }
 
-        /// <summary>Opens a processed image for reprocessing; its header is kept for the update.</summary>
+        /// <summary>
+        /// Opens a processed image for reprocessing; its header (with its series) is kept for the
+        /// update.
+        /// </summary>
         public void OpenDicomFile(string strFileName)
         {
             m_Source = DicomImageIO.Load(strFileName);
             m_strOpenedFile = strFileName;
             m_OpenedHeader = DicomImageIO.ReadHeader(strFileName);
+            m_Series = null;
             ResetEdits();
             if (m_OpenedHeader != null)
             {
@@ -664,14 +668,18 @@ namespace ImageProc
         }
 
         /// <summary>
-        /// Rewrites the opened file with the processed image and the view now set; without an
-        /// opened file it writes like AcceptImageProcess.
+        /// Rewrites the opened file with the processed image, the view and a series set since the
+        /// opening; without an opened file it writes like AcceptImageProcess.
         /// </summary>
         public string UpDateImageProcess()
         {
             if (m_strOpenedFile == null || m_OpenedHeader == null || m_Image == null)
             {
                 return WriteProcessed(".dcm");
+            }
+            if (m_Series != null && !string.IsNullOrEmpty(m_Series.strSeriesInstanceUID))
+            {
+                DicomImageIO.Put(m_OpenedHeader, DcmTag.SeriesInstanceUID, "UI", m_Series.strSeriesInstanceUID);
             }
             DicomImageIO.Put(m_OpenedHeader, DicomImageIO.ProtocolName, "LO", m_strViewID);
             DicomImageIO.Put(m_OpenedHeader, DcmTag.SeriesDescription, "LO", m_strViewDescription);

@@ -2,9 +2,11 @@
 // console. It is a stand-in, not that program: it reads its texts (DROC_REPORT_RESOURCE) and the
 // study to report (DROC_REPORT_LOADINFO, a StudyInstanceUID) from the DROC.REPORT queue, shows the
 // study, and its two buttons send "uid,status" (AUDIT or FINAL) on DROC.REPORTSHELL, where the
-// console's ReportAgent stores it as the study's report status.
+// console's ReportAgent stores it as the study's report status. One copy runs: a copy started
+// while another runs (its lock file held) hands its start arguments over on DROC.REPORT and ends.
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using Belrorel.Library.CommonLib;
 using Belrorel.Library.DataModel.XmlEntity;
@@ -20,25 +22,14 @@ namespace DROC.Report
         private readonly Button m_BtnAudit = new Button { Name = "m_BtnAudit", Text = "Audit", Width = 100, Enabled = false };
         private readonly Button m_BtnFinal = new Button { Name = "m_BtnFinal", Text = "Final", Width = 100, Enabled = false };
         private readonly MSMQListener m_Listener = new MSMQListener(".\\Private$\\DROC.REPORT");
-        private readonly string m_Doctor;
+        private string m_Doctor;
         private string m_StudyInstanceUid;
 
-        /// <summary>
-        /// The start arguments: owner window, left, top, width, height, style, doctor.
-        /// </summary>
-        public ReportForm(string[] arguments)
+        public ReportForm(string arguments)
         {
             Text = "Report";
             m_LblTitle.Text = Text;
-            string[] values = arguments.Length > 0 ? string.Join(" ", arguments).Split(',') : new string[0];
-            int left, top, width, height;
-            if (values.Length >= 5 && int.TryParse(values[1], out left) && int.TryParse(values[2], out top)
-                && int.TryParse(values[3], out width) && int.TryParse(values[4], out height))
-            {
-                StartPosition = FormStartPosition.Manual;
-                Bounds = new Rectangle(left, top, width, height);
-            }
-            m_Doctor = values.Length >= 7 ? values[6] : string.Empty;
+            TakeArguments(arguments);
 
             m_BtnMinimize.Click += (s, e) => WindowState = FormWindowState.Minimized;
             m_BtnAudit.Click += (s, e) => SendStatus("AUDIT");
@@ -53,10 +44,32 @@ namespace DROC.Report
             FormClosed += (s, e) => m_Listener.Stop();
         }
 
+        /// <summary>
+        /// The start arguments: owner window, left, top, width, height, style, doctor.
+        /// </summary>
+        private void TakeArguments(string arguments)
+        {
+            string[] values = arguments.Split(',');
+            int left, top, width, height;
+            if (values.Length >= 5 && int.TryParse(values[1], out left) && int.TryParse(values[2], out top)
+                && int.TryParse(values[3], out width) && int.TryParse(values[4], out height))
+            {
+                StartPosition = FormStartPosition.Manual;
+                Bounds = new Rectangle(left, top, width, height);
+            }
+            m_Doctor = values.Length >= 7 ? values[6] : string.Empty;
+        }
+
         private void Receive(string label, object body)
         {
             switch (label)
             {
+                case "DROC_REPORT_HANDOVER":
+                    WindowState = FormWindowState.Normal;
+                    TakeArguments(body as string ?? string.Empty);
+                    m_LblStudy.Text = string.Format("Study: {0}\nDoctor: {1}", m_StudyInstanceUid, m_Doctor);
+                    Activate();
+                    break;
                 case "DROC_REPORT_RESOURCE":
                     AppSettingClass resource = body as AppSettingClass;
                     if (resource != null)
@@ -88,8 +101,22 @@ namespace DROC.Report
         [STAThread]
         public static void Main(string[] args)
         {
-            Application.EnableVisualStyles();
-            Application.Run(new ReportForm(args));
+            string arguments = string.Join(" ", args);
+            // The lock (not the file) marks the running copy; it goes with its process.
+            using (FileStream running = new FileStream(Path.Combine(Path.GetTempPath(), "DROC.Report.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
+            {
+                try
+                {
+                    running.Lock(0, 1);
+                }
+                catch (IOException)
+                {
+                    MSMQSender.Send(".\\Private$\\DROC.REPORT", "DROC_REPORT_HANDOVER", arguments);
+                    return;
+                }
+                Application.EnableVisualStyles();
+                Application.Run(new ReportForm(arguments));
+            }
         }
     }
 }
