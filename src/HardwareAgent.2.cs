@@ -11,6 +11,13 @@ namespace Belrorel.Library.MVC
     public partial class HardwareAgent : Mediator
     {
         #region AEC Dose
+        private void GEN_PARAM_AECDOSE(Object body)
+        {
+            _currentAECDose = Convert.ToSingle(body);
+            Loggers.LogForHardwareAgent.info("GEN_PARAM_AECDOSE: " + _currentAECDose, strLogSource);
+            OnAECDoseChanged(_currentAECDose);
+        }
+
         public event Action<Single> AECDoseChanged;
         private void OnAECDoseChanged(Single dose)
         {

@@ -56,7 +56,10 @@ namespace Belrorel.Library.MVC
                         PANEL_INFO_PNL_WIFI_STATUS, PANEL_INFO_PNL_WIFI_STATUS_B,
                         PANEL_INFO_PANEL_INFO_LEVEL, PANEL_INFO_IMAGE_EXI,
                         PANEL_STATUS, PANEL_STATUS_READY, PANEL_STATUS_PNL_RECOVER_LASTIMAGE,
-                        PNL_ERROR_DUAL_ACQ_ZERO_IMAGE
+                        PNL_ERROR_DUAL_ACQ_ZERO_IMAGE, GEN_PARAM_AECDOSE,
+                        HW_NOTIFY_BELROREL_WARNING, HW_NOTIFY_BELROREL_ERROR, HW_NOTIFY_BELROREL_WARNINGERROR,
+                        HW_NOTIFY_BELROREL_DEVICE_INFOR, HW_NOTIFY_BELROREL_DEVICE_INFOR_DISEXP,
+                        HW_NOTIFY_BELROREL_DEVICE_INFOR_ENEXP, HW_NOTIFY_BELROREL_DEVICE_RESET
                     };
                     foreach (Action<object> handler in sameName)
                     {
@@ -86,6 +89,13 @@ namespace Belrorel.Library.MVC
                         handlers.Add(begin, body => PANEL_STATUS_WAKEBEGIN(begin, ConfigManager.HWNotify[begin.Substring(3)]));
                         handlers.Add(end, body => PANEL_STATUS_WAKEEND(end));
                     }
+
+                    // A workstation selection holds the wait dialog from its begin to its end.
+                    string selectBegin = HW_NotificationType.NT_HW_NOTIFY_BELROREL_DEVICE_SELECT_WS_BEGIN;
+                    string selectEnd = HW_NotificationType.NT_HW_NOTIFY_BELROREL_DEVICE_SELECT_WS_END;
+                    handlers.Add(selectBegin, body => PANEL_STATUS_WAKEBEGIN(selectBegin, ConfigManager.HWNotify[selectBegin.Substring(3)]));
+                    handlers.Add(HW_NotificationType.NT_HW_NOTIFY_BELROREL_DEVICE_SELECT_WS_ING, body => Loggers.LogForHardwareAgent.info("DEVICE_SELECT_WS_ING: " + body, strLogSource));
+                    handlers.Add(selectEnd, body => PANEL_STATUS_WAKEEND(selectEnd));
 
                     // The values the device synchronises (SYN_*).
                     foreach (Action<object> handler in new Action<object>[] { SYN_SID, SYN_GRID, SYN_FILTER, SYN_COLLIMATOR_PARAM, SYN_SHUTTER_PARAM, SYN_ROI_PARAM })
@@ -373,6 +383,57 @@ namespace Belrorel.Library.MVC
             {
                 UpdateDeviceWarning(CurrentDeviceWarning);
             }
+        }
+
+        private void HW_NOTIFY_BELROREL_WARNING(object body)
+        {
+            OnUpdateDeviceWarning(body as string);
+        }
+
+        /// <summary>
+        /// An error goes to the error log, which the Warnings window shows, and to the listeners
+        /// as a warning.
+        /// </summary>
+        private void HW_NOTIFY_BELROREL_ERROR(object body)
+        {
+            CurrentDeviceError = body as string ?? string.Empty;
+            Loggers.LogForError.error(CurrentDeviceError, "HW");
+            OnUpdateDeviceWarning(CurrentDeviceError);
+        }
+
+        private void HW_NOTIFY_BELROREL_WARNINGERROR(object body)
+        {
+            CurrentDeviceWarningError = body as string ?? string.Empty;
+            OnUpdateDeviceWarning(CurrentDeviceWarningError);
+        }
+
+        private void HW_NOTIFY_BELROREL_DEVICE_INFOR(object body)
+        {
+            CurrentDeviceInfo = body as string;
+            Loggers.LogForHardwareAgent.info("Device info: " + CurrentDeviceInfo, strLogSource);
+        }
+
+        /// <summary>
+        /// The device has disabled exposure: its reason is shown, and work-mode changes and
+        /// detector errors are held back from the listeners until it enables exposure again.
+        /// </summary>
+        private void HW_NOTIFY_BELROREL_DEVICE_INFOR_DISEXP(object body)
+        {
+            mDeviceInfoExpDisable = true;
+            CurrentDisExpInfo = body as string ?? string.Empty;
+            OnUpdateDeviceWarning(CurrentDisExpInfo);
+        }
+
+        private void HW_NOTIFY_BELROREL_DEVICE_INFOR_ENEXP(object body)
+        {
+            Loggers.LogForHardwareAgent.info("Device enables exposure: " + body, strLogSource);
+            mDeviceInfoExpDisable = false;
+            CurrentDisExpInfo = string.Empty;
+        }
+
+        private void HW_NOTIFY_BELROREL_DEVICE_RESET(object body)
+        {
+            OnDeviceReset();
         }
 
         private void OnDeviceReset()

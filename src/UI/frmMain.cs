@@ -74,6 +74,8 @@ namespace Belrorel.Library.MVC.UI
                 time => SetText(m_LblTime, time),
                 connected => SetText(m_LblNetwork, connected ? "Network: OK" : "Network: --"),
                 disk => SetText(m_LblDiskSpace, string.Format("Free: {0} ({1})", disk.TotalFreeSpace, disk.DiskSpaceStatus)));
+            m_CommonMessageAgent.DiskSpaceRunOut += space => SetForeColor(m_LblDiskSpace, Color.Red);
+            m_CommonMessageAgent.DiskSpaceResumedNormal += () => SetForeColor(m_LblDiskSpace, m_PnlStatus.ForeColor);
             m_CommonMessageAgent.Initialize();
         }
 
@@ -138,6 +140,19 @@ namespace Belrorel.Library.MVC.UI
                 return;
             }
             label.BeginInvoke(new Action(() => label.Text = text));
+        }
+
+        /// <summary>
+        /// As SetText, for the colour: the disk part is red while the free space is below the
+        /// prompt threshold.
+        /// </summary>
+        private void SetForeColor(Label label, Color color)
+        {
+            if (!label.IsHandleCreated || label.IsDisposed)
+            {
+                return;
+            }
+            label.BeginInvoke(new Action(() => label.ForeColor = color));
         }
     }
 }

@@ -126,6 +126,20 @@ namespace Belrorel.Tests.Screens
         }
 
         [Fact]
+        public void TheDevicesWarningOnAnExposureNotEnabledReachesTheWarningLineAndClears()
+        {
+            Enter(AddStudy("CHEST_PA"));
+            Press("m_BtnExpose");
+            AcceptInProcess();
+
+            // The exposed view has exposure disabled: the device refuses with its warning.
+            Press("m_BtnExpose");
+            Label warning = (Label)Screen("Exam").Controls.Find("m_LblDeviceWarning", true)[0];
+            StartedProgram.WaitFor(() => warning.Text == "Exposure disabled");
+            StartedProgram.WaitFor(() => warning.Text == string.Empty);
+        }
+
+        [Fact]
         public void CopiedAndDeletedViewsChangeTheViewersAndTheStudy()
         {
             BELROREL_WORK work = AddStudy("CHEST_PA");

@@ -172,8 +172,9 @@ namespace Belrorel.Tests.Screens
                 Click("m_BtnLoadCalMode");
                 Assert.Equal("Mode: GAIN", Find<Label>("m_LblCalMode").Text);
 
-                // Not on the workstation that calibration refuses.
-                HardwareAgent.SelectWS(0);
+                // Not on the workstation that calibration refuses. (A selection would hold the wait
+                // dialog over the main window, which this screen alone has not.)
+                ((HardwareProxy)MyFacade.getInstance().RetrieveProxy(HardwareProxy.NAME)).HW_SetGenWorkStation(0);
                 WaitFor(() => HardwareAgent.Instance.CurrentWorkstation == 0);
                 WorkFlow.Instance.CurrentTechnical.nWorkStation = 2;
                 Assert.Contains(ConfigManager.DROCUMResource["MsgBox_WrongWorkstationException"], Dialogs.Answer(() => Click("m_BtnBeginCal")));

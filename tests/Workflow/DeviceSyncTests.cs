@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
 using System.Windows.Forms;
@@ -64,6 +65,29 @@ namespace Belrorel.Tests.Workflow
             ExamAgent.Instance.AssembleProcessParameter(ref parameter, work, view, image, new BELROREL_IMAGE_INFO());
             Assert.Equal(35.56, parameter.Collimator.WIDTH, 2);
             Assert.Equal(43.18, parameter.Collimator.HEIGHT, 2);
+        }
+
+        [Fact]
+        public void WhileTheDeviceHasExposureDisabledTheWorkModeChangeIsHeldBack()
+        {
+            List<bool> changes = new List<bool>();
+            Action<bool> listener = changes.Add;
+            HardwareAgent.Instance.HWWorkModeChanged += listener;
+            try
+            {
+                MyFacade.getInstance().SendNotification(HW_NotificationType.NT_HW_NOTIFY_BELROREL_DEVICE_INFOR_DISEXP, "Door open");
+                HardwareAgent.Instance.BeginWorkMode();
+                Assert.True(HardwareAgent.Instance.CurrentWorkMode);
+                Assert.Empty(changes);
+
+                MyFacade.getInstance().SendNotification(HW_NotificationType.NT_HW_NOTIFY_BELROREL_DEVICE_INFOR_ENEXP, "Door closed");
+                HardwareAgent.Instance.EndWorkMode();
+                Assert.Equal(new[] { false }, changes);
+            }
+            finally
+            {
+                HardwareAgent.Instance.HWWorkModeChanged -= listener;
+            }
         }
     }
 }

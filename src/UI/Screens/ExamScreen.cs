@@ -88,6 +88,7 @@ namespace Belrorel.Library.MVC.UI.Screens
             HardwareAgent.Instance.CurrentPatientSizeChanged += Agent_CurrentPatientSizeChanged;
             m_Mediator = new ExamScreenMediator(this);
             MyFacade.getInstance().RegisterCustomMediator(m_Mediator);
+            InitializeDeviceState();
         }
 
         #region Enter and refresh
@@ -544,9 +545,214 @@ namespace Belrorel.Library.MVC.UI.Screens
                 HardwareAgent.Instance.CurrentWorkstationChanged -= Agent_CurrentWorkstationChanged;
                 HardwareAgent.Instance.CurrentPatientSizeChanged -= Agent_CurrentPatientSizeChanged;
                 MyFacade.getInstance().RemoveCustomMediator(ExamScreenMediator.NAME);
+                UnsubscribeDeviceState();
             }
             base.Dispose(disposing);
         }
+
+        #region Device state
+
+        private readonly FlowLayoutPanel m_PnlDeviceState = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 300, FlowDirection = FlowDirection.TopDown, WrapContents = false, Name = "m_PnlDeviceState" };
+        private float m_AECDose = -1f;
+        private string m_XWindowOnInfo = string.Empty;
+        private string m_PanelActualMode = "--";
+        private string m_DeviceWarning = string.Empty;
+
+        /// <summary>
+        /// A line each for the generator, the tube, detectors A and B, the panel status with its
+        /// countdown, and the device's warnings and errors, as HardwareAgent reports them.
+        /// </summary>
+        private void InitializeDeviceState()
+        {
+            foreach (string line in new[] { "Generator", "Tube", "DetectorA", "DetectorB", "Panel", "DeviceWarning" })
+            {
+                m_PnlDeviceState.Controls.Add(new Label { Name = "m_Lbl" + line, AutoSize = true, MaximumSize = new Size(290, 0), Margin = new Padding(6, 8, 3, 3) });
+            }
+            m_PnlDeviceState.Controls[5].ForeColor = Color.Orange;
+            // Beside the viewers: docked after the bars, before the viewers fill the rest.
+            Controls.Add(m_PnlDeviceState);
+            m_PnlDeviceState.BringToFront();
+            m_PnlViewers.BringToFront();
+
+            HardwareAgent hw = HardwareAgent.Instance;
+            hw.AECDoseChanged += Agent_AECDoseChanged;
+            hw.GeneratorBatteryChanged += Agent_DeviceStateChanged;
+            hw.GeneratorBatteryStatusChanged += Agent_DeviceStateChanged;
+            hw.TubeHUChanged += Agent_DeviceStateChanged;
+            hw.TubeHUStatusChanged += Agent_DeviceStateChanged;
+            hw.GeneratorHUChanged += Agent_DeviceStateChanged;
+            hw.GeneratorHUStatusChanged += Agent_DeviceStateChanged;
+            hw.DetectorBatteryChanged += Agent_DeviceStateChanged;
+            hw.DetectorBatteryChanged_B += Agent_DeviceStateChanged;
+            hw.DetectorBatteryStatusChanged += Agent_DeviceStateChanged;
+            hw.DetectorBatteryStatusChanged_B += Agent_DeviceStateChanged;
+            hw.DetectorWifiChanged += Agent_DeviceStateChanged;
+            hw.DetectorWifiChanged_B += Agent_DeviceStateChanged;
+            hw.DetectorWifiStatusChanged += Agent_DeviceStateChanged;
+            hw.DetectorWifiStatusChanged_B += Agent_DeviceStateChanged;
+            hw.PanelTemperatureChanged += Agent_DeviceStateChanged;
+            hw.PanelTemperatureChanged_B += Agent_DeviceStateChanged;
+            hw.PanelTemperatureStatusChanged += Agent_DeviceStateChanged;
+            hw.PanelTemperatureStatusChanged_B += Agent_DeviceStateChanged;
+            hw.PanelTemperatureStatusChangedEx += Agent_DeviceStateChanged;
+            hw.UpdatePanelStatus += Agent_DeviceStateChanged;
+            hw.UpdateXWindowOnInfo += Agent_UpdateXWindowOnInfo;
+            hw.PanelActualModeChanged += Agent_PanelActualModeChanged;
+            hw.UpdateDeviceWarning += ShowDeviceWarning;
+            hw.HWGenWarning += ShowDeviceWarning;
+            hw.HWGenOffWarning += Agent_HWGenOffWarning;
+            hw.ClearPnlMessage += Agent_DeviceWarningCleared;
+            hw.DeviceReset += Agent_DeviceWarningCleared;
+            hw.NotifyDetectorError += Agent_NotifyDetectorError;
+            hw.RecoverLastImage += Agent_RecoverLastImage;
+            hw.DualAcquisitedZeroImage += Agent_DualAcquisitedZeroImage;
+        }
+
+        private void UnsubscribeDeviceState()
+        {
+            HardwareAgent hw = HardwareAgent.Instance;
+            hw.AECDoseChanged -= Agent_AECDoseChanged;
+            hw.GeneratorBatteryChanged -= Agent_DeviceStateChanged;
+            hw.GeneratorBatteryStatusChanged -= Agent_DeviceStateChanged;
+            hw.TubeHUChanged -= Agent_DeviceStateChanged;
+            hw.TubeHUStatusChanged -= Agent_DeviceStateChanged;
+            hw.GeneratorHUChanged -= Agent_DeviceStateChanged;
+            hw.GeneratorHUStatusChanged -= Agent_DeviceStateChanged;
+            hw.DetectorBatteryChanged -= Agent_DeviceStateChanged;
+            hw.DetectorBatteryChanged_B -= Agent_DeviceStateChanged;
+            hw.DetectorBatteryStatusChanged -= Agent_DeviceStateChanged;
+            hw.DetectorBatteryStatusChanged_B -= Agent_DeviceStateChanged;
+            hw.DetectorWifiChanged -= Agent_DeviceStateChanged;
+            hw.DetectorWifiChanged_B -= Agent_DeviceStateChanged;
+            hw.DetectorWifiStatusChanged -= Agent_DeviceStateChanged;
+            hw.DetectorWifiStatusChanged_B -= Agent_DeviceStateChanged;
+            hw.PanelTemperatureChanged -= Agent_DeviceStateChanged;
+            hw.PanelTemperatureChanged_B -= Agent_DeviceStateChanged;
+            hw.PanelTemperatureStatusChanged -= Agent_DeviceStateChanged;
+            hw.PanelTemperatureStatusChanged_B -= Agent_DeviceStateChanged;
+            hw.PanelTemperatureStatusChangedEx -= Agent_DeviceStateChanged;
+            hw.UpdatePanelStatus -= Agent_DeviceStateChanged;
+            hw.UpdateXWindowOnInfo -= Agent_UpdateXWindowOnInfo;
+            hw.PanelActualModeChanged -= Agent_PanelActualModeChanged;
+            hw.UpdateDeviceWarning -= ShowDeviceWarning;
+            hw.HWGenWarning -= ShowDeviceWarning;
+            hw.HWGenOffWarning -= Agent_HWGenOffWarning;
+            hw.ClearPnlMessage -= Agent_DeviceWarningCleared;
+            hw.DeviceReset -= Agent_DeviceWarningCleared;
+            hw.NotifyDetectorError -= Agent_NotifyDetectorError;
+            hw.RecoverLastImage -= Agent_RecoverLastImage;
+            hw.DualAcquisitedZeroImage -= Agent_DualAcquisitedZeroImage;
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            ShowDeviceState();
+        }
+
+        /// <summary>
+        /// The agent reports on the device's and its timers' threads: the lines are drawn on the
+        /// screen's thread from the agent's current values.
+        /// </summary>
+        private void Agent_DeviceStateChanged<T>(T value)
+        {
+            if (IsHandleCreated && !IsDisposed)
+            {
+                BeginInvoke(new Action(ShowDeviceState));
+            }
+        }
+
+        private void ShowDeviceState()
+        {
+            HardwareAgent hw = HardwareAgent.Instance;
+            string[] lines =
+            {
+                string.Format("Generator: battery {0} ({1}), heat {2} ({3}), AEC dose {4}", Level(hw.CurrentGeneratorBattery, "%"),
+                    hw.CurrentGeneratorBatteryStatus, Level(hw.CurrentGenHU, " HU"), hw.CurrentGeneratorHUStatus, Level(m_AECDose, string.Empty)),
+                string.Format("Tube: heat {0} ({1})", Level(hw.CurrentTubeHu, " HU"), hw.CurrentTubeHUStatus),
+                string.Format("Detector A: battery {0} ({1}), link {2} ({3}), {4} ({5})", Level(hw.CurrentDetectorBattery, "%"), hw.CurrentDetectorBatteryStatus,
+                    Level(hw.CurrentDetectorWifi, "%"), hw.CurrentDetectorWifiStatus, Level(hw.CurrentPanelTemperature, " °C"), hw.CurrentPanelTemperatureStatus),
+                string.Format("Detector B: battery {0} ({1}), link {2} ({3}), {4} ({5})", Level(hw.CurrentDetectorBattery_B, "%"), hw.CurrentDetectorBatteryStatus_B,
+                    Level(hw.CurrentDetectorWifi_B, "%"), hw.CurrentDetectorWifiStatus_B, Level(hw.CurrentPanelTemperature_B, " °C"), hw.CurrentPanelTemperatureStatus_B),
+                string.Format("Panel: {0} {1}, temperature {2}, actual mode {3}", hw.CurrentPanelStatus, m_XWindowOnInfo, hw.CurrentPanelTemperValue, m_PanelActualMode),
+                m_DeviceWarning
+            };
+            for (int i = 0; i < lines.Length; i++)
+            {
+                m_PnlDeviceState.Controls[i].Text = lines[i];
+            }
+        }
+
+        /// <summary>A value the device has not reported yet (below 0) shows as --.</summary>
+        private static string Level(float value, string unit)
+        {
+            return value < 0 ? "--" : value.ToString(CultureInfo.InvariantCulture) + unit;
+        }
+
+        private void Agent_AECDoseChanged(float dose)
+        {
+            m_AECDose = dose;
+            Agent_DeviceStateChanged(dose);
+        }
+
+        private void Agent_UpdateXWindowOnInfo(string status, string info)
+        {
+            m_XWindowOnInfo = info;
+            Agent_DeviceStateChanged(info);
+        }
+
+        private void Agent_PanelActualModeChanged(bool enable)
+        {
+            m_PanelActualMode = enable ? "on" : "off";
+            Agent_DeviceStateChanged(enable);
+        }
+
+        private void ShowDeviceWarning(string warning)
+        {
+            m_DeviceWarning = warning ?? string.Empty;
+            Agent_DeviceStateChanged(warning);
+        }
+
+        private void Agent_HWGenOffWarning(string offWarning)
+        {
+            ShowDeviceWarning(string.Empty);
+        }
+
+        private void Agent_DeviceWarningCleared()
+        {
+            ShowDeviceWarning(string.Empty);
+        }
+
+        private void Agent_DualAcquisitedZeroImage(string info)
+        {
+            ShowDeviceWarning("Dual energy: the detector gave an empty image");
+        }
+
+        /// <summary>
+        /// As the error's action says: LOG stays in the log, PROMPT shows on the warning line, and
+        /// MSGBOX there too, beside the agent's message box whose OK starts the recovery.
+        /// </summary>
+        private void Agent_NotifyDetectorError(string error, HARDWAREMESSAGE.BELROREL_MSG_ACTION action)
+        {
+            if (action != HARDWAREMESSAGE.BELROREL_MSG_ACTION.LOG)
+            {
+                ShowDeviceWarning(error);
+            }
+        }
+
+        /// <summary>
+        /// The detector holds the last image: on OK it is recovered, and comes as the image of the
+        /// selected view.
+        /// </summary>
+        private void Agent_RecoverLastImage(string info)
+        {
+            if (MsgBox.ShowOkOrCancel(this, string.Format("The detector holds the last image ({0}). Recover it?", info), Name))
+            {
+                HardwareAgent.Instance.HW_RecoverLastImage();
+            }
+        }
+
+        #endregion
 
         #region Mediator
 

@@ -32,8 +32,11 @@ namespace HardwareInterfaceCLR
         /// <summary>Pause between the steps of a sequence, in ms.</summary>
         private const int StepPause = 20;
         private const int MaxXRayOnPause = 500;
-        private const float TubeHeatCapacity = 300000f;
         private const float TubeCoolingPerSecond = 500f;
+        /// <summary>Heat units of the tube per kV·mAs (constant-potential output).</summary>
+        private const float TubeHeatFactor = 1.35f;
+        /// <summary>The detector's link level in percent: whole, the console is on this machine.</summary>
+        private const int LinkLevel = 100;
 
         private static readonly int[] XRayWindows = { 1000, 3000, 6000 };
 
@@ -42,6 +45,8 @@ namespace HardwareInterfaceCLR
         private ImageInfoRecord? m_LastImage;
         private float[] m_LastPostDose;
         private float m_TubeHeat;
+        /// <summary>Detector battery in percent; each image read out takes one.</summary>
+        private int m_Battery = 100;
         private DateTime m_TubeHeatTime = DateTime.Now;
 
         private string m_CalibrationMode;
@@ -140,7 +145,8 @@ namespace HardwareInterfaceCLR
             float dap = kerma * (m_CollimatorWidth / 1000f) * (m_CollimatorHeight / 1000f);
             float exi = kerma;
             m_DAP += dap;
-            AddTubeHeat(kv * mas * 1.35f);
+            AddTubeHeat(kv * mas * TubeHeatFactor);
+            m_Battery = Math.Max(0, m_Battery - 1);
 
             Post(HWMessageId.HW_SEQUENCE, HWSubCode.SeqBegin, null);
             Post(HWMessageId.PANEL_STATUS, HWSubCode.StatusPrepare, null);
@@ -182,6 +188,7 @@ namespace HardwareInterfaceCLR
             PostImageField();
             PostPostDose();
             Post(HWMessageId.GEN_PARAM, HWSubCode.GenDAP, m_DAP);
+            PostStatus();
             return m_LastPostDose;
         }
 
@@ -201,13 +208,28 @@ namespace HardwareInterfaceCLR
         }
 
         /// <summary>
-        /// Communication up, panel information and the selected workstation.
+        /// Communication up, panel information, the selected workstation and the status.
         /// </summary>
         private void PostDeviceState()
         {
             Post(HWMessageId.HW_SEQUENCE, HWSubCode.SeqCommStatus, 1);
             Post(HWMessageId.PANEL_INFO, HWSubCode.PanelInfoLevel, PanelInfo());
             Post(HWMessageId.GEN_PARAM, HWSubCode.GenWS, m_WS);
+            PostStatus();
+        }
+
+        /// <summary>
+        /// The heat of the tube and of the generator (the energy it gave, kV·mAs, cooling alike),
+        /// the detector's battery, link and temperature.
+        /// </summary>
+        private void PostStatus()
+        {
+            int tubeHeat = TubeHeat();
+            Post(HWMessageId.GEN_PARAM, HWSubCode.GenHE, tubeHeat);
+            Post(HWMessageId.GEN_PARAM, HWSubCode.GenGenHeat, (int)(tubeHeat / TubeHeatFactor));
+            Post(HWMessageId.PANEL_INFO, HWSubCode.PanelBattery, m_Battery);
+            Post(HWMessageId.PANEL_INFO, HWSubCode.PanelLinkLevel, LinkLevel);
+            Post(HWMessageId.PANEL_INFO, HWSubCode.PanelTemperature, DetectorTemperature);
         }
 
         private PanelInfoRecord PanelInfo()
@@ -281,17 +303,17 @@ namespace HardwareInterfaceCLR
 
         private void AddTubeHeat(float heatUnits)
         {
-            TubeHeatPercent();
+            TubeHeat();
             m_TubeHeat += heatUnits;
         }
 
-        /// <summary>Tube heat in percent of the capacity, after the cooling since the last look.</summary>
-        private int TubeHeatPercent()
+        /// <summary>Tube heat in heat units, after the cooling since the last look.</summary>
+        private int TubeHeat()
         {
             DateTime now = DateTime.Now;
             m_TubeHeat = Math.Max(0f, m_TubeHeat - (float)(now - m_TubeHeatTime).TotalSeconds * TubeCoolingPerSecond);
             m_TubeHeatTime = now;
-            return (int)Math.Min(100f, m_TubeHeat * 100f / TubeHeatCapacity);
+            return (int)m_TubeHeat;
         }
 
         public bool HW_GetPostDose()
@@ -329,9 +351,7 @@ namespace HardwareInterfaceCLR
                 {
                     return false;
                 }
-                ImageInfoRecord image = m_LastImage.Value;
-                Post(HWMessageId.PANEL_STATUS, HWSubCode.StatusRecoverLastImage, string.Format(CultureInfo.InvariantCulture, "{0}x{1}x{2}", image.nWidth, image.nHeight, image.nBits));
-                PostImage(image);
+                PostImage(m_LastImage.Value);
                 return true;
             }, value);
         }

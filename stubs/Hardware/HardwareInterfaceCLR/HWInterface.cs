@@ -358,7 +358,6 @@ namespace HardwareInterfaceCLR
                 Post(HWMessageId.GEN_PARAM, HWSubCode.GenWS, m_WS);
                 Post(HWMessageId.GEN_PARAM, HWSubCode.GenFO, m_FO);
                 Post(HWMessageId.GEN_PARAM, HWSubCode.GenET, m_ET);
-                Post(HWMessageId.GEN_PARAM, HWSubCode.GenAC, m_AECField);
                 PostTechnique();
                 return true;
             }, nWS, nFO, nET, nAECFieldSel, nAECFilmSel, nAECDensity, nKV, fMA, fMS, fMAS);
@@ -460,7 +459,6 @@ namespace HardwareInterfaceCLR
             return Run("HW_SetAECField", () =>
             {
                 m_AECField = nAECFieldSel;
-                Post(HWMessageId.GEN_PARAM, HWSubCode.GenAC, m_AECField);
                 return true;
             }, nAECFieldSel);
         }
@@ -546,12 +544,12 @@ namespace HardwareInterfaceCLR
             });
         }
 
-        /// <summary>Reports the tube heat in percent.</summary>
+        /// <summary>Reports the tube heat in heat units.</summary>
         public bool HW_GetHE()
         {
             return Run("HW_GetHE", () =>
             {
-                Post(HWMessageId.GEN_PARAM, HWSubCode.GenHE, TubeHeatPercent());
+                Post(HWMessageId.GEN_PARAM, HWSubCode.GenHE, TubeHeat());
                 return true;
             });
         }

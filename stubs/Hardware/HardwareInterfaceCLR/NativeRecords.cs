@@ -113,8 +113,11 @@ namespace HardwareInterfaceCLR
 
         public const int PanelInfoLevel = 0;
         public const int PanelData = 1;
+        public const int PanelBattery = 2;
+        public const int PanelLinkLevel = 3;
         public const int PanelXWindow = 4;
         public const int PanelExi = 15;
+        public const int PanelTemperature = 25;
         public const int PanelCalibInfo = 24;
 
         public const int StatusReady = 1;
@@ -123,7 +126,6 @@ namespace HardwareInterfaceCLR
         public const int StatusReading = 4;
         public const int StatusPrepare = 5;
         public const int StatusImageReady = 8;
-        public const int StatusRecoverLastImage = 23;
 
         public const int ErrorSuccess = 0;
 
@@ -135,9 +137,9 @@ namespace HardwareInterfaceCLR
         public const int GenFO = 11;
         public const int GenET = 12;
         public const int GenHE = 21;
-        public const int GenAC = 48;
         public const int GenKV = 64;
         public const int GenDAP = 66;
+        public const int GenGenHeat = 67;
         public const int GenAECDose = 68;
         public const int GenPatientSize = 80;
 
