@@ -81,9 +81,10 @@ namespace Belrorel.Tests.Screens
         }
 
         [Fact]
-        public void ALargePatientsExposureReachesProcessWithTheLargeTechnique()
+        public void ALargeSizeChosenOnTheScreenReachesProcessWithTheLargeTechnique()
         {
-            Enter(AddStudy("CHEST_PA", "LARGE"));
+            Enter(AddStudy("CHEST_PA"));
+            ((ComboBox)Screen("Exam").Controls.Find("m_CmbPatientSize", true)[0]).SelectedItem = "LARGE";
 
             Press("m_BtnExpose");
             BELROREL_PROCESS_PARAMETER parameter = WaitForProcess();
@@ -266,7 +267,7 @@ namespace Belrorel.Tests.Screens
         /// <summary>
         /// A registered study of the procedure with its views, as the new-patient screen stores it.
         /// </summary>
-        private BELROREL_WORK AddStudy(string procedureCode, string patientSize = "MEDIUM")
+        private BELROREL_WORK AddStudy(string procedureCode)
         {
             Procedure procedure = ConfigManager.Procedure[procedureCode];
             BELROREL_WORK work = new BELROREL_WORK
@@ -275,7 +276,7 @@ namespace Belrorel.Tests.Screens
                 PatientName = "Exam^Test",
                 PatientSex = "M",
                 PatientDOB = new DateTime(1970, 1, 1),
-                PatientSize = patientSize,
+                PatientSize = "MEDIUM",
                 RegSource = "L",
                 StudyStatus = "SCHEDULED",
                 AdmittingTime = DateTime.Now,

@@ -161,7 +161,7 @@ namespace Belrorel.Tests.Screens
             var inFile = new BELROREL_VIEW();
             DicomDataSet.ReadFile(file, null, null, inFile, null);
             Assert.Equal(file, m_Views.GetImages(target.SeriesInstanceUID).Single().ImageFileName);
-            Assert.Equal(new[] { target.SeriesInstanceUID, "Chest LAT" }, new[] { inFile.SeriesInstanceUID, inFile.ViewDescription });
+            Assert.Equal(new object[] { target.SeriesInstanceUID, "Chest LAT", target.SeriesNumber }, new object[] { inFile.SeriesInstanceUID, inFile.ViewDescription, inFile.SeriesNumber });
 
             // Process again and save as new: back on Review both images are shown.
             Click(screen, "m_BtnProcess");

@@ -60,7 +60,7 @@ namespace Belrorel.Library.MVC.UI.Screens
             AddButton(m_PnlTechnique, "Exam_Btn_Stand", () => HardwareAgent.Instance.CurrentWorkstation = (int)BELROREL_WORKSTATION.Stand);
             AddButton(m_PnlTechnique, "Exam_Btn_Mobile", () => HardwareAgent.Instance.CurrentWorkstation = (int)BELROREL_WORKSTATION.Mobile);
             m_CmbPatientSize.Items.AddRange(PatientSizes);
-            m_CmbPatientSize.SelectionChangeCommitted += (s, e) => RunJob(() => HardwareAgent.Instance.CurrentPatientSize = (string)m_CmbPatientSize.SelectedItem);
+            m_CmbPatientSize.SelectedIndexChanged += (s, e) => RunJob(() => HardwareAgent.Instance.CurrentPatientSize = (string)m_CmbPatientSize.SelectedItem);
             m_PnlTechnique.Controls.Add(m_CmbPatientSize);
             m_PnlTechnique.Controls.Add(m_NudSID);
             AddButton(m_PnlTechnique, "Exam_Btn_SID", () => HardwareAgent.SetSID((int)m_NudSID.Value));
@@ -289,9 +289,13 @@ namespace Belrorel.Library.MVC.UI.Screens
             ShowTechnique();
         }
 
+        /// <summary>
+        /// The device takes the size in force with the patient, as it takes the current work's.
+        /// </summary>
         private void Agent_CurrentPatientSizeChanged(string patientSize)
         {
             m_CmbPatientSize.SelectedItem = patientSize;
+            Agent_CurrentWorkChanged(ExamAgent.Instance.CurrentWork);
         }
 
         /// <summary>

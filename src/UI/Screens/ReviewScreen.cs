@@ -187,7 +187,8 @@ namespace Belrorel.Library.MVC.UI.Screens
             {
                 Loggers.LogForWorkFlow.info(string.Format("UpdateView -> DICOM: {0}", image.ImageFileName), strLogSource);
                 processing.OpenDicomFile(image.ImageFileName);
-                processing.SetSeriesImage(new BELROREL_SERIES_IMAGE { strSeriesInstanceUID = view.SeriesInstanceUID });
+                processing.SetSeriesImage(new BELROREL_SERIES_IMAGE { strSeriesInstanceUID = view.SeriesInstanceUID, nSeriesNumber = view.SeriesNumber });
+                processing.SetProceView(new BELROREL_PROCEDURE_VIEW { strViewPosition = ConfigManager.View.GetViewsByViewID(view.ViewID).ViewPosition });
                 processing.ReSetViewID(view.ViewID, view.ViewDescription);
                 processing.UpDateImageProcess();
             }

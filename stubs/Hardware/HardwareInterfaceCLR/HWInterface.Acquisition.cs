@@ -83,7 +83,6 @@ namespace HardwareInterfaceCLR
                 m_Acquiring = true;
                 ushort[] demo = ReadDemoImage();
                 PostDeviceState();
-                Post(HWMessageId.GEN_PARAM, HWSubCode.GenPatientSize, PatientSizeCode());
                 if (m_DualEnergyMode && m_DualEnergy != null && m_CalibrationMode == null)
                 {
                     float[] first = { m_DualEnergy[0], m_DualEnergy[1], m_DualEnergy[2] };

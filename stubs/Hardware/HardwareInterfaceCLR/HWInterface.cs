@@ -715,8 +715,12 @@ namespace HardwareInterfaceCLR
         {
             return Run("HW_SetPatientInfo", () =>
             {
+                int size = PatientSizeCode();
                 m_Patient = patient;
-                Post(HWMessageId.GEN_PARAM, HWSubCode.GenPatientSize, PatientSizeCode());
+                if (PatientSizeCode() != size)
+                {
+                    Post(HWMessageId.GEN_PARAM, HWSubCode.GenPatientSize, PatientSizeCode());
+                }
                 return true;
             }, patient == null ? "" : patient.strPatientID);
         }

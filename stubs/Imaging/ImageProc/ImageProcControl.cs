@@ -668,8 +668,8 @@ namespace ImageProc
         }
 
         /// <summary>
-        /// Rewrites the opened file with the processed image, the view and a series set since the
-        /// opening; without an opened file it writes like AcceptImageProcess.
+        /// Rewrites the opened file with the processed image, the view (its position from a
+        /// procedure view) and a series set since the opening; without an opened file it writes like AcceptImageProcess.
         /// </summary>
         public string UpDateImageProcess()
         {
@@ -680,6 +680,11 @@ namespace ImageProc
             if (m_Series != null && !string.IsNullOrEmpty(m_Series.strSeriesInstanceUID))
             {
                 DicomImageIO.Put(m_OpenedHeader, DcmTag.SeriesInstanceUID, "UI", m_Series.strSeriesInstanceUID);
+                DicomImageIO.Put(m_OpenedHeader, DcmTag.SeriesNumber, "IS", m_Series.nSeriesNumber);
+            }
+            if (m_ProcView != null)
+            {
+                DicomImageIO.Put(m_OpenedHeader, DcmTag.ViewPosition, "CS", m_ProcView.strViewPosition);
             }
             DicomImageIO.Put(m_OpenedHeader, DicomImageIO.ProtocolName, "LO", m_strViewID);
             DicomImageIO.Put(m_OpenedHeader, DcmTag.SeriesDescription, "LO", m_strViewDescription);
