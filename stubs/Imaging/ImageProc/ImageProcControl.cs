@@ -669,7 +669,8 @@ namespace ImageProc
 
         /// <summary>
         /// Rewrites the opened file with the processed image, the view (its position from a
-        /// procedure view) and a series set since the opening; without an opened file it writes like AcceptImageProcess.
+        /// procedure view) and a series set since the opening; without an opened file it writes
+        /// like AcceptImageProcess.
         /// </summary>
         public string UpDateImageProcess()
         {
