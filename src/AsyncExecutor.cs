@@ -21,8 +21,15 @@ namespace Belrorel.Library.MVC
             System.Runtime.Remoting.Messaging.AsyncResult asyncR = (System.Runtime.Remoting.Messaging.AsyncResult)result;
             AsyncDelegateClass del = (AsyncDelegateClass)asyncR.AsyncDelegate;
             // EndInvoke releases the async call's resources; an exception thrown by the action is
-            // rethrown here on the pool thread.
-            del.EndInvoke(result);
+            // rethrown here on the pool thread and logged.
+            try
+            {
+                del.EndInvoke(result);
+            }
+            catch (Exception ex)
+            {
+                Loggers.LogForException.error(ex.ToString(), "AsyncExecutor");
+            }
         }
     }
 }
