@@ -524,8 +524,8 @@ namespace Belrorel.Library.MVC
         /// <summary>
         /// Runs the RDSR tool on the image and waits for it to exit. The tool prints the path of
         /// the report it wrote; a report whose file name starts with "SRd." is moved next to the
-        /// source image and its .jpg preview is deleted. Returns the path the tool printed, or an
-        /// empty string when no report was produced or an error occurred.
+        /// source image and its .jpg preview is deleted. Returns the path of the moved report, or
+        /// an empty string when no report was produced or an error occurred.
         /// </summary>
         public string GenerateRDSRReport(string pDCMFile)
         {
@@ -555,13 +555,12 @@ namespace Belrorel.Library.MVC
 
                         if (Path.GetFileName(s).StartsWith("SRd.", StringComparison.CurrentCultureIgnoreCase) && File.Exists(s))
                         {
-                            rdsrFile = s;
-
                             var destFile = Path.Combine(Path.GetDirectoryName(pDCMFile), Path.GetFileName(s));
 
                             LogForWorkFlow.warn(string.Format("Move {0} to {1}.", s, destFile), strLogSource);
 
                             File.Move(s, destFile);
+                            rdsrFile = destFile;
 
                             // Preview has the same name as the report with a .jpg extension, for
                             // example "SRd.123.dcm" gives "SRd.123.jpg".
@@ -987,6 +986,7 @@ namespace Belrorel.Library.MVC
                             break;
                     }
                     System.Threading.Thread.Sleep(100);
+                    realService.Refresh();
 
                     if (map.ElapsedMilliseconds > 5000)
                     {
@@ -1043,6 +1043,7 @@ namespace Belrorel.Library.MVC
                             }
                         default:
                             System.Threading.Thread.Sleep(100);
+                            realService.Refresh();
                             break;
                     }
 
