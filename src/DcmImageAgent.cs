@@ -176,9 +176,9 @@ namespace Belrorel.Library.MVC
         {
             Loggers.LogForWorkFlow.info("................................Dual Energy ExImage Process.....................................................", strLogSource);
 
-            // The name has no folder, so File.Exists resolves it against the current working
-            // directory.
-            string fileName = Path.GetFileNameWithoutExtension(m_ProcessParameter.ImageFileList[0]) + "B.dcm";
+            // The name is placed in the folder of the first image.
+            string fileName = Path.Combine(Path.GetDirectoryName(m_ProcessParameter.ImageFileList[0]) ?? string.Empty,
+                Path.GetFileNameWithoutExtension(m_ProcessParameter.ImageFileList[0]) + "B.dcm");
             if (File.Exists(fileName))
             {
                 Loggers.LogForWorkFlow.info(string.Format("Image file: {0}", fileName), strLogSource);
@@ -192,9 +192,8 @@ namespace Belrorel.Library.MVC
         private void DualEnergyImageProcess(string dcmpath)
         {
             Loggers.LogForWorkFlow.info("OpenDicomFile -> Image...", strLogSource);
-            // The dcmpath argument is only used for the log; the first image in the list is what
-            // gets opened and saved.
-            m_ImgProcCtrl.OpenDicomFile(m_ProcessParameter.ImageFileList[0]);
+            // The dual-energy image at dcmpath is what gets opened and saved.
+            m_ImgProcCtrl.OpenDicomFile(dcmpath);
             Loggers.LogForWorkFlow.info("OpenDicomFile -> Image done", strLogSource);
 
             UpdatePatientName();
