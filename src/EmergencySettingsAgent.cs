@@ -63,8 +63,8 @@ namespace Belrorel.Library.MVC
                 // semicolon-separated in the same order, for example "P1,P2" with "V1,V2;V3", so
                 // index i of both belongs to one procedure.
                 var arrViewsOfProcedureCode = AutoRegistConf["DefaultViewOfDefaultProcedureCode"].Split(';');
-                // Split never returns an empty array, so this test always passes. If there are
-                // more codes than view groups, arrViewsOfProcedureCode[i] throws.
+                // Split never returns an empty array, so this test always passes. A code with no
+                // matching view group gets no views.
                 if (arrProcedureCode.Length > 0 && arrViewsOfProcedureCode.Length > 0)
                 {
                     for (var i = 0; i < arrProcedureCode.Length; i++)
@@ -78,7 +78,7 @@ namespace Belrorel.Library.MVC
                             // stays aligned.
                             continue;
                         }
-                        var viewIds = arrViewsOfProcedureCode[i].Split(',');
+                        var viewIds = i < arrViewsOfProcedureCode.Length ? arrViewsOfProcedureCode[i].Split(',') : new string[0];
                         // Each procedure gets its own protocol GUID, which groups its views
                         // together.
                         var guid = ProtocolOperation.GetGuidOfProtocol();
@@ -124,7 +124,7 @@ namespace Belrorel.Library.MVC
                         var procedureTable = ConfigManager.Procedure[arrProcedureCode[i]];
                         if (procedureTable == null)
                             continue;
-                        var viewIds = arrViewsOfProcedureCode[i].Split(',');
+                        var viewIds = i < arrViewsOfProcedureCode.Length ? arrViewsOfProcedureCode[i].Split(',') : new string[0];
                         var guid = ProtocolOperation.GetGuidOfProtocol();
                         result.AddRange(GetImageViewerFromViewIdArrayForSimplifiedDROC(guid, viewIds, procedureTable));
                     }
@@ -158,13 +158,14 @@ namespace Belrorel.Library.MVC
                 if (p.ProcedureInfo != null)
                 {
                     strProcedureCode += p.ProcedureInfo.strProcedureCode + ",";
-                    // A procedure group with a null view list adds its code but no ";" group,
-                    // which would shift the index pairing on load.
+                    // Every procedure group adds one ";" group, empty when its view list is null,
+                    // so the index pairing holds on load.
                     if (p.ViewInfoList != null)
                     {
                         strViewsOfProcedureCode = p.ViewInfoList.Aggregate(strViewsOfProcedureCode, (current, v) => current + v.ViewID + ",");
-                        strViewsOfProcedureCode = strViewsOfProcedureCode.TrimEnd(',') + ";";
+                        strViewsOfProcedureCode = strViewsOfProcedureCode.TrimEnd(',');
                     }
+                    strViewsOfProcedureCode += ";";
                 }
                 else if (p.ViewInfoList != null)
                 {
@@ -180,8 +181,8 @@ namespace Belrorel.Library.MVC
             }
             if (!string.IsNullOrEmpty(strViewsOfProcedureCode))
             {
-                AutoRegistConf["DefaultViewOfDefaultProcedureCode"] = strViewsOfProcedureCode.TrimEnd(';');
-                Loggers.LogForWorkFlow.info(string.Format("View of default procedure code: {0}", strViewsOfProcedureCode.TrimEnd(';')), strLogSource);
+                AutoRegistConf["DefaultViewOfDefaultProcedureCode"] = strViewsOfProcedureCode.Substring(0, strViewsOfProcedureCode.Length - 1);
+                Loggers.LogForWorkFlow.info(string.Format("View of default procedure code: {0}", strViewsOfProcedureCode.Substring(0, strViewsOfProcedureCode.Length - 1)), strLogSource);
             }
             if (!string.IsNullOrEmpty(strViews))
             {
