@@ -80,8 +80,8 @@ namespace Belrorel.Library.MVC
             int ww, wl;
             ww = wl = 0;
             ImgCtrl.GetWWWL(ref ww,ref wl);
-            int wwNow = Math.Max(0, wl + v);
-            ImgCtrl.SetWWWL(ww,wwNow);
+            int wwNow = Math.Max(0, ww + v);
+            ImgCtrl.SetWWWL(wwNow,wl);
         }
 
         public static void Ex_IncreaseWL(this ImageProcControl ImgCtrl, int v)
@@ -89,8 +89,8 @@ namespace Belrorel.Library.MVC
             int ww, wl;
             ww = wl = 0;
             ImgCtrl.GetWWWL(ref ww, ref wl);
-            int wlNow = Math.Max(0, ww + v);
-            ImgCtrl.SetWWWL(wlNow, wl);
+            int wlNow = Math.Max(0, wl + v);
+            ImgCtrl.SetWWWL(ww, wlNow);
         }
 
         /// <summary>

@@ -440,8 +440,8 @@ namespace ImageProc
 
         #region Window level and orientation
 
-        /// <summary>Window level (centre) and width of the shown image.</summary>
-        public void GetWWWL(ref int nWL, ref int nWW)
+        /// <summary>Window width and level (centre) of the shown image.</summary>
+        public void GetWWWL(ref int nWW, ref int nWL)
         {
             if (m_Image != null)
             {
@@ -450,7 +450,7 @@ namespace ImageProc
             }
         }
 
-        public void SetWWWL(int nWL, int nWW)
+        public void SetWWWL(int nWW, int nWL)
         {
             if (m_Image == null)
             {
