@@ -59,8 +59,8 @@ namespace Belrorel.Library.MVC.MVC.CommonMethod
         private static void CompressDirectory(string root, string path, ZipOutputStream s, byte[] buffer)
         {
             // Entry names are made by stripping the root prefix from each path with Replace.
-            root = root.TrimEnd(new char[] { '/' });
-            root = root + "//";
+            root = root.TrimEnd(new char[] { '/', Path.DirectorySeparatorChar });
+            root = root + Path.DirectorySeparatorChar;
 
             // 获取目录下文件
             string[] fileNames = Directory.GetFiles(path);
