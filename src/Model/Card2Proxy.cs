@@ -73,11 +73,12 @@ namespace Belrorel.Library.MVC.Model
                     // 发出通知
                     if (string.IsNullOrEmpty(patientInfo[1]) == false)
                     {
+                        DateTime dob;
                         var work = new BELROREL_WORK()
                         {
                             PatientName = patientInfo[0],
                             PatientID = patientInfo[1],
-                            PatientDOB = Convert.ToDateTime(patientInfo[2]),
+                            PatientDOB = DateTime.TryParse(patientInfo[2], out dob) ? dob : this.ConvertBirthday(patientInfo[2]),
                             PatientSex = this.ConvertSex(patientInfo[3])
                         };
 
