@@ -254,7 +254,7 @@ namespace Belrorel.Library.MVC.Model
             var selfDicomNode = ConfigManager.GetLocalDicomNode();
             querySCU.SetDestination(TypeConvert(selfDicomNode));
             querySCU.DoQueryStudy(TypeConvert(criteria), queryItems);
-            return queryItems.Select(TypeConvert_ToWork).ToList();
+            return queryItems.Select(TypeConvert_ToWork).Where(w => w != null).ToList();
         }
 
         public List<BELROREL_SERIES_IMAGE> PACS_LoadImagesInfo(BELROREL_WORK workclr)
@@ -1196,7 +1196,7 @@ namespace Belrorel.Library.MVC.Model
                     work.ScheduledStartDateTime =
                         Convert.ToInt32(config["ScheduledProcedureStepStartTime"].Used) != 0
                             ? DateTime.ParseExact(
-                                item.ScheduledProcedureStepStartDate + item.ScheduledProcedureStepStartTime,
+                                item.ScheduledProcedureStepStartDate + item.ScheduledProcedureStepStartTime.Split('.')[0],
                                 "yyyyMMddHHmmss",
                                 CultureInfo.InvariantCulture)
                             : DateTime.ParseExact(
@@ -1212,7 +1212,7 @@ namespace Belrorel.Library.MVC.Model
                 {
                     work.AdmittingTime = Convert.ToInt32(config["ScheduledProcedureStepStartTime"].Used) != 0
                             ? DateTime.ParseExact(
-                                item.ScheduledProcedureStepStartDate + item.ScheduledProcedureStepStartTime,
+                                item.ScheduledProcedureStepStartDate + item.ScheduledProcedureStepStartTime.Split('.')[0],
                                 "yyyyMMddHHmmss",
                                 CultureInfo.InvariantCulture)
                             : DateTime.ParseExact(
