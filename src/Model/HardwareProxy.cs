@@ -1383,12 +1383,13 @@ namespace Belrorel.Library.MVC.Model
         /// <summary>
         /// The organ name is encoded with the system's default ANSI code page. The byte array is
         /// pinned only for the duration of the native call, so the pointer must not be kept after
-        /// it returns. An empty name gives an empty array, and fixed then yields a null pointer. A
-        /// null name makes GetBytes throw before any native call.
+        /// it returns. A terminating zero byte is appended, so an empty name gives an array holding
+        /// only that zero. A null name makes GetBytes throw before any native call.
         /// </summary>
         public unsafe bool HW_SetViewInfo(int nCount, int nOrganIndex, string organName)
         {
             byte[] bytes = Encoding.Default.GetBytes(organName);
+            Array.Resize(ref bytes, bytes.Length + 1);
             fixed (byte* pName = bytes)
             {
                 return pHW.HW_SetViewInfo(nCount, nOrganIndex, (sbyte*)pName);
