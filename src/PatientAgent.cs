@@ -644,11 +644,13 @@ namespace Belrorel.Library.MVC
 
                     oldWork.PatientID = newWork.PatientID;
 
-                    // This log reads oldWork.WorkRef and newWork.WorkRef directly, so either being
-                    // null throws here, after the images were already updated.
+                    // This log reads oldWork.WorkRef and newWork.WorkRef, and logs an empty state
+                    // for either one that is null.
                     Loggers.LogForWorkFlow.info(
                                 string.Format("UpdateWork -> DB: StudyID({0}), Prenancy State:{1}-->{2}",
-                                    oldWork.StudyID, oldWork.WorkRef.PregnancyStatus, newWork.WorkRef.PregnancyStatus), strLogSource);
+                                    oldWork.StudyID,
+                                    oldWork.WorkRef == null ? null : oldWork.WorkRef.PregnancyStatus,
+                                    newWork.WorkRef == null ? null : newWork.WorkRef.PregnancyStatus), strLogSource);
                         m_WorklistProxy.UpdateWork(oldWork);
                         if (workRef != null)
                         {
@@ -656,7 +658,7 @@ namespace Belrorel.Library.MVC
                             m_WorklistProxy.UpdateWorkRef(workRef);
                         }
 
-                        AuditAgent.Instance.EditPatientSuccessful(oldWork.PatientID, string.Format("New Pregnancy State:{0}", newWork.WorkRef.PregnancyStatus));
+                        AuditAgent.Instance.EditPatientSuccessful(oldWork.PatientID, string.Format("New Pregnancy State:{0}", newWork.WorkRef == null ? null : newWork.WorkRef.PregnancyStatus));
                 }
 
                 Loggers.LogForWorkFlow.info("Edit Patient Pregnancy Info done", strLogSource);
