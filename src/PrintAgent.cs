@@ -175,8 +175,8 @@ namespace Belrorel.Library.MVC
 
         /// <summary>
         /// Order matters: licence checks, printer chosen, confirm a partly filled film, confirm the
-        /// sheet count, then push parameters before PrintOut. Any exception is logged and
-        /// swallowed, so the caller gets no failure signal.
+        /// sheet count, then push parameters before PrintOut. Any exception is logged and its
+        /// message is shown to the user.
         /// </summary>
         public void DicomPrint(Control ctrl, AxFilmComposeCtrl filmCtrl, PrintXmlDDS printDds,
            PrinterNode printNode)
@@ -225,6 +225,7 @@ namespace Belrorel.Library.MVC
             catch (Exception ex)
             {
                 Loggers.LogForException.error(ex.ToString(), strLogSource);
+                MsgBox.ShowOk(ctrl, ex.Message, "", dict["MsgBox_Ok"]);
             }
         }
 
