@@ -44,13 +44,17 @@ namespace Belrorel.Library.MVC
                         , destFileName.Replace("\"", "")          //新文件
                     );
                 pro.StartInfo = new ProcessStartInfo(runExePath, arg);
+                if (File.Exists(destFileName))
+                {
+                    File.Delete(destFileName);
+                }
                 pro.Start();
                 var dt = DateTime.Now;
                 while (true)
                 {
-                    // Waits only for the file to exist; it may still be being written when
-                    // returned.
-                    if (File.Exists(destFileName))
+                    // Waits for the corrector to exit and the file to exist, so it is fully
+                    // written when returned.
+                    if (pro.HasExited && File.Exists(destFileName))
                     {
                         break;
                     }
