@@ -314,9 +314,9 @@ namespace Belrorel.Library.MVC
         public override string DualEnergySave()
         {
             Loggers.LogForWorkFlow.info("................................Dual Energy ExImage Process.....................................................", strLogSource);
-            // The "B" file name is built without a directory, so File.Exists resolves it against
-            // the current working directory. For example, "C:\img\1.dcm" gives "1B.dcm".
-            string dcmBPath = Path.GetFileNameWithoutExtension(m_ProcessParameter.ImageFileList[0]) + "B.dcm";
+            // The "B" file name is built in the folder of the first list file. For example,
+            // "C:\img\1.dcm" gives "C:\img\1B.dcm".
+            string dcmBPath = Path.Combine(Path.GetDirectoryName(m_ProcessParameter.ImageFileList[0]) ?? string.Empty, Path.GetFileNameWithoutExtension(m_ProcessParameter.ImageFileList[0]) + "B.dcm");
             // 是否是dcmb存在
             if (File.Exists(dcmBPath))
             {
@@ -332,9 +332,9 @@ namespace Belrorel.Library.MVC
         private void DualEnergyImageProcess(string dcmpath)
         {
             Loggers.LogForWorkFlow.info("OpenDicomFile -> Image...", strLogSource);
-            // The first list file is opened, not the B path passed in. Then Save runs the normal
+            // The B path passed in is opened. Then Save runs the normal
             // accept flow on it.
-            m_ImgProcCtrl.OpenDicomFile(m_ProcessParameter.ImageFileList[0]);
+            m_ImgProcCtrl.OpenDicomFile(dcmpath);
             Loggers.LogForWorkFlow.info("OpenDicomFile -> Image done", strLogSource);
             UpdatePatientName();
             Loggers.LogForWorkFlow.info(String.Format("Workstation: {0}", m_ImgProcCtrl.WorkStation), strLogSource);
