@@ -12,6 +12,9 @@ namespace Belrorel.Library.MVC
         [DllImport("kernel32.dll")]
         public static extern int SetProcessWorkingSetSize(IntPtr process, int minSize, int maxSize);
 
+        [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
+        private static extern int SetProcessWorkingSetSizePtr(IntPtr process, IntPtr minSize, IntPtr maxSize);
+
         /// <summary>
         /// call this method on your app idle event (Application.Idle += ...)
         /// Example：WINFORM中.执行此函数，可使进程内存回收,这样才不会使进程所活占内存不断增大.
@@ -28,7 +31,7 @@ namespace Belrorel.Library.MVC
             {
                 // Passing -1 for both sizes asks Windows to trim the working set. Pages move out
                 // of RAM without being freed, so later access can page them back in.
-                SetProcessWorkingSetSize(Process.GetCurrentProcess().Handle, -1, -1);
+                SetProcessWorkingSetSizePtr(Process.GetCurrentProcess().Handle, new IntPtr(-1), new IntPtr(-1));
             }
         }
     }
