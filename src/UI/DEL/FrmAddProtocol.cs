@@ -29,6 +29,7 @@ namespace Belrorel.Library.MVC.UI.DEL
         public event AcceptProtocolHandler OnStartStudy;
 
         BELROREL_WORK m_work;
+        bool m_initOnLoad;
         public FrmAddProtocol(BELROREL_WORK work,string addToStudylist,string startStudy,bool backVisible = true)
         {
             // IsEditViewFun is a static flag shared across the program, so this constructor always
@@ -57,13 +58,15 @@ namespace Belrorel.Library.MVC.UI.DEL
             this.m_UcSelectSet.OnSelectProtocol += new Action<object>(UcSelectSet_OnSelectProtocol);
             this.m_UcResultSet.OnResultSetChanged += new Action<int>(UcResultSet_OnResultSetChanged);
             this.m_work = work;
+            this.m_initOnLoad = true;
             this.TopMost = true;
         }
         private void FrmAddProtocol_Load(object sender, EventArgs e)
         {
             // Only the first constructor reaches Init here, at Load; the second calls Init in its
             // constructor instead, so the figure is initialised before Show only in that one.
-            this.m_UcVirtualMan.Init(this.m_work);
+            if (this.m_initOnLoad)
+                this.m_UcVirtualMan.Init(this.m_work);
         }
 
         public FrmAddProtocol(BELROREL_WORK work, string addToStudylist, string startStudy,bool editview, bool backVisible = true)
