@@ -441,13 +441,13 @@ namespace Belrorel.Library.MVC.UI
             {
                 SetSymParamControl(false);
                 m_LblLShift.Text = imgProcTech.Esa_LShift;
-                m_LblRShift.Text = imgProcTech.Esa_RShift;
+                RShift = -Convert.ToInt32(imgProcTech.Esa_RShift);
             }
             else
             {
                 SetSymParamControl(true);
                 m_LblLShift.Text = imgProcTech.Sym_LShift;
-                m_LblRShift.Text = imgProcTech.Sym_RShift;
+                RShift = -Convert.ToInt32(imgProcTech.Sym_RShift);
             }
 
             ApplyFullSymphonyParameter();
