@@ -105,13 +105,23 @@ namespace Belrorel.Library.MVC.UI
                     else
                     {
                         var selectedProcedure = m_LsvProcedure.SelectedItems[0].Tag as Procedure;
+                        var originalCode = selectedProcedure.ProcedureCode;
                         // Renames the chosen protocol in the shared procedure table to the RIS
                         // code, so the RIS code finds this protocol from now on. SaveProcedureConf
                         // below writes the change to the configuration.
                         _procedureTable[selectedProcedure.ProcedureCode].ProcedureCode = _work.ScheduledProtocolCodeValue;
                         _work.Reserve1 = _procedureTable[selectedProcedure.ProcedureCode].ProcedureType;
                         //保存配置
-                        ConfigManager.SaveProcedureConf();
+                        try
+                        {
+                            ConfigManager.SaveProcedureConf();
+                        }
+                        catch
+                        {
+                            // Restores the original code so the table matches the saved configuration.
+                            _procedureTable[_work.ScheduledProtocolCodeValue].ProcedureCode = originalCode;
+                            throw;
+                        }
                         // Set only after the save returns, so a failed save never marks the order
                         // with the RIS code.
                         _work.PerformedProtocolCodeValue = _work.ScheduledProtocolCodeValue;
@@ -131,9 +141,10 @@ namespace Belrorel.Library.MVC.UI
             }
             catch (Exception ex)
             {
-                // Any failure is only logged. The dialog stays open and DialogResult is not set to
+                // Any failure is logged and shown. The dialog stays open and DialogResult is not set to
                 // OK.
                 Loggers.LogForException.error(ex.Message, StrLogSource);
+                MsgBox.ShowOk(this, ex.Message, "", _dr["MsgBox_Ok"]);
             }
         }
 
