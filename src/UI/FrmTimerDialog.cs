@@ -179,6 +179,7 @@ namespace Belrorel.Library.MVC.UI
             this.timerCount = string.IsNullOrEmpty(dr["FrmTimerDialog_CountDownTime"]) ? ABM_SETSTATE : Convert.ToInt32(dr["FrmTimerDialog_CountDownTime"]);
             m_timer = new System.Timers.Timer();   //產生計時物件
             m_timer.Interval = 1000;  //1000毫秒=1秒
+            m_timer.SynchronizingObject = this; //在UI執行緒上觸發Elapsed
             m_timer.Elapsed += new ElapsedEventHandler(m_timer_Elapsed); //掛一個事件進去，當計時時間到，所要觸發的動作
 
 
