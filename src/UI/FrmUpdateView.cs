@@ -148,7 +148,7 @@ namespace Belrorel.Library.MVC.UI
 
             public int GetHashCode(BELROREL_WORK obj)
             {
-                return obj.AccessionNum.GetHashCode();
+                return obj.AccessionNum == null ? 0 : obj.AccessionNum.GetHashCode();
             }
         }
 
@@ -211,6 +211,8 @@ namespace Belrorel.Library.MVC.UI
                 }
                 // The original view is passed so the target study preselects a view with the same
                 // ViewID. If there is none, the first view is selected.
+                mTargetView = null;
+                ((ComboBox)this.m_CboTarView).Items.Clear();
                 InitializeTargetViewOptions(mTargetWork, mOrginalView);
             }
         }
