@@ -40,7 +40,8 @@ namespace Belrorel.Library.MVC.UI
             }
         }
 
-        private bool mFrmShownUp;
+        private volatile bool mFrmShownUp;
+        private volatile bool mShowEnded;
 
         public void ShowWindow(IWin32Window owner, string strProcessInfo)
         {
@@ -48,6 +49,7 @@ namespace Belrorel.Library.MVC.UI
             {
                 // ShowDialog blocks until the form closes, so the lock is held for the whole time
                 // the dialog is open.
+                mShowEnded = false;
                 lock (_lockShow)
                 {
                     Instance.SetProcessInfo(strProcessInfo);
@@ -61,6 +63,10 @@ namespace Belrorel.Library.MVC.UI
             catch (Exception ex)
             {
                 Loggers.LogForException.info("FrmWait shown failed:"+ex.ToString(),"FrmWait");
+            }
+            finally
+            {
+                mShowEnded = true;
             }
         }
 
@@ -89,11 +95,11 @@ namespace Belrorel.Library.MVC.UI
             try
             {
                 bool blOver = false;
-                // Spins until VisibleChanged has reported the form visible, so Close is only
-                // called once ShowDialog has actually displayed it.
+                // Spins until VisibleChanged has reported the form visible, or ShowWindow has
+                // returned, so Close is only called once ShowDialog has displayed it or ended.
                 while (!blOver)
                 {
-                    if (mFrmShownUp)
+                    if (mFrmShownUp || mShowEnded)
                     {
                         blOver = true;
                         if (_instance != null)
