@@ -289,9 +289,7 @@ namespace Belrorel.Library.MVC.UI
             finally
             {
                 Loggers.LogForWorkFlow.debug("============= Windows Print End =============", strLogSource);
-                // The landscape choice applies to one print attempt only. It is cleared even when
-                // the attempt stops early or is cancelled.
-                _windowLandscape = false;
+                // The landscape choice is kept, so it stays in step with the composer view.
             }
         }
         /// <summary>
