@@ -642,8 +642,8 @@ namespace Belrorel.Library.MVC.UI
             int ww = 0;
             int wl = 0;
             m_ImgProcCtrl.GetWWWL(ref ww, ref wl);
-            int newWW = Math.Max(0, wl + v);
-            m_ImgProcCtrl.SetWWWL(ww, newWW);
+            int newWW = Math.Max(0, ww + v);
+            m_ImgProcCtrl.SetWWWL(newWW, wl);
         }
 
         public void DecreaseWL(int v)
@@ -656,8 +656,8 @@ namespace Belrorel.Library.MVC.UI
             int ww = 0;
             int wl = 0;
             m_ImgProcCtrl.GetWWWL(ref ww, ref wl);
-            int newWL = Math.Max(0, ww + v);
-            m_ImgProcCtrl.SetWWWL(newWL, wl);
+            int newWL = Math.Max(0, wl + v);
+            m_ImgProcCtrl.SetWWWL(ww, newWL);
         }
 
         public int SaveImageDataJPG(string jpgImageFile)
