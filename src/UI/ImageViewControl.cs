@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
+using System.Globalization;
 using AxXRViewerCtrlLib;
 
 using Belrorel.Library.DataModel;
@@ -377,17 +378,23 @@ namespace Belrorel.Library.MVC.UI
                 // Nothing in this class removes entries, so this holds for the control's lifetime.
                 if (!_monitor_list.Contains(strSopInstanceUid))
                 {
-                    // The UID is recorded before the width and centre are parsed. If int.Parse
-                    // then throws on text that is not a whole number, this image is still marked
-                    // and the stored level is never retried for it.
+                    // The UID is recorded before the width and centre are parsed. If parsing
+                    // then throws, this image is still marked and the stored level is never
+                    // retried for it. Only the first of several values is used, rounded.
                     _monitor_list.Add(strSopInstanceUid);
-                    var iWW = int.Parse(DicomDataSet.GetWindowWidth(strDiocmInfoXmlString));
-                    var iWC = int.Parse(DicomDataSet.GetWindowCenter(strDiocmInfoXmlString));
+                    var iWW = ParseWindowValue(DicomDataSet.GetWindowWidth(strDiocmInfoXmlString));
+                    var iWC = ParseWindowValue(DicomDataSet.GetWindowCenter(strDiocmInfoXmlString));
 
                     Loggers.LogForWorkFlow.info(string.Format("SetWindowLevel -> XRViewer: SopInstanceUid({0}), WindowWidth({1}), WindowCenter({2})", strSopInstanceUid, iWW, iWC), strLogSource);
                     this._xrViewerCtrl.SetWindowLevel(iWW, iWC);
                 }
             }
+        }
+
+        private static int ParseWindowValue(string strValue)
+        {
+            var strFirst = strValue.Split('\\')[0].Trim();
+            return (int)Math.Round(double.Parse(strFirst, NumberStyles.Float, CultureInfo.InvariantCulture));
         }
 
     }
