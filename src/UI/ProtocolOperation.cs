@@ -59,7 +59,7 @@ namespace Belrorel.Library.MVC.UI
                     // This flag takes precedence over the stitch flag whenever both are set.
                     if (IsOneProcedureOneStudy)
                     {
-                        // Items without a procedure are grouped only with each other, and Guid is
+                        // Items without a procedure code are grouped only with each other, and Guid is
                         // ignored for them. Items with a procedure must match both the seed's Guid
                         // and its procedure code.
                         if (!string.IsNullOrEmpty(procedureCode) && listProtocol[i].ProcedureInfo != null)
@@ -71,7 +71,7 @@ namespace Belrorel.Library.MVC.UI
                                 i--;
                             }
                         }
-                        else if (string.IsNullOrEmpty(procedureCode) && listProtocol[i].ProcedureInfo == null)
+                        else if (string.IsNullOrEmpty(procedureCode) && (listProtocol[i].ProcedureInfo == null || string.IsNullOrEmpty(listProtocol[i].ProcedureInfo.strProcedureCode)))
                         {
                             protocolGroup.ViewInfoList.Add(listProtocol[i].ViewInfo);
                             listProtocol.RemoveAt(i);
@@ -80,7 +80,7 @@ namespace Belrorel.Library.MVC.UI
                     }
                     else if (IsOneStitchProcdedureOneStudy && listProtocol[i].ProcedureInfo != null && listProtocol[i].ProcedureInfo.strProcedureType.ToLower().Equals("stitch")) //“一协议项多检查”情况下，拼接协议项的单独处理
                     {
-                        if (!string.IsNullOrEmpty(procedureCode) && strGuid.Equals(listProtocol[i].Guid) && procedureCode.Equals(listProtocol[i].ProcedureInfo.strProcedureCode))
+                        if (strGuid.Equals(listProtocol[i].Guid) && (listProtocol[i].ProcedureInfo == protocolGroup.ProcedureInfo || !string.IsNullOrEmpty(procedureCode) && procedureCode.Equals(listProtocol[i].ProcedureInfo.strProcedureCode)))
                         {
                             protocolGroup.ViewInfoList.Add(listProtocol[i].ViewInfo);
                             listProtocol.RemoveAt(i);
