@@ -511,10 +511,10 @@ namespace Belrorel.Library.MVC.UI.Siemens
                 // Close waits until the workflow reports the Exam state, polled every 100 ms.
                 new Thread(() =>
                                {
-                                   while (WorkFlow.CurrentState != "Exam")  Thread.Sleep(100);
-                                   Close();
+                                   while (WorkFlow.CurrentState != "Exam" && !IsDisposed)  Thread.Sleep(100);
+                                   if (!IsDisposed) BeginInvoke(new MethodInvoker(Close));
                                    return;
-                               }).Start();
+                               }) { IsBackground = true }.Start();
               
                 return;
             }
