@@ -332,7 +332,7 @@ namespace Belrorel.Library.MVC.UI.Simp
         private static List<Control> WorkStationFilterForView(IEnumerable<Control> ctrls, int workstation)
         {
             return workstation == -1 ? ctrls.ToList() :
-                ctrls.Where(c => ConfigManager.CurrentUserProfile.views[(c.Tag as BELROREL_PROTOCOL_INFO).ViewInfo.ViewID].Workstation == ((BELROREL_WORKSTATION)workstation).ToString()).ToList();         
+                ctrls.Where(c => ConfigManager.CurrentUserProfile.views[(c.Tag as Views).ViewID].Workstation == ((BELROREL_WORKSTATION)workstation).ToString()).ToList();         
         }
 
         #endregion
