@@ -160,7 +160,7 @@ namespace Belrorel.Library.MVC.UI.Standard
 
                 // Closes only once the workflow reports the "Exam" state, polling every 100 ms on
                 // a separate thread, so the dialog stays up during the transition.
-                new Thread(() => { while (WorkFlow.CurrentState != "Exam") { Thread.Sleep(100); } this.Close(); }).Start();
+                new Thread(() => { while (WorkFlow.CurrentState != "Exam" && !this.IsDisposed) { Thread.Sleep(100); } if (!this.IsDisposed) this.BeginInvoke(new Action(this.Close)); }) { IsBackground = true }.Start();
             }
             else
             {
