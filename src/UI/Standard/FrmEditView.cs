@@ -32,9 +32,9 @@ namespace Belrorel.Library.MVC.UI.Standard
                 Dock = DockStyle.Fill,
                 Margin = new Padding(0, 0, 0, 0)
             };
-            // Column 1, rows 1 to 3, beside the figure panel in column 0.
+            // Column 1, row 1, above the separator and beside the figure panel in column 0.
             this.m_TlpMain.Controls.Add(this._selectSet, 1, 1);
-            this.m_TlpMain.SetRowSpan(this._selectSet, 3);
+            this.m_TlpMain.SetRowSpan(this._selectSet, 1);
             _virtualMan = new CartoonVirtualMan
             {
                 Dock = DockStyle.Fill
