@@ -46,8 +46,8 @@ namespace Belrorel.Library.MVC.UI.Standard
 
 		public void LoadProtocol(object protocol)
 		{
-			// This snapshot is taken before any clear below, so the stitch duplicate check later
-			// compares against the tiles present when the call began.
+			// This snapshot is taken before any clear below, and is emptied again if the panel is
+			// cleared before the stitch duplicate check.
 			var currentProtocols = m_IvpViewResult.Controls.Cast<ImageViewerGeneral>()
 							.Select(imgViewer => imgViewer.Tag)
 							.OfType<BELROREL_PROTOCOL_INFO>()
@@ -117,6 +117,9 @@ namespace Belrorel.Library.MVC.UI.Standard
 					return;
 
 				var views = ConfigManager.View.GetViewsByViewIDArray(viewIdArr.ToArray());
+
+				if (m_IvpViewResult.Controls.Count == 0)
+					currentProtocols.Clear();
 
 				//定义一个唯一的guid
 				string strGuid = ProtocolOperation.GetGuidOfProtocol();
@@ -263,7 +266,7 @@ namespace Belrorel.Library.MVC.UI.Standard
 		{
 			// The current work's Reserve1 counts as an existing procedure even when the panel is
 			// empty. pProtocol must be given in upper case.
-			if (ExamAgent.Instance.CurrentWork != null && ExamAgent.Instance.CurrentWork.Reserve1.ToUpper() == pProtocol)
+			if (ExamAgent.Instance.CurrentWork != null && ExamAgent.Instance.CurrentWork.Reserve1 != null && ExamAgent.Instance.CurrentWork.Reserve1.ToUpper() == pProtocol)
 				return true;
 
 			if (m_IvpViewResult.Controls.Count == 0)
