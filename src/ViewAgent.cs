@@ -685,7 +685,7 @@ namespace Belrorel.Library.MVC
 
             // The same value is written for both row and column spacing, joined by a backslash,
             // e.g. "0.2\0.2".
-            MeasurementItemRef countminf = new MeasurementItemRef { PixelSpacing = String.Format("{0}\\{1}", ps, ps) };
+            MeasurementItemRef countminf = new MeasurementItemRef { PixelSpacing = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}\\{1}", ps, ps) };
             m_DicomProxy.DCM_SetMeasurementInfoToDicomFile(fileName, countminf);
             
             return true;
