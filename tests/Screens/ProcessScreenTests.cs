@@ -12,6 +12,7 @@ using Belrorel.Library.MVC.Model;
 using Belrorel.Library.MVC.UI;
 using Belrorel.Library.MVC.UI.Screens;
 using Belrorel.Tests.Start;
+using ImageProc;
 using Xunit;
 
 namespace Belrorel.Tests.Screens
@@ -185,6 +186,27 @@ namespace Belrorel.Tests.Screens
             Click(screen, "m_BtnAccept");
             m_Files.Add(body.LocalImage.PrimarySopUID);
             Assert.Equal("ACCEPT", m_Views.GetLocalImage(body.LocalImage.PrimarySopUID).ImageStatus);
+        }
+
+        [Fact]
+        public void TheWindowButtonsStepTheWidthAndTheLevelEachOnItsOwn()
+        {
+            BELROREL_PROCESS_PARAMETER body = ExposedImage();
+            ProcessScreen screen = EnterProcess(body);
+            m_Files.Add(body.LocalImage.PrimarySopUID);
+            ImageProcControl image = screen.Controls.Find("m_ImgProcCtrl", true).OfType<ImageProcControl>().Single();
+            int ww = 0, wl = 0, step = BusinessLogic.GetWWWLStep();
+            image.GetWWWL(ref ww, ref wl);
+
+            // The width button marked for lower contrast widens the window by the step.
+            Click(screen, "m_BtnDecreaseWW");
+            int newWW = 0, newWL = 0;
+            image.GetWWWL(ref newWW, ref newWL);
+            Assert.Equal(new[] { ww + step, wl }, new[] { newWW, newWL });
+
+            Click(screen, "m_BtnIncreaseWL");
+            image.GetWWWL(ref newWW, ref newWL);
+            Assert.Equal(new[] { ww + step, wl + step }, new[] { newWW, newWL });
         }
 
         [Fact]
