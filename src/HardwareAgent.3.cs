@@ -41,18 +41,18 @@ namespace Belrorel.Library.MVC
         [DefaultValue(HARDWAREMESSAGE.PANEL_WIFI_STATUS.WIFI_NORMAL)]
         public HARDWAREMESSAGE.PANEL_WIFI_STATUS CurrentDetectorWifiStatus { get; private set; }
 
-        private Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> gf;
+        private Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> _detectorWifiStatusChanged;
         /// <summary> T探测器Wifi状态改变(Normal/Connection/Unsafe/Unstable/Network) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> DetectorWifiStatusChanged
         {
-            add { gf += value; }
-            remove { gf -= value; }
+            add { _detectorWifiStatusChanged += value; }
+            remove { _detectorWifiStatusChanged -= value; }
         }
         private void OnDetectorWifiStatusChanged(HARDWAREMESSAGE.PANEL_WIFI_STATUS status)
         {
-            if (this.gf != null)
+            if (this._detectorWifiStatusChanged != null)
             {
-                this.gf(status);
+                this._detectorWifiStatusChanged(status);
             }
         }
 
@@ -81,18 +81,18 @@ namespace Belrorel.Library.MVC
         [DefaultValue(HARDWAREMESSAGE.PANEL_WIFI_STATUS.WIFI_NORMAL)]
         public HARDWAREMESSAGE.PANEL_WIFI_STATUS CurrentDetectorWifiStatus_B { get; private set; }
 
-        private Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> gg;
+        private Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> _detectorWifiStatusChangedB;
         /// <summary> T探测器Wifi状态改变(Normal/Connection/Unsafe/Unstable/Network) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_WIFI_STATUS> DetectorWifiStatusChanged_B
         {
-            add { gg += value; }
-            remove { gg -= value; }
+            add { _detectorWifiStatusChangedB += value; }
+            remove { _detectorWifiStatusChangedB -= value; }
         }
         private void OnDetectorWifiStatusChanged_B(HARDWAREMESSAGE.PANEL_WIFI_STATUS status)
         {
-            if (this.gg != null)
+            if (this._detectorWifiStatusChangedB != null)
             {
-                this.gg(status);
+                this._detectorWifiStatusChangedB(status);
             }
         }
 
@@ -111,18 +111,18 @@ namespace Belrorel.Library.MVC
             }
         }
 
-        private Action<float> gh;
+        private Action<float> _panelTemperatureChanged;
         /// <summary> T探测器温度改变(FPD_A) </summary>
         public event Action<float> PanelTemperatureChanged
         {
-            add { gh += value; }
-            remove { gh -= value; }
+            add { _panelTemperatureChanged += value; }
+            remove { _panelTemperatureChanged -= value; }
         }
         private void OnPanelTemperatureChanged(float temp)
         {
-            if (this.gh != null)
+            if (this._panelTemperatureChanged != null)
             {
-                this.gh(temp);
+                this._panelTemperatureChanged(temp);
             }
         }
 
@@ -157,18 +157,18 @@ namespace Belrorel.Library.MVC
             }
         }
 
-        private Action<float> gi;
+        private Action<float> _panelTemperatureChangedB;
         /// <summary> T探测器温度改变(FPD_B) </summary>
         public event Action<float> PanelTemperatureChanged_B
         {
-            add { gi += value; }
-            remove { gi -= value; }
+            add { _panelTemperatureChangedB += value; }
+            remove { _panelTemperatureChangedB -= value; }
         }
         private void OnPanelTemperatureChanged_B(float temp)
         {
-            if (this.gi != null)
+            if (this._panelTemperatureChangedB != null)
             {
-                this.gi(temp);
+                this._panelTemperatureChangedB(temp);
             }
         }
 
@@ -201,18 +201,18 @@ namespace Belrorel.Library.MVC
             }
         }
 
-        private Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> gj;
+        private Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> _panelTemperatureStatusChanged;
         /// <summary> T探测器温度状态改变(Normal/Caution/Warning) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> PanelTemperatureStatusChanged
         {
-            add { gj += value; }
-            remove { gj -= value; }
+            add { _panelTemperatureStatusChanged += value; }
+            remove { _panelTemperatureStatusChanged -= value; }
         }
         private void OnPanelTemperatureStatusChanged(HARDWAREMESSAGE.PANEL_TEMPER_STATUS status)
         {
-            if (this.gj != null)
+            if (this._panelTemperatureStatusChanged != null)
             {
-                this.gj(status);
+                this._panelTemperatureStatusChanged(status);
             }
         }
 
@@ -238,19 +238,19 @@ namespace Belrorel.Library.MVC
             }
         }
 
-        private Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> gk;
+        private Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> _panelTemperatureStatusChangedB;
         /// <summary> T探测器温度状态改变(Normal/Caution/Warning) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_TEMPER_STATUS> PanelTemperatureStatusChanged_B
         {
-            add { gk += value; }
-            remove { gk -= value; }
+            add { _panelTemperatureStatusChangedB += value; }
+            remove { _panelTemperatureStatusChangedB -= value; }
         }
 
         private void OnPanelTemperatureStatusChanged_B(HARDWAREMESSAGE.PANEL_TEMPER_STATUS status)
         {
-            if (this.gk != null)
+            if (this._panelTemperatureStatusChangedB != null)
             {
-                this.gk(status);
+                this._panelTemperatureStatusChangedB(status);
             }
         }
 
@@ -275,18 +275,18 @@ namespace Belrorel.Library.MVC
             }
         }
 
-        private Action<HARDWAREMESSAGE.PANEL_TEMPER_VALUE> gl;
+        private Action<HARDWAREMESSAGE.PANEL_TEMPER_VALUE> _panelTemperatureStatusChangedEx;
         /// <summary> T探测器温度状态改变(Normal/Caution/Warning) </summary>
         public event Action<HARDWAREMESSAGE.PANEL_TEMPER_VALUE> PanelTemperatureStatusChangedEx
         {
-            add { gl += value; }
-            remove { gl -= value; }
+            add { _panelTemperatureStatusChangedEx += value; }
+            remove { _panelTemperatureStatusChangedEx -= value; }
         }
         private void OnPanelTemperatureStatusChangedEx(HARDWAREMESSAGE.PANEL_TEMPER_VALUE status)
         {
-            if (this.gl != null)
+            if (this._panelTemperatureStatusChangedEx != null)
             {
-                this.gl(status);
+                this._panelTemperatureStatusChangedEx(status);
             }
         }
 
@@ -352,26 +352,26 @@ namespace Belrorel.Library.MVC
                 {
                     _timerXWindowOn.Stop();
                     _secXWindowOn = 0;
-                    if (this.gn != null)
+                    if (this._updateXWindowOnInfo != null)
                     {
-                        this.gn("PREPARE", string.Empty);
+                        this._updateXWindowOnInfo("PREPARE", string.Empty);
                     }
                 }
             }
         }
 
-        private Action<string> gm;
+        private Action<string> _updatePanelStatus;
         /// <summary> UI控制指令(READY/PREPARE/EXPOSURE/READOUT) </summary>
         public event Action<string> UpdatePanelStatus
         {
-            add { gm += value; }
-            remove { gm -= value; }
+            add { _updatePanelStatus += value; }
+            remove { _updatePanelStatus -= value; }
         }
         private void OnUpdatePanelStatus(string panelstatus)
         {
-            if (this.gm != null)
+            if (this._updatePanelStatus != null)
             {
-                this.gm(panelstatus);
+                this._updatePanelStatus(panelstatus);
             }
         }
 
@@ -416,27 +416,27 @@ namespace Belrorel.Library.MVC
             }
             // With no subscriber the count is left as it is, so the timer keeps firing but the
             // countdown never advances or stops.
-            if (this.gn == null)
+            if (this._updateXWindowOnInfo == null)
             {
                 return;
             }
             if (_secXWindowOn <= 0)
             {
-                this.gn("READY", string.Empty);
+                this._updateXWindowOnInfo("READY", string.Empty);
             }
             else
             {
-                this.gn("READY", string.Format(_xWindowOnCountDownInfo, _secXWindowOn));
+                this._updateXWindowOnInfo("READY", string.Format(_xWindowOnCountDownInfo, _secXWindowOn));
             }
             _secXWindowOn--;
         }
 
-        private Action<string, string> gn;
+        private Action<string, string> _updateXWindowOnInfo;
         /// <summary> 控制台指示灯倒计时 </summary>
         public event Action<string, string> UpdateXWindowOnInfo
         {
-            add { gn += value; }
-            remove { gn -= value; }
+            add { _updateXWindowOnInfo += value; }
+            remove { _updateXWindowOnInfo -= value; }
         }
         private void PANEL_ACTUAL_MODE(object body)
         {
@@ -464,18 +464,18 @@ namespace Belrorel.Library.MVC
             }
         }
 
-        private Action<bool> go;
+        private Action<bool> _panelActualModeChanged;
         /// <summary> 探测器是否允许手控曝光模式 </summary>
         public event Action<bool> PanelActualModeChanged
         {
-            add { go += value; }
-            remove { go -= value; }
+            add { _panelActualModeChanged += value; }
+            remove { _panelActualModeChanged -= value; }
         }
         private void OnPanelActualModeChanged(bool bEnable)
         {
-            if (this.go != null)
+            if (this._panelActualModeChanged != null)
             {
-                this.go(bEnable);
+                this._panelActualModeChanged(bEnable);
             }
         }
 
@@ -498,18 +498,18 @@ namespace Belrorel.Library.MVC
             return m_HwProxy.HW_RecoverLastImage(value);
         }
 
-        private Action<string> gp;
+        private Action<string> _recoverLastImage;
         /// <summary> 恢复最近图像 </summary>
         public event Action<string> RecoverLastImage
         {
-            add { gp += value; }
-            remove { gp -= value; }
+            add { _recoverLastImage += value; }
+            remove { _recoverLastImage -= value; }
         }
         private void OnRecoverLastImage(string info)
         {
-            if (this.gp != null)
+            if (this._recoverLastImage != null)
             {
-                this.gp(info);
+                this._recoverLastImage(info);
             }
         }
 
@@ -543,20 +543,20 @@ namespace Belrorel.Library.MVC
             }
         }
 
-        private Action<string, HARDWAREMESSAGE.BELROREL_MSG_ACTION> gq;
+        private Action<string, HARDWAREMESSAGE.BELROREL_MSG_ACTION> _notifyDetectorError;
         /// <summary> 错误通知(Status_Error/Init_Fail/Internal_Link/File_Missing/File_Backup) </summary>
         public event Action<string, HARDWAREMESSAGE.BELROREL_MSG_ACTION> NotifyDetectorError
         {
-            add { gq += value; }
-            remove { gq -= value; }
+            add { _notifyDetectorError += value; }
+            remove { _notifyDetectorError -= value; }
         }
         private void OnNotifyDetectorError(string error, HARDWAREMESSAGE.BELROREL_MSG_ACTION action)
         {
             // Listeners are skipped while mDeviceInfoExpDisable is set, but the message box below
             // is still shown for the MSGBOX action.
-            if ((this.gq != null) && (!mDeviceInfoExpDisable))
+            if ((this._notifyDetectorError != null) && (!mDeviceInfoExpDisable))
             {
-                this.gq(error, action);
+                this._notifyDetectorError(error, action);
             }
             if (action == HARDWAREMESSAGE.BELROREL_MSG_ACTION.MSGBOX)
             {
@@ -580,18 +580,18 @@ namespace Belrorel.Library.MVC
             this.OnDeviceReset();
         }
 
-        private Action gr;
+        private Action _clearPnlMessage;
         /// <summary> 清空探测器错误信息 </summary>
         public event Action ClearPnlMessage
         {
-            add { gr += value; }
-            remove { gr -= value; }
+            add { _clearPnlMessage += value; }
+            remove { _clearPnlMessage -= value; }
         }
         private void OnClearPnlMessage()
         {
-            if (this.gr != null)
+            if (this._clearPnlMessage != null)
             {
-                this.gr();
+                this._clearPnlMessage();
             }
         }
 
@@ -608,9 +608,9 @@ namespace Belrorel.Library.MVC
                 if (MsgBox.ShowOkOrCancel(WorkFlow.MainForm, ConfigManager.DROCUMResource["Detector_MsgBox_ReconnectionOrChange"],
                     string.Empty, ConfigManager.DROCUMResource["MsgBox_Repair"], ConfigManager.DROCUMResource["MsgBox_Change"], true))
                 {
-                    if (this.gq != null)
+                    if (this._notifyDetectorError != null)
                     {
-                        this.gq(error, HARDWAREMESSAGE.BELROREL_MSG_ACTION.MSGBOX);
+                        this._notifyDetectorError(error, HARDWAREMESSAGE.BELROREL_MSG_ACTION.MSGBOX);
                     }
                     this.HW_RecoverFromError(0);
                 }
