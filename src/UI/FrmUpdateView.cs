@@ -69,10 +69,10 @@ namespace Belrorel.Library.MVC.UI
 
             //acc number options
             ((Control)this.m_CboAccNUM).KeyDown += new KeyEventHandler(CboAccNUM_KeyDown);
-            ((ComboBox)this.m_CboAccNUM).SelectedIndexChanged += new EventHandler(CboAccNUM_SelectedIndexChanged);
+            this.m_CboAccNUM.SelectedIndexChanged += new EventHandler(CboAccNUM_SelectedIndexChanged);
 
             //target view options
-            ((ComboBox)this.m_CboTarView).SelectedIndexChanged += new EventHandler(CboTarView_SelectedIndexChanged);
+            this.m_CboTarView.SelectedIndexChanged += new EventHandler(CboTarView_SelectedIndexChanged);
 
             //Study selector
             m_UCStudySelector.SelectedItemChanged += UCStudySelector_SelectedItemChanged;
@@ -162,7 +162,7 @@ namespace Belrorel.Library.MVC.UI
         private void CboAccNUM_KeyDown(object sender, KeyEventArgs e)
         {
             //PreventKeyDownEvent
-            ((ComboBox)this.m_CboAccNUM).DroppedDown = false;
+            this.m_CboAccNUM.DroppedDown = false;
         }
 
         /// <summary>
@@ -172,7 +172,7 @@ namespace Belrorel.Library.MVC.UI
         /// <param name="e"></param>
         private void CboAccNUM_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var vCboItems = ((ComboBox)this.m_CboAccNUM).SelectedItem as BELROREL_WORK;
+            var vCboItems = this.m_CboAccNUM.SelectedItem as BELROREL_WORK;
             if (vCboItems != null)
             {
                 string vCurAccNum = vCboItems.AccessionNum;
@@ -181,7 +181,7 @@ namespace Belrorel.Library.MVC.UI
                 mTargetWork = null;
                 mTargetView = null;
                 //Init StudySelector
-                ((ComboBox)this.m_CboTarView).Items.Clear();
+                this.m_CboTarView.Items.Clear();
                 // The original work is passed so the selector can mark the current study's node in
                 // the newly listed studies.
                 InitializeStudySelector(vCurAccNum, mOrginalWork);
@@ -212,7 +212,7 @@ namespace Belrorel.Library.MVC.UI
                 // The original view is passed so the target study preselects a view with the same
                 // ViewID. If there is none, the first view is selected.
                 mTargetView = null;
-                ((ComboBox)this.m_CboTarView).Items.Clear();
+                this.m_CboTarView.Items.Clear();
                 InitializeTargetViewOptions(mTargetWork, mOrginalView);
             }
         }
@@ -224,7 +224,7 @@ namespace Belrorel.Library.MVC.UI
         /// <param name="e"></param>
         private void CboTarView_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var vCboItems = ((ComboBox)this.m_CboTarView).SelectedItem as BELROREL_VIEW;
+            var vCboItems = this.m_CboTarView.SelectedItem as BELROREL_VIEW;
             if (vCboItems != null)
             {
                 // A null selection is ignored, so mTargetView keeps its last value.
@@ -277,14 +277,14 @@ namespace Belrorel.Library.MVC.UI
             var tView = pOtherView as Views;
             if (tView != null)
             {
-                ((ComboBox)this.m_CboTarView).Items.Add(new BELROREL_VIEW
+                this.m_CboTarView.Items.Add(new BELROREL_VIEW
                 {
                     ViewID = tView.ViewID,
                     ViewDescription = tView.ViewDescription,
                     ViewsObject = tView
                 });
 
-                ((ComboBox)this.m_CboTarView).SelectedIndex = ((ComboBox)this.m_CboTarView).Items.Count - 1;
+                this.m_CboTarView.SelectedIndex = this.m_CboTarView.Items.Count - 1;
             }
         }
 
@@ -302,7 +302,7 @@ namespace Belrorel.Library.MVC.UI
                 if (pWorksAsSrc != null)
                 {
                     //Update ComboBoxItms
-                    var tvCbo = ((ComboBox)this.m_CboAccNUM);
+                    var tvCbo = this.m_CboAccNUM;
                     tvCbo.Items.Clear();
 
                     //Set Display Value
@@ -368,18 +368,18 @@ namespace Belrorel.Library.MVC.UI
                     // they were.
                     if (viewList != null && viewList.Count > 0)
                     {
-                        ((ComboBox)this.m_CboTarView).Items.Clear();
-                        ((ComboBox)this.m_CboTarView).Items.AddRange(viewList.ToArray());
+                        this.m_CboTarView.Items.Clear();
+                        this.m_CboTarView.Items.AddRange(viewList.ToArray());
 
                         if (pView != null)
                         {
                             bool vSel = false;
-                            foreach (var item in ((ComboBox)this.m_CboTarView).Items)
+                            foreach (var item in this.m_CboTarView.Items)
                             {
                                 BELROREL_VIEW vView = item as BELROREL_VIEW;
                                 if (vView != null && vView.ViewID == pView.ViewID)
                                 {
-                                    ((ComboBox)this.m_CboTarView).SelectedItem = item;
+                                    this.m_CboTarView.SelectedItem = item;
                                     vSel = true;
                                     break;
                                 }
@@ -387,10 +387,10 @@ namespace Belrorel.Library.MVC.UI
 
                             //Set default view as accurate view
                             if (vSel == false)
-                                ((ComboBox)this.m_CboTarView).SelectedIndex = 0;
+                                this.m_CboTarView.SelectedIndex = 0;
                         }
                         else
-                            ((ComboBox)this.m_CboTarView).SelectedIndex = 0;
+                            this.m_CboTarView.SelectedIndex = 0;
                     }
                 }
             }
