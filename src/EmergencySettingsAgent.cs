@@ -95,8 +95,7 @@ namespace Belrorel.Library.MVC
                 result.AddRange(GetImageViewerFromViewIdArray(guid, viewIds));
             }
 
-            // Cast to the same type only turns the list into an array.
-            return result.Cast<CommonLib.UIControl.ImageViewer>().ToArray();
+            return result.ToArray();
         }
 
         public static CommonLib.UIControl.ImageViewer[] LoadProtocol(IEnumerable<BELROREL_PROTOCOL_INFO> list)
