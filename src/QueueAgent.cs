@@ -72,7 +72,7 @@ namespace Belrorel.Library.MVC
                     return ConfigManager.ConvertFieldContent["SendQueue_Priority_LOW"];
 
                 default:
-                    return ""; ;
+                    return "";
             }
         }
 
@@ -149,7 +149,7 @@ namespace Belrorel.Library.MVC
                     return ConfigManager.ConvertFieldContent["PrintQueue_Priority_LOW"];
 
                 default:
-                    return ""; ;
+                    return "";
             }
         }
 

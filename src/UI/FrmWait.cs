@@ -118,7 +118,7 @@ namespace Belrorel.Library.MVC.UI
                             }
                             // Clearing the reference makes the next Instance call build a fresh
                             // form, with mFrmShownUp starting false.
-                            _instance = null; ;
+                            _instance = null;
                         }
                     }
                 }
