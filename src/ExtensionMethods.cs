@@ -75,6 +75,21 @@ namespace Belrorel.Library.MVC
             #endregion  
         }
 
+        /// <summary>
+        /// Removes every control of the collection and disposes it, so reloaded buttons do not
+        /// keep their handles and handlers.
+        /// </summary>
+        public static void Ex_ClearAndDispose(this Control.ControlCollection controls)
+        {
+            Control[] removed = new Control[controls.Count];
+            controls.CopyTo(removed, 0);
+            controls.Clear();
+            foreach (Control control in removed)
+            {
+                control.Dispose();
+            }
+        }
+
         public static void Ex_IncreaseWW(this ImageProcControl ImgCtrl, int v)
         {
             int ww, wl;

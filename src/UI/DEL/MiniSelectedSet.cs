@@ -73,13 +73,7 @@ namespace Belrorel.Library.MVC.UI.DEL
 
             // The old buttons are removed before the list lookups, so a mode or part with no
             // entries leaves the grid empty.
-            Control[] oldButtons = new Control[m_PnlSelectSet.Controls.Count];
-            m_PnlSelectSet.Controls.CopyTo(oldButtons, 0);
-            m_PnlSelectSet.Controls.Clear();
-            foreach (Control oldButton in oldButtons)
-            {
-                oldButton.Dispose();
-            }
+            m_PnlSelectSet.Controls.Ex_ClearAndDispose();
 
             // A null or empty mode keeps the last mode, so callers can change the body part
             // without choosing a mode.

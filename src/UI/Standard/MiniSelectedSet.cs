@@ -67,13 +67,7 @@ namespace Belrorel.Library.MVC.UI.Standard
         {
             // Old buttons are removed first, so each load replaces the grid rather than appending
             // to it. Any type other than the two list types leaves the panel empty.
-            Control[] oldControls = new Control[m_PnlSelectSet.Controls.Count];
-            m_PnlSelectSet.Controls.CopyTo(oldControls, 0);
-            m_PnlSelectSet.Controls.Clear();
-            foreach (Control oldControl in oldControls)
-            {
-                oldControl.Dispose();
-            }
+            m_PnlSelectSet.Controls.Ex_ClearAndDispose();
             if (obj is List<NameDescription>)
             {
                 List<NameDescription> protocols = obj as List<NameDescription>;
