@@ -485,9 +485,7 @@ namespace Belrorel.Library.MVC
                     List<BELROREL_LOCAL_IMAGE> localImageList = viewItem.LocalImageList;
                     if (localImageList == null || localImageList.Count == 0)
                     {
-                        // This null check is redundant after the check above, because
-                        // AddLocalImage already creates the list and adds the image. Adding it
-                        // again here puts it in the list twice.
+                        // AddLocalImage creates the list when needed and adds the image to it.
                         if (viewItem.LocalImageList == null)
                         {
                             viewItem.LocalImageList = new List<BELROREL_LOCAL_IMAGE>();
@@ -495,7 +493,6 @@ namespace Belrorel.Library.MVC
                         BELROREL_LOCAL_IMAGE localImageI = AddLocalImage(viewItem);
                         if (localImageI != null)
                         {
-                            viewItem.LocalImageList.Add(localImageI);
                             ImageViewerExam normalImgViewItem = getNormalImageViewer(workItem, viewItem, localImageI);
                             if (normalImgViewItem != null)
                             {

@@ -56,6 +56,8 @@ namespace Belrorel.Tests.Screens
 
             Click(viewers[1]);
             Assert.Equal("Chest LAT", ExamAgent.Instance.CurrentView.ViewID);
+            // The view had no image yet: loading gave it exactly one.
+            Assert.Single(ExamAgent.Instance.CurrentView.LocalImageList);
             // The generator reports the technique of Chest LAT, MEDIUM, back.
             StartedProgram.WaitFor(() => WorkFlow.Instance.CurrentTechnical.nKVP == 125f && WorkFlow.Instance.CurrentTechnical.fmS == 16f);
         }
