@@ -841,11 +841,6 @@ namespace Belrorel.Library.MVC
                     DoDeleteLocalWorklist, MyPage,
                     ConfigManager.DROCUMResource["Work_MsgBox_DeletingStudies"],
                     null);
-
-                works.ToList().ForEach(w =>
-                    AuditAgent.Instance.DeleteStudySuccessful(
-                        w.StudyInstanceUID, string.Format("PID: {0}", w.PatientID)));
-                AuditAgent.Instance.Commit();
             }
         }
 
@@ -853,8 +848,8 @@ namespace Belrorel.Library.MVC
 
         /// <summary>
         /// Runs on the lock thread. Only works whose study and images were removed go on to the
-        /// database delete. Exceptions are logged, not rethrown, so the caller is never told of a
-        /// failure.
+        /// database delete, and only those are audited as deleted. Exceptions are logged, not
+        /// rethrown, so the caller is never told of a failure.
         /// </summary>
         private void DoDeleteLocalWorklist()
         {
@@ -871,6 +866,10 @@ namespace Belrorel.Library.MVC
                 Loggers.LogForWorkFlow.info("DeleteWork -> DB", StrLogSource);
                 if (m_WorkListProxy.DeleteWork(worksForDelete))
                 {
+                    worksForDelete.ForEach(w =>
+                        AuditAgent.Instance.DeleteStudySuccessful(
+                            w.StudyInstanceUID, string.Format("PID: {0}", w.PatientID)));
+                    AuditAgent.Instance.Commit();
                     if (UpdateUI != null)
                     {
                         // The UI is given every unlocked work from the request, using the same

@@ -169,18 +169,26 @@ namespace Belrorel.Tests.Screens
         }
 
         [Fact]
-        public void ACancelledDeleteWritesNoAuditRow()
+        public void ACancelledDeleteOrALockedStudyWritesNoDeleteAuditRow()
         {
             BELROREL_WORK work = AddWork("P2", "Roe^Richard", DateTime.Now);
+            BELROREL_WORK locked = AddWork("P3", "Poe^Edgar", DateTime.Now);
             Query();
+            Select(locked);
+            Find<Button>("m_BtnLock").PerformClick();
             Select(work);
             Dialogs.Answer(() => Find<Button>("m_BtnDelete").PerformClick(), "m_BtnCancel");
             Assert.Empty(AuditTrailTests.ReadRows(work.StudyInstanceUID));
 
-            Select(work);
+            // Both selected: the locked study stays, and only the deleted one is audited.
+            foreach (ListViewItem item in List.Items)
+            {
+                item.Selected = true;
+            }
             Dialogs.Answer(() => Find<Button>("m_BtnDelete").PerformClick());
             Assert.EndsWith("/Delete/Study/Successful/PID: P2", Assert.Single(AuditTrailTests.ReadRows(work.StudyInstanceUID)));
-            StartedProgram.WaitFor(() => List.Items.Count == 0);
+            Assert.Empty(AuditTrailTests.ReadRows(locked.StudyInstanceUID));
+            StartedProgram.WaitFor(() => List.Items.Count == 1);
         }
 
         [Fact]
