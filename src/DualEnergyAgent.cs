@@ -254,20 +254,22 @@ namespace Belrorel.Library.MVC
                         m_ViewProxy.AddLocalImage(image);
                     }
                 }
-
-                //Clear Img.
-                WorkFlow.Instance.BoneImagePath = string.Empty;
-                // Paths are cleared even when neither file existed, so a later call cannot store
-                // the same images twice.
-                WorkFlow.Instance.SoftImagePath = string.Empty;
-
-                // Exposure mode is put back to 0 only after both images have been handled; an
-                // exception earlier skips this reset.
-                HardwareAgent.Instance.SetExposureMode(0);
             }
             catch (Exception ex)
             {
                 Loggers.LogForException.error(ex.ToString(), strLogSource);
+            }
+            finally
+            {
+                //Clear Img.
+                WorkFlow.Instance.BoneImagePath = string.Empty;
+                // Paths are cleared even when neither file existed or saving failed, so a later
+                // call cannot store the same images twice.
+                WorkFlow.Instance.SoftImagePath = string.Empty;
+
+                // Exposure mode is put back to 0 once both images have been handled, also when
+                // saving failed.
+                HardwareAgent.Instance.SetExposureMode(0);
             }
         }
     }

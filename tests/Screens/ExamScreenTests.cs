@@ -257,6 +257,12 @@ namespace Belrorel.Tests.Screens
                     Assert.True(File.Exists(image.ImageFileName));
                 }
                 StartedProgram.WaitFor(() => Viewers().Length == 4);
+
+                // A result that can't be read is not stored, and its path is still cleared.
+                WorkFlow.Instance.BoneImagePath = Path.GetTempFileName();
+                MyFacade.getInstance().SendNotification(NotificationType.NT_RefreshExamFromDualEnergy);
+                StartedProgram.WaitFor(() => WorkFlow.Instance.BoneImagePath == "");
+                Assert.Equal(4, m_Views.GetViews(work.StudyID).Count);
             }
             finally
             {
