@@ -76,9 +76,9 @@ namespace Belrorel.Library.MVC
                 File.Move(oldPath, newPath);
 
                 var strNewFileName = "";
-                // Polls once a second until the archive reports the file under its own name; there
-                // is no timeout, so a file that never appears keeps this thread waiting
-                // indefinitely.
+                // Polls once a second until the archive reports the file under its own name; a
+                // file that has not appeared after a minute fails the save.
+                var waited = Stopwatch.StartNew();
                 while (true)
                 {
                     Loggers.LogForWorkFlow.info(string.Format("PACS_GetFileNameByUID -> DICOM: {0}", strDicomUID), strLogSource);
@@ -94,6 +94,10 @@ namespace Belrorel.Library.MVC
                     else 
                     {
                         Loggers.LogForWorkFlow.info(string.Format("Stitch image {0} Not Found yet in PPACS.", strNewFileName), strLogSource);
+                        if (waited.ElapsedMilliseconds > 60000)
+                        {
+                            throw new TimeoutException(string.Format("Stitch image {0} Not Found in PPACS.", strNewFileName));
+                        }
                         Thread.Sleep(1000);
                     }
                 }
