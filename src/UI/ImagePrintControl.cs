@@ -425,13 +425,18 @@ namespace Belrorel.Library.MVC.UI
             watcher.Changed += OnDicomFileSaved;
             watcher.EnableRaisingEvents = true;
             // Reset before printing so that the WaitOne below blocks until OnDicomFileSaved has
-            // seen _validSheetNumber distinct .dcm files.
+            // seen _validSheetNumber distinct .dcm files, or a minute has passed; then the watch
+            // ends and the pages go on with the files that are there.
             _dcmsOutputCompletedEvent.Reset();
             var filename = Path.Combine(wpTempFolder, "Test.dcm");
             Loggers.LogForWorkFlow.debug(string.Format("FilmNumber = {0}", _validSheetNumber), strLogSource);
             m_AxFilmComposeCtrl.PrintToDicomFile(filename);
             Loggers.LogForWorkFlow.debug("Creating Dcm File... " + filename, strLogSource);
-            _dcmsOutputCompletedEvent.WaitOne();
+            if (!_dcmsOutputCompletedEvent.WaitOne(TimeSpan.FromMinutes(1)))
+            {
+                watcher.EnableRaisingEvents = false;
+                _fileChangedRecorder.Clear();
+            }
         }
 
         /// <summary>
